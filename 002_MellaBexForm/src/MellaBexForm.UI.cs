@@ -6,7 +6,6 @@ namespace MellaBex.Form
     using System.Linq;
     using System.ServiceProcess;
     using System.Windows.Forms;
-    using MellaBex.Form.PrtgConnection;
     using MellaBex.Form.Products;
     using MellaBex.Form.TabControl;
     using MellaBex.Lib;
@@ -534,15 +533,15 @@ namespace MellaBex.Form
 
         private void BackButton_EnabledChanged(object sender, EventArgs e) => this._buttonControl.EnabledChanged(sender, e, BackButton);
         private void BackButton_Paint(object sender, PaintEventArgs e) =>  this._buttonControl.ButtonPaint(sender,e,BackButton, "Back");
-        private void DiscoveryResultApply_EnabledChanged(object sender, EventArgs e) => this._discoveryResultsTab.DiscoveryResultApplyEnabledChanged(sender, e, DiscoveryResultApplyButton);
-        private void DiscoveryResultApply_Paint(object sender, PaintEventArgs e) => this._discoveryResultsTab.DiscoveryResultApplyPaint(sender, e, DiscoveryResultApplyButton, "Apply");
+        private void DiscoveryResultApply_EnabledChanged(object sender, EventArgs e) => this._discoveryResultsTab?.DiscoveryResultApplyEnabledChanged(sender, e, DiscoveryResultApplyButton);
+        private void DiscoveryResultApply_Paint(object sender, PaintEventArgs e) => this._discoveryResultsTab?.DiscoveryResultApplyPaint(sender, e, DiscoveryResultApplyButton, "Apply");
 
-        private void vmDiscoveryApply_EnabledChanged(object sender, EventArgs e) => this._vmDiscoveryTab.vmDiscoveryApplyEnabledChanged(sender, e);
-        private void vmDiscoveryApply_Paint(object sender, PaintEventArgs e) => this._vmDiscoveryTab.vmDiscoveryApplyPaint(sender, e);
+        private void vmDiscoveryApply_EnabledChanged(object sender, EventArgs e) => this._vmDiscoveryTab?.vmDiscoveryApplyEnabledChanged(sender, e);
+        private void vmDiscoveryApply_Paint(object sender, PaintEventArgs e) => this._vmDiscoveryTab?.vmDiscoveryApplyPaint(sender, e);
 
-        private void GroupManipulationApply_EnabledChanged(object sender, EventArgs e) => this._groupsManipulationTab.GroupsManipulationApplyEnabledChanged(sender, e);
+        private void GroupManipulationApply_EnabledChanged(object sender, EventArgs e) => this._groupsManipulationTab?.GroupsManipulationApplyEnabledChanged(sender, e);
 
-        private void GroupManipulaionApply_Paint(object sender, PaintEventArgs e) => this._groupsManipulationTab.GroupsManipulationApplyPaint(sender,e);
+        private void GroupManipulaionApply_Paint(object sender, PaintEventArgs e) => this._groupsManipulationTab?.GroupsManipulationApplyPaint(sender,e);
 
         private void addToPRTGApply_EnabledChanged(object sender, EventArgs e)
         {

@@ -16,10 +16,6 @@ using System.Security.Principal;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using MellaBex.Form.FindIP;
-using MellaBex.Form.InfluxDBService;
-using MellaBex.Form.PRTG;
-using MellaBex.Form.REST_API;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

@@ -2,7 +2,6 @@ using MellaBex.Form.Insights;
 using MellaBex.Form.TabControl;
 using MellaBex.Lib;
 using MellaBex.Lib.Configuration;
-using MellaBex.Lib.Scheduler;
 using MellaBex.Lib.Validations;
 using Tordavex.ExecutableActivation;
 using System;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using MellaBex.Form.TabControl;
 using MellaBex.Lib;
 using MellaBex.Lib.Configuration;
-using MellaBex.Lib.Configuration.AdvancedCredentials;
 using Tordavex.ExecutableActivation;
 
 namespace MellaBex.Form.Products
@@ -57,7 +56,7 @@ namespace MellaBex.Form.Products
                 // Demo mode loads the CSV on the UI thread and never starts the program.
                 Form.Invoke((Action)(() =>
                 {
-                    LoadTheCsvAtEnd();
+                    LoadTheCsvAtEnd("");
                 }));
                 return;
             }

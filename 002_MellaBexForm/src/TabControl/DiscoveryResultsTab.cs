@@ -2,7 +2,6 @@ using MellaBex.Form.Products;
 using MellaBex.Lib;
 using MellaBex.Lib.Configuration;
 using MellaBex.Lib.csv;
-using MellaBex.Lib.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -10,7 +10,6 @@ using MellaBex.Form.Products;
 using MellaBex.Lib;
 using MellaBex.Lib.Configuration;
 using MellaBex.Lib.csv;
-using MellaBex.Lib.DiscoveryAndAutomation;
 using MellaBex.Lib.LogParsing;
 using MellaBex.Lib.Validations;
 using Tordavex.ExecutableActivation;

@@ -27,6 +27,11 @@ namespace MellaBex.Lib.Configuration
             return _files[filepath].ContainsKey(section) ? _files[filepath][section] : new Dictionary<string, string>();
         }
 
+        /// <summary>
+        /// Reads the keys that come before any header.
+        /// </summary>
+        public Dictionary<string, string> Read(string filepath) { return Read(filepath, string.Empty); }
+
         public void Write(string filepath, string section, Dictionary<string, string> data)
         {
             // The default spacing callback never inserts blank lines between entries.
