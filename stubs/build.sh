@@ -6,4 +6,4 @@ out="$root/stubs/bin"
 mkdir -p "$out"
 gcc -shared -fPIC -o "$out/libuser32.dll.so" "$root/stubs/native/user32.c" -lgdiplus
 cp "$out/libuser32.dll.so" "$out/libGdi32.dll.so"
-dotnet build "$root/MellaBex.slnx" -nologo -v q
+dotnet build "$root/MellaBex.slnx" -nologo -v q -clp:ErrorsOnly

@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace MellaBex.Tests
+{
+    /// <summary>
+    /// One message-loop thread for every Windows Forms test. Message boxes are answered from a
+    /// queue (default: their first button) and their texts recorded.
+    /// </summary>
+    internal static class Ui
+    {
+        public static readonly List<string> Messages = new List<string>();
+        public static readonly ConcurrentQueue<DialogResult> Answers = new ConcurrentQueue<DialogResult>();
+        private static readonly Control Invoker;
+
+        static Ui()
+        {
+            var ready = new ManualResetEvent(false);
+            Control invoker = null;
+            var thread = new Thread(() =>
+            {
+                invoker = new Control();
+                invoker.CreateControl();
+                var handle = invoker.Handle;
+                var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                timer.Tick += (sender, e) => AnswerMessageBoxes();
+                timer.Start();
+                ready.Set();
+                Application.Run();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+            Invoker = invoker;
+        }
+
+        public static T Run<T>(Func<T> action) => (T)Invoker.Invoke(action);
+
+        public static void Run(Action action) => Invoker.Invoke(action);
+
+        /// <summary>
+        /// Waits, with the message loop running, until the condition (checked on the UI thread) holds.
+        /// </summary>
+        public static void WaitFor(Func<bool> condition, int milliseconds = 20000)
+        {
+            var end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!Run(condition))
+            {
+                if (DateTime.Now > end) throw new TimeoutException("Condition not reached; messages: " + string.Join(" | ", Messages));
+                Thread.Sleep(100);
+            }
+        }
+
+        public static bool MessageSeen(string text) { lock (Messages) return Messages.Any(m => m.Contains(text)); }
+
+        public static T OpenForm<T>(Func<T, bool> condition = null) where T : System.Windows.Forms.Form =>
+            Application.OpenForms.OfType<T>().FirstOrDefault(f => condition == null || condition(f));
+
+        private static void AnswerMessageBoxes()
+        {
+            foreach (var form in Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
+            {
+                if (form.GetType().Name != "MessageBoxForm" || !form.Visible) continue;
+                var text = (string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                var buttons = (Button[])form.GetType().GetField("buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                var answer = Answers.TryDequeue(out var result) ? buttons.First(b => b != null && b.DialogResult == result) : buttons[0];
+                lock (Messages) Messages.Add(form.Text + ": " + text);
+                answer.PerformClick();
+            }
+        }
+    }
+}
