@@ -6,4 +6,6 @@ out="$root/stubs/bin"
 mkdir -p "$out"
 gcc -shared -fPIC -o "$out/libuser32.dll.so" "$root/stubs/native/user32.c" -lgdiplus
 cp "$out/libuser32.dll.so" "$out/libGdi32.dll.so"
+sn -q -e /usr/lib/mono/4.5/System.ServiceProcess.dll "$out/ServiceProcess.pub"
+dotnet build "$root/stubs/ServiceProcess" -nologo -v q -clp:ErrorsOnly
 dotnet build "$root/MellaBex.slnx" -nologo -v q -clp:ErrorsOnly

@@ -4,7 +4,7 @@ set -uo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 bash "$root/stubs/build.sh" || exit 1
 bin="$root/tests/MellaBex.Tests/bin/Debug/net48"
-export MONO_IOMAP=all LD_LIBRARY_PATH="$root/stubs/bin${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
+export MONO_IOMAP=all MONO_PATH="$root/stubs/bin/ServiceProcess" LD_LIBRARY_PATH="$root/stubs/bin${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 run=(mono "$bin/xunit.console.exe" "$bin/MellaBex.Tests.dll" -noappdomain -parallel none)
 [ -n "${DISPLAY:-}" ] || run=(xvfb-run -a -s "-screen 0 1024x768x24" "${run[@]}")
 cd "$bin"

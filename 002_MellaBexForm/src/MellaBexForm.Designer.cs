@@ -781,6 +781,7 @@ namespace MellaBex.Form
             this.JuniperMIST_Label.Size = new System.Drawing.Size(330, 20);
             this.JuniperMIST_Label.TabIndex = 48;
             this.JuniperMIST_Label.Text = "MIST Cloud";
+            this.JuniperMIST_Label.Visible = false;
             // 
             // Label1
             // 
@@ -1001,6 +1002,7 @@ namespace MellaBex.Form
             this.JuniperCSO_Label.Size = new System.Drawing.Size(330, 20);
             this.JuniperCSO_Label.TabIndex = 75;
             this.JuniperCSO_Label.Text = "CSO Cloud";
+            this.JuniperCSO_Label.Visible = false;
             // 
             // EncryptPanel
             // 
