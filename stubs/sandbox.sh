@@ -44,7 +44,22 @@ cp "$tool" "$prtg/quavania/QuavaniaLicenseLocate.exe"
 cp "$tool" "$prtg/PrtgAutomation/QuavaniaPrtgAutomation.exe"
 [ -f "$prtg/PrtgAutomation/QuavaniaPrtgAutomation.ini" ] || printf '[Connections]\nPRTG_USER=prtgadmin\nPRTG_SERVER=127.0.0.1\nPRTG_PORT=8085\nHTTPS_CONNECTION=0\n' > "$prtg/PrtgAutomation/QuavaniaPrtgAutomation.ini"
 # Fixed Windows paths the code uses resolve under the folder the program runs from.
-mkdir -p "$app/C:/Program Files (x86)/PRTG Network Monitor/Custom Sensors/EXEXML/quavania/NewRelic"
+mkdir -p "$app/C:/Program Files (x86)/PRTG Network Monitor/Custom Sensors/EXEXML/quavania/NewRelic" "$app/C:/Windows/System32"
+# TaskKill stand-in: /IM <name> ends this sandbox's processes running <name>, by process id.
+cat > "$app/C:/Windows/System32/TaskKill.exe" <<KILL
+#!/usr/bin/env bash
+# Stand-in for TaskKill.exe: ends the sandbox's own processes whose image is the /IM name.
+while [ \$# -gt 0 ]; do [ "\$1" = /IM ] && name=\$2; shift; done
+for pid in \$(pgrep -u "\$(id -u)" -f -- "\$name" || true); do
+  [ \$pid != \$\$ ] && grep -qa -- "$dir" /proc/\$pid/cmdline 2>/dev/null && kill -9 \$pid && echo "SUCCESS: ended process \$pid (\$name)"
+done
+exit 0
+KILL
+# Opener stand-in for Process.Start(<report>.html): records the file it was asked to open.
+printf '#!/usr/bin/env bash\n# Stand-in for xdg-open: records the file it was asked to open.\necho "$1" >> "%s/opened.txt"\n' "$dir" > "$dir/bin/xdg-open"
+chmod +x "$app/C:/Windows/System32/TaskKill.exe" "$dir/bin/xdg-open"
+# Mono first looks the literal name up in the current folder, then runs it with '/' for '\'.
+cp "$app/C:/Windows/System32/TaskKill.exe" "$app/C:\\Windows\\System32\\\\TaskKill.exe"
 
 export MELLABEX_SERVICES="$dir/services" MONO_IOMAP=all MONO_PATH="$root/stubs/bin/ServiceProcess"
 export LD_LIBRARY_PATH="$root/stubs/bin${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" PATH="$dir/bin:$PATH"

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace MellaBex.Form
@@ -27,9 +28,8 @@ namespace MellaBex.Form
         /// </summary>
         public new void Show()
         {
-            var main = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
-            if (main != null && main.InvokeRequired) main.Invoke(new Action(() => base.Show()));
-            else base.Show();
+            if (Application.MessageLoop) base.Show();
+            else Application.OpenForms.Cast<System.Windows.Forms.Form>().First(f => f.IsHandleCreated).Invoke(new Action(() => base.Show()));
         }
     }
 }

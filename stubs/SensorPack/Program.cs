@@ -114,6 +114,7 @@ internal static class Program
     {
         var group = Arg("-exch_group");
         var server = Arg("-exch_dev_name");
+        if (Uri.CheckHostName(server) == UriHostNameType.Unknown) return Fail($"cannot resolve Exchange server \"{server}\"");
         if (!Work(3)) return 1;
         return WriteResult(group + "ActiveSyncDiscoveryData.csv", group, new[] { server },
             new[] { "ActiveSync Devices", "ActiveSync Sync Requests", "ActiveSync Utilization" }, true);

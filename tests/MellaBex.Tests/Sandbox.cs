@@ -22,6 +22,25 @@ namespace MellaBex.Tests
             return dir;
         }
 
+        /// <summary>
+        /// Lays out the sandbox installation of stubs/sandbox.sh in a new folder and puts its
+        /// settings next to the program; the tools' service folder and delay go to the environment.
+        /// </summary>
+        public static string Install()
+        {
+            var dir = NewFolder();
+            Process.Start(new ProcessStartInfo("bash", $"\"{Path.Combine(Root, "stubs", "sandbox.sh")}\" \"{dir}\" --layout-only") { UseShellExecute = false }).WaitForExit();
+            File.Copy(Path.Combine(dir, "app", "SensorAutoDisco_UI.ini"), SettingsNextToProgram, true);
+            // The TaskKill stand-in, under the names Mono looks up from the program's folder.
+            Process.Start(new ProcessStartInfo("bash", $"-c \"cp -r '{dir}/app/'C:* '{ProgramFolder}/'\"") { UseShellExecute = false }).WaitForExit();
+            Environment.SetEnvironmentVariable("MELLABEX_SERVICES", Path.Combine(dir, "services"));
+            Environment.SetEnvironmentVariable("MELLABEX_TOOL_DELAY_MS", "20");
+            return dir;
+        }
+
+        public static string PackHome(string dir, string product) =>
+            product == "AzureOffice365Status" ? Path.Combine(dir, "QuavaNia", "SensorPacks", "quavania", product) : Path.Combine(dir, "PRTG", "EXEXML", "quavania", product);
+
         public static void MakeExecutable(string file)
         {
             Process.Start("chmod", "+x \"" + file + "\"").WaitForExit();

@@ -37,9 +37,10 @@ namespace MellaBex.Tests
         [Fact]
         public void ConfigurationCheckShowsItsTextFromAWorkerThread()
         {
-            Task.Factory.StartNew(() => new ConfigurationCheck("line one\r\nline two", "Service installation results").Show()).Wait();
-            var window = Ui.Run(() => Ui.OpenForm<ConfigurationCheck>());
-            Assert.Equal("Service installation results", Ui.Run(() => window.Text));
+            var main = Ui.Run(() => { var f = new System.Windows.Forms.Form(); f.Show(); return f; });
+            Task.Factory.StartNew(() => new ConfigurationCheck("line one\r\nline two", "Worker thread results").Show()).Wait();
+            var window = Ui.Run(() => Ui.OpenForm<ConfigurationCheck>(f => f.Text == "Worker thread results"));
+            Ui.Run(() => main.Close());
             Assert.Contains("line two", Ui.Run(() => window.Controls["OutputTextBox"].Text));
             Ui.Run(() => window.Close());
         }
