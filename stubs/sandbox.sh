@@ -5,7 +5,8 @@
 # here), PRTG/EXEXML (HomeDir: the PRTG-layout sensor packs, the PRTG automation tool and the
 # licence-locate tool), QuavaNia (QuavaNia_HomeDir: the backend ini, service exes and the
 # standalone-layout sensor pack), services/ (the service-manager stand-in's state) and bin/ (opener).
-# Every tool is the sensor-pack stand-in; licence files are left empty (no key).
+# Every tool is the sensor-pack stand-in; licence files are left empty (no key). The PRTG server
+# stand-in is started on 127.0.0.1 at the port of the automation ini (user prtgadmin, password prtgadmin).
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 dir="$root/sandbox"; demo=""; start=1
@@ -42,7 +43,7 @@ cp "$tool" "$q/common/QuavaniaJuniperService.exe"; cp "$tool" "$q/common/Quavani
 cp "$tool" "$prtg/quavania/QuavaniaLicenseLocate.exe"
 [ -f "$q/common/QuavaniaBackend.ini" ] || printf '[OPERATIONAL]\nSENSOR_MODE=influx_prtg\n[INFLUX]\nURL=http://127.0.0.1:8086\nTOKEN=token\nORGANIZATION=org\nBUCKET=sensors\n' > "$q/common/QuavaniaBackend.ini"
 cp "$tool" "$prtg/PrtgAutomation/QuavaniaPrtgAutomation.exe"
-[ -f "$prtg/PrtgAutomation/QuavaniaPrtgAutomation.ini" ] || printf '[Connections]\nPRTG_USER=prtgadmin\nPRTG_SERVER=127.0.0.1\nPRTG_PORT=8085\nHTTPS_CONNECTION=0\n' > "$prtg/PrtgAutomation/QuavaniaPrtgAutomation.ini"
+[ -f "$prtg/PrtgAutomation/QuavaniaPrtgAutomation.ini" ] || printf '[Connections]\nPRTG_USER=prtgadmin\nPRTG_SERVER=127.0.0.1\nPRTG_PORT=8085\nHTTPS_CONNECTION=0\n[Log]\nFILE=%s/AddToPrtg.log\n' "$app" > "$prtg/PrtgAutomation/QuavaniaPrtgAutomation.ini"
 # Fixed Windows paths the code uses resolve under the folder the program runs from.
 mkdir -p "$app/C:/Program Files (x86)/PRTG Network Monitor/Custom Sensors/EXEXML/quavania/NewRelic" "$app/C:/Windows/System32"
 # TaskKill stand-in: /IM <name> ends this sandbox's processes running <name>, by process id.
@@ -61,10 +62,13 @@ chmod +x "$app/C:/Windows/System32/TaskKill.exe" "$dir/bin/xdg-open"
 # Mono first looks the literal name up in the current folder, then runs it with '/' for '\'.
 cp "$app/C:/Windows/System32/TaskKill.exe" "$app/C:\\Windows\\System32\\\\TaskKill.exe"
 
-export MELLABEX_SERVICES="$dir/services" MONO_IOMAP=all MONO_PATH="$root/stubs/bin/ServiceProcess"
+export MELLABEX_SERVICES="$dir/services" MELLABEX_BACKEND_DIR="$q/common" MONO_IOMAP=all MONO_PATH="$root/stubs/bin/ServiceProcess"
 export LD_LIBRARY_PATH="$root/stubs/bin${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" PATH="$dir/bin:$PATH"
 [ "$start" = 1 ] || exit 0
+port=$(sed -n 's/^PRTG_PORT=//p' "$prtg/PrtgAutomation/QuavaniaPrtgAutomation.ini")
+mono "$root/stubs/PrtgServer/bin/Debug/net48/PrtgServer.exe" "$port" prtgadmin:prtgadmin > "$dir/prtg-server.log" 2>&1 &
+trap 'kill $! 2>/dev/null' EXIT
 cd "$app"
 run=(mono MellaBex.Form.exe $demo)
 [ -n "${DISPLAY:-}" ] || run=(xvfb-run -a -s "-screen 0 1024x768x24" "${run[@]}")
-exec "${run[@]}"
+"${run[@]}"

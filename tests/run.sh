@@ -1,11 +1,11 @@
 #!/usr/bin/env bash
-# Builds everything and runs all tests under Mono (under xvfb-run when there is no display).
+# Builds everything and runs all tests (extra arguments go to the xunit runner, e.g. -method "*Azure*") under Mono (under xvfb-run when there is no display).
 set -uo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 bash "$root/stubs/build.sh" || exit 1
 bin="$root/tests/MellaBex.Tests/bin/Debug/net48"
 export MONO_IOMAP=all MONO_PATH="$root/stubs/bin/ServiceProcess" LD_LIBRARY_PATH="$root/stubs/bin${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
-run=(mono "$bin/xunit.console.exe" "$bin/MellaBex.Tests.dll" -noappdomain -parallel none)
+run=(mono "$bin/xunit.console.exe" "$bin/MellaBex.Tests.dll" -noappdomain -parallel none "$@")
 [ -n "${DISPLAY:-}" ] || run=(xvfb-run -a -s "-screen 0 1024x768x24" "${run[@]}")
 cd "$bin"
 "${run[@]}" 2>&1 | tee /tmp/mellabex-tests.log

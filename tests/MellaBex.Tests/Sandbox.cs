@@ -34,12 +34,30 @@ namespace MellaBex.Tests
             // The TaskKill stand-in, under the names Mono looks up from the program's folder.
             Process.Start(new ProcessStartInfo("bash", $"-c \"cp -r '{dir}/app/'C:* '{ProgramFolder}/'\"") { UseShellExecute = false }).WaitForExit();
             Environment.SetEnvironmentVariable("MELLABEX_SERVICES", Path.Combine(dir, "services"));
+            Environment.SetEnvironmentVariable("MELLABEX_BACKEND_DIR", Path.Combine(dir, "QuavaNia", "common"));
+            // The automation tool logs where the program tails, next to it.
+            var automationIni = Path.Combine(dir, "PRTG", "EXEXML", "PrtgAutomation", "QuavaniaPrtgAutomation.ini");
+            File.WriteAllText(automationIni, File.ReadAllText(automationIni).Replace(Path.Combine(dir, "app"), ProgramFolder));
             Environment.SetEnvironmentVariable("MELLABEX_TOOL_DELAY_MS", "20");
             return dir;
         }
 
         public static string PackHome(string dir, string product) =>
             product == "AzureOffice365Status" ? Path.Combine(dir, "QuavaNia", "SensorPacks", "quavania", product) : Path.Combine(dir, "PRTG", "EXEXML", "quavania", product);
+
+        /// <summary>Starts the PRTG server stand-in on a free port, which the automation ini then names.</summary>
+        public static Process StartPrtgServer(string dir, string user, string password)
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var automationIni = Path.Combine(dir, "PRTG", "EXEXML", "PrtgAutomation", "QuavaniaPrtgAutomation.ini");
+            File.WriteAllText(automationIni, File.ReadAllText(automationIni).Replace("PRTG_PORT=8085", "PRTG_PORT=" + port));
+            var server = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(Root, "stubs", "PrtgServer", "bin", "Debug", "net48", "PrtgServer.exe")}\" {port} {user}:{password}") { UseShellExecute = false, RedirectStandardOutput = true });
+            server.StandardOutput.ReadLine();
+            return server;
+        }
 
         public static void MakeExecutable(string file)
         {

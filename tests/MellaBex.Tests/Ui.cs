@@ -16,6 +16,8 @@ namespace MellaBex.Tests
     {
         public static readonly List<string> Messages = new List<string>();
         public static readonly ConcurrentQueue<DialogResult> Answers = new ConcurrentQueue<DialogResult>();
+        /// <summary>Texts typed into the input boxes of Microsoft.VisualBasic (plain forms with a text box).</summary>
+        public static readonly ConcurrentQueue<string> Inputs = new ConcurrentQueue<string>();
         private static readonly Control Invoker;
 
         static Ui()
@@ -61,11 +63,24 @@ namespace MellaBex.Tests
         public static T OpenForm<T>(Func<T, bool> condition = null) where T : System.Windows.Forms.Form =>
             Application.OpenForms.OfType<T>().FirstOrDefault(f => condition == null || condition(f));
 
+        private static bool Type(System.Windows.Forms.Form form, string text)
+        {
+            form.Controls.OfType<TextBox>().First().Text = text;
+            return true;
+        }
+
         private static void AnswerMessageBoxes()
         {
             foreach (var form in Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
             {
-                if (form.GetType().Name != "MessageBoxForm" || !form.Visible) continue;
+                if (!form.Visible) continue;
+                if (form is MellaBex.Form.BigMessage || form.GetType() == typeof(System.Windows.Forms.Form) && Inputs.TryDequeue(out var input) && Type(form, input))
+                {
+                    lock (Messages) Messages.Add(form.Text + ": " + string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
+                    form.Controls.OfType<Button>().First(b => b.Name == "OkButton" || b.Text == "OK").PerformClick();
+                    continue;
+                }
+                if (form.GetType().Name != "MessageBoxForm") continue;
                 var text = (string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 var buttons = (Button[])form.GetType().GetField("buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 var answer = Answers.TryDequeue(out var result) ? buttons.First(b => b != null && b.DialogResult == result) : buttons[0];

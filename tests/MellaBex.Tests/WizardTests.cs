@@ -11,7 +11,7 @@ namespace MellaBex.Tests
     /// <summary>
     /// The wizard as a user drives it, in a sandbox installation laid out by stubs/sandbox.sh.
     /// </summary>
-    public class WizardTests : IDisposable
+    public partial class WizardTests : IDisposable
     {
         private readonly string _dir = Sandbox.Install();
         private readonly MellaBexForm _form;
@@ -45,6 +45,16 @@ namespace MellaBex.Tests
             lock (Ui.Messages) Ui.Messages.Clear();
             Ui.Run(() => _form.DiscoverButton.PerformClick());
             Ui.WaitFor(() => Ui.MessageSeen("Discovery completed") || Ui.MessageSeen("Problem occurred") || Ui.MessageSeen("You must fill"));
+        }
+
+        /// <summary>Clicks a control as the user does, through its Click event (picture boxes too).</summary>
+        private static void Click(Control control) =>
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+
+        private void Apply()
+        {
+            lock (Ui.Messages) Ui.Messages.Clear();
+            Ui.Run(() => { _form.TabControl.SelectedIndex = 1; _form.DiscoveryApplyButton.PerformClick(); });
         }
 
         private string[] GridSensors() => Ui.Run(() => _form.Devices.Records.Select(r => r.Sensor + "@" + r.Device).ToArray());

@@ -136,6 +136,8 @@ namespace MellaBex.Form.Products
         /// <param name="e"></param>
         private void UpdateTypesButton_Click(object sender, EventArgs e)
         {
+            // A dropped instance (the product is not installed in its layout) subscribed as well.
+            if (_labels == null) return;
             // A pending 999 file or an earlier completed update means the discovery step is done,
             // so the button goes straight to the finalize step.
             if (_onFinalize)
@@ -582,6 +584,7 @@ namespace MellaBex.Form.Products
             // The new name is held only in memory until Apply writes it. The unprefixed tenant
             // stores it as plain AZURE_LABEL.
             _azureIniConfiguration[prefix + "AZURE_LABEL"] = txt;
+            SetLabels();
             Form.AzureTenantcomboBox.SelectedIndex = Array.IndexOf(_labels, txt);
 
             AlertsAbstraction.ShowInfoMessage("Tenant name has changed, you must press Apply to save your changes", "Apply Is Required");
