@@ -112,7 +112,8 @@ internal static class Program
 
     private static string OwnIni => Path.Combine(Home, ExeName + ".ini");
 
-    private static int WriteResult(string file, string group, IEnumerable<string> devices, IEnumerable<string> sensors, bool discDev, string folder = null)
+    /// <summary>Writes Data/&lt;file&gt;, and in influx mode also the backend's queue file (default: the same name).</summary>
+    private static int WriteResult(string file, string group, IEnumerable<string> devices, IEnumerable<string> sensors, bool discDev, string queueFile = null)
     {
         var lines = new List<string> { $"Group:Name:{group},ParentGroup:{group}" };
         foreach (var device in devices)
@@ -122,7 +123,8 @@ internal static class Program
             // A sensor given as "name,bandwidth,status" carries the fields the policies match.
             lines.AddRange(sensors.Select(s => s.Split(',')).Select(s => $"Sensor:Name:{s[0]},DeviceName:{device},ParentGroup:{group},Interval:300,EXE:{ExeName}.exe -dev \"{device}\" -sensor \"{s[0]}\"" + (s.Length > 1 ? "," + s[1] + "," + s[2] : "")));
         }
-        return Write(Path.Combine(folder ?? Data, file), lines);
+        if (QueueFolder() != null) Write(Path.Combine(QueueFolder(), queueFile ?? file), lines);
+        return Write(Path.Combine(Data, file), lines);
     }
 
     private static int Write(string path, List<string> lines)
@@ -291,7 +293,7 @@ internal static class Program
         if (!Has("-uplink")) sensors.AddRange(new[] { "Summary", "System Health CPU", "System Health Memory" });
         if (Has("-all")) sensors.Add("Interface ge-0/0/1,1G,up");
         if (Has("-all") || Has("-uplink")) sensors.Add("Uplink Interface xe-0/1/0,10G,up");
-        return WriteResult("Juniper_device_discovery.csv", "Juniper", devices, sensors, false, QueueFolder());
+        return WriteResult("Juniper_device_discovery.csv", "Juniper", devices, sensors, false);
     }
 
     private static int Brocade()
@@ -320,7 +322,7 @@ internal static class Program
         var group = System.Text.RegularExpressions.Regex.Match(cluster, "\"prtg group\":\"([^\"]*)\"").Groups[1].Value;
         if (!Work(ips.Count)) return 1;
         return WriteResult("APIC_device_discovery.csv", group, ips.Select(i => "apic-" + i),
-            new[] { "Fabric Summary", "Fabric Stats", "Health Score", "Interface eth1/1 (10G),10G,up", "Interface eth1/2 (1G),1G,down" }, false, QueueFolder());
+            new[] { "Fabric Summary", "Fabric Stats", "Health Score", "Interface eth1/1 (10G),10G,up", "Interface eth1/2 (1G),1G,down" }, false);
     }
 
     private static int Linux()
@@ -330,7 +332,6 @@ internal static class Program
             .Where(d => Credentials(creds, d[1], d[0], "default") != null || File.Exists(Path.Combine(creds, d[0] + ".pem")) && File.Exists(Path.Combine(creds, d[0] + ".ppk"))).ToList();
         if (devices.Count == 0) return Fail("no device of DeviceList.csv has credentials");
         if (!Work(devices.Count)) return 1;
-        var queue = QueueFolder();
         foreach (var device in devices)
         {
             // The advanced sensors list what runs on this machine, as the device's own view.
@@ -341,9 +342,7 @@ internal static class Program
             File.WriteAllLines(Path.Combine(Data, "LinuxSrvsListData.dat"), (Directory.Exists("/etc/init.d") ? Directory.GetFiles("/etc/init.d") : new string[0]).Select(f => $"{device[1]};;;{Path.GetFileName(f)}.service"));
         }
         var sensors = new[] { "CPU Load", "Memory Usage", "Disk Free /", "Network eth0", "Linux Utilization" };
-        return queue == null
-            ? WriteResult("LinuxDiscoveryData.csv", "Quavania_Linux", devices.Select(d => d[1]), sensors, false)
-            : WriteResult("60_Quavania-Linux-Discovery.txt", "Quavania_Linux", devices.Select(d => d[1]), sensors, false, queue);
+        return WriteResult("LinuxDiscoveryData.csv", "Quavania_Linux", devices.Select(d => d[1]), sensors, false, "60_Quavania-Linux-Discovery.txt");
     }
 
     private static int Kubernetes()
@@ -353,10 +352,7 @@ internal static class Program
         var token = new[] { node, ip }.Where(n => n != null).Select(n => Path.Combine(Home, "Creds", n + ".token")).FirstOrDefault(File.Exists);
         if (token == null) return Fail($"no token is stored for node {node}");
         if (!Work(2)) return 1;
-        var sensors = new[] { "Pods Running", "Node CPU Load", "Node Memory Usage", "Kubernetes Utilization" };
-        return QueueFolder() == null
-            ? WriteResult("KubeDiscoveryData.csv", "Kubernetes", new[] { node }, sensors, false)
-            : WriteResult("60_Quavania-Linux-Kubernetes.txt", "Kubernetes", new[] { node }, sensors, false, QueueFolder());
+        return WriteResult("KubeDiscoveryData.csv", "Kubernetes", new[] { node }, new[] { "Pods Running", "Node CPU Load", "Node Memory Usage", "Kubernetes Utilization" }, false, "60_Quavania-Linux-Kubernetes.txt");
     }
 
     private static int ConfigCheck()

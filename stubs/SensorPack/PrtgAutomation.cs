@@ -1,5 +1,5 @@
 // Stand-in for the PRTG automation tool (the sensor-pack stand-in answers under its exe name):
-// -file "<csv>" -p "<passhash>" [-group "<g>[//<sub>]"] adds the groups, devices and sensors of
+// -file "<csv>" -p "<passhash>" [-group "<g>[//<sub>]"] adds, under that group, the groups, devices and sensors of
 // the monitoring CSV through the PRTG server of its ini's [Connections], writes NewTarget/NewUpdate
 // progress to the log named by its ini's [Log] FILE, and an HTML report <exe name>.html beside itself.
 using System;
@@ -17,7 +17,8 @@ internal static class PrtgAutomation
         var connection = Program.Ini(ini, "Connections");
         var log = Program.Ini(ini, "Log").TryGetValue("FILE", out var file) ? file : Path.Combine(home, exeName + ".log");
         var server = $"{(connection["HTTPS_CONNECTION"] == "1" ? "https" : "http")}://{connection["PRTG_SERVER"]}:{connection["PRTG_PORT"]}";
-        var target = (Arg("-group") ?? "Test").Split(new[] { "//" }, StringSplitOptions.RemoveEmptyEntries);
+        // Without -group the CSV's groups go to the root.
+        var target = (Arg("-group") ?? "").Split(new[] { "//" }, StringSplitOptions.RemoveEmptyEntries);
         var lines = File.ReadAllLines(Arg("-file")).Where(l => l.Length > 0).ToList();
         var added = new List<string>();
         var refused = new List<string>();
@@ -42,10 +43,11 @@ internal static class PrtgAutomation
 
         string Field(string line, int index, string prefix) => line.Split(',').ElementAtOrDefault(index)?.Replace(prefix, "").Split('&')[0];
         var root = string.Join("|", target);
+        var delay = int.TryParse(Environment.GetEnvironmentVariable("MELLABEX_TOOL_DELAY_MS"), out var ms) ? ms : 300;
         Progress("NewTarget: " + lines.Count);
         for (var i = 0; i < target.Length; i++) Add("group", string.Join("|", target.Take(i + 1)));
         var groups = lines.Where(l => l.StartsWith("Group:Name:") && !l.Contains("Continue:Continue")).Select(l => Field(l, 0, "Group:Name:")).Distinct().ToList();
-        string GroupPath(string group) => groups.Contains(group) ? root + "|" + group : root;
+        string GroupPath(string group) => groups.Contains(group) ? (root.Length > 0 ? root + "|" : "") + group : root;
         var devices = new Dictionary<string, string>();
         for (var i = 0; i < lines.Count; i++)
         {
@@ -63,10 +65,16 @@ internal static class PrtgAutomation
                 if (devices.TryGetValue(device, out var path)) Add("sensor", path + "|" + Field(line, 0, "Sensor:Name:"));
                 else refused.Add($"sensor {Field(line, 0, "Sensor:Name:")}: device {device} was not added");
             }
+            System.Threading.Thread.Sleep(delay);
             Progress("NewUpdate: " + (i + 1));
         }
-        File.WriteAllText(Path.Combine(home, exeName + ".html"), "<html><body><h1>Added to PRTG</h1><ul>" + string.Concat(added.Select(a => $"<li>{WebUtility.HtmlEncode(a)}</li>")) +
+        // Mono 6 opens a document with Process.Start only by running it, so when an opener (xdg-open)
+        // is on PATH the report is made executable with the opener as its interpreter line.
+        var opener = (Environment.GetEnvironmentVariable("PATH") ?? "").Split(':').Select(d => Path.Combine(d, "xdg-open")).FirstOrDefault(File.Exists);
+        var report = Path.Combine(home, exeName + ".html");
+        File.WriteAllText(report, (opener == null ? "" : "#!" + opener + "\n") + "<html><body><h1>Added to PRTG</h1><ul>" + string.Concat(added.Select(a => $"<li>{WebUtility.HtmlEncode(a)}</li>")) +
             "</ul><h1>Refused</h1><ul>" + string.Concat(refused.Select(r => $"<li>{WebUtility.HtmlEncode(r)}</li>")) + "</ul></body></html>");
+        if (opener != null) System.Diagnostics.Process.Start("chmod", $"+x \"{report}\"").WaitForExit();
         Console.WriteLine($"Added {added.Count} objects to {server}, {refused.Count} refused");
         return refused.Count == 0 ? 0 : 1;
     }

@@ -34,6 +34,7 @@ namespace MellaBex.Tests
             // The TaskKill stand-in, under the names Mono looks up from the program's folder.
             Process.Start(new ProcessStartInfo("bash", $"-c \"cp -r '{dir}/app/'C:* '{ProgramFolder}/'\"") { UseShellExecute = false }).WaitForExit();
             Environment.SetEnvironmentVariable("MELLABEX_SERVICES", Path.Combine(dir, "services"));
+            Environment.SetEnvironmentVariable("PATH", Path.Combine(dir, "bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
             Environment.SetEnvironmentVariable("MELLABEX_BACKEND_DIR", Path.Combine(dir, "QuavaNia", "common"));
             // The automation tool logs where the program tails, next to it.
             var automationIni = Path.Combine(dir, "PRTG", "EXEXML", "PrtgAutomation", "QuavaniaPrtgAutomation.ini");

@@ -26,6 +26,7 @@ namespace MellaBex.Tests
         public void Dispose()
         {
             Ui.Run(() => { if (!_form.IsDisposed) _form.Close(); });
+            if (_server != null && !_server.HasExited) _server.Kill();
         }
 
         private void Choose(string product, params string[] boxes)
