@@ -45,7 +45,7 @@ cp "$tool" "$prtg/quavania/QuavaniaLicenseLocate.exe"
 cp "$tool" "$prtg/PrtgAutomation/QuavaniaPrtgAutomation.exe"
 [ -f "$prtg/PrtgAutomation/QuavaniaPrtgAutomation.ini" ] || printf '[Connections]\nPRTG_USER=prtgadmin\nPRTG_SERVER=127.0.0.1\nPRTG_PORT=8085\nHTTPS_CONNECTION=0\n[Log]\nFILE=%s/AddToPrtg.log\n' "$app" > "$prtg/PrtgAutomation/QuavaniaPrtgAutomation.ini"
 # Fixed Windows paths the code uses resolve under the folder the program runs from.
-mkdir -p "$app/C:/Program Files (x86)/PRTG Network Monitor/Custom Sensors/EXEXML/quavania/NewRelic" "$app/C:/Windows/System32"
+mkdir -p "$app/C:/Program Files (x86)/PRTG Network Monitor/Custom Sensors/EXEXML/QuavaNia/NewRelic" "$app/C:/Windows/System32"
 # TaskKill stand-in: /IM <name> ends this sandbox's processes running <name>, by process id.
 cat > "$app/C:/Windows/System32/TaskKill.exe" <<KILL
 #!/usr/bin/env bash

@@ -465,7 +465,7 @@ namespace MellaBex.Form.Products
             var path = Path.ChangeExtension(BasicConfiguration.Exe, "ini");
             // Returns an empty string when either the file or the key is absent.
             if (!File.Exists(path)) return string.Empty;
-            var data = IniHandler.Read(path, "", false);
+            var data = IniHandler.Read(path, "GENERAL", false);
             if (data.ContainsKey(LogPathVariable)) return data[LogPathVariable];
             return string.Empty;
         }
