@@ -140,7 +140,7 @@ internal static class Program
     {
         var backend = Environment.GetEnvironmentVariable("MELLABEX_BACKEND_DIR") ?? "";
         var mode = Ini(Path.Combine(backend, "QuavaniaBackend.ini"), "OPERATIONAL");
-        return mode.TryGetValue("SENSOR_MODE", out var value) && value == "influx" ? Path.Combine(backend, "QueueScheduler", ExeName) : null;
+        return mode.TryGetValue("SENSOR_MODE", out var value) && value == "influx" ? Path.Combine(backend, "QueueScheduler") : null;
     }
 
     /// <summary>The tools keep secrets as hex of the bytes xor 0x5A, never in plain text.</summary>
@@ -314,12 +314,13 @@ internal static class Program
     {
         var name = Arg("-cluster");
         var clusters = File.Exists(Path.Combine(Home, "Clusters.json")) ? File.ReadAllText(Path.Combine(Home, "Clusters.json")) : "";
+        string Field(string key, string value) => $"\"{key}\"\\s*:\\s*{value}";
         var cluster = System.Text.RegularExpressions.Regex.Matches(clusters, "\\{[^{}]*\\}").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Value)
-            .FirstOrDefault(c => c.Contains($"\"name\":\"{name}\""));
+            .FirstOrDefault(c => System.Text.RegularExpressions.Regex.IsMatch(c, Field("name", "\"" + System.Text.RegularExpressions.Regex.Escape(name) + "\"")));
         if (cluster == null) return Fail($"cluster \"{name}\" is not in Clusters.json");
         if (Credentials(Path.Combine(Home, "Creds"), name) == null) return Fail($"no credentials are stored for cluster \"{name}\"");
-        var ips = System.Text.RegularExpressions.Regex.Match(cluster, "\"ip\":\\[([^\\]]*)\\]").Groups[1].Value.Split(',').Select(i => i.Trim(' ', '"')).Where(i => i.Length > 0).ToList();
-        var group = System.Text.RegularExpressions.Regex.Match(cluster, "\"prtg group\":\"([^\"]*)\"").Groups[1].Value;
+        var ips = System.Text.RegularExpressions.Regex.Match(cluster, Field("ip", "\\[([^\\]]*)\\]")).Groups[1].Value.Split(',').Select(i => i.Trim(' ', '"', '\r', '\n')).Where(i => i.Length > 0).ToList();
+        var group = System.Text.RegularExpressions.Regex.Match(cluster, Field("prtg group", "\"([^\"]*)\"")).Groups[1].Value;
         if (!Work(ips.Count)) return 1;
         return WriteResult("APIC_device_discovery.csv", group, ips.Select(i => "apic-" + i),
             new[] { "Fabric Summary", "Fabric Stats", "Health Score", "Interface eth1/1 (10G),10G,up", "Interface eth1/2 (1G),1G,down" }, false);
@@ -361,6 +362,9 @@ internal static class Program
         Console.WriteLine("Checked settings file: " + OwnIni + (File.Exists(OwnIni) ? " (present)" : " (absent)"));
         var arguments = _args.Where(a => a != "-config_check").ToArray();
         if (arguments.Length > 0) Console.WriteLine("Checked arguments: " + string.Join(" ", arguments));
+        var stored = Credentials(Home, Arg("-ip"));
+        if (stored != null && Arg("-user") != null)
+            Console.WriteLine($"Credentials for {Arg("-ip")}: " + (File.ReadAllLines(stored).Take(2).SequenceEqual(new[] { "user=" + Arg("-user"), "password=" + Encode(Arg("-password")) }) ? "match the stored ones" : "do not match the stored ones"));
         Console.WriteLine("License: not licensed, eligible for 0 tenants");
         return 0;
     }

@@ -18,6 +18,8 @@ namespace MellaBex.Tests
         public static readonly ConcurrentQueue<DialogResult> Answers = new ConcurrentQueue<DialogResult>();
         /// <summary>Texts typed into the input boxes of Microsoft.VisualBasic (plain forms with a text box).</summary>
         public static readonly ConcurrentQueue<string> Inputs = new ConcurrentQueue<string>();
+        /// <summary>Files chosen in the next open-file dialogs.</summary>
+        public static readonly ConcurrentQueue<string> Files = new ConcurrentQueue<string>();
         private static readonly Control Invoker;
 
         static Ui()
@@ -63,6 +65,9 @@ namespace MellaBex.Tests
         public static T OpenForm<T>(Func<T, bool> condition = null) where T : System.Windows.Forms.Form =>
             Application.OpenForms.OfType<T>().FirstOrDefault(f => condition == null || condition(f));
 
+        private static IEnumerable<Control> Descendants(Control control) =>
+            control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+
         private static bool Type(System.Windows.Forms.Form form, string text)
         {
             form.Controls.OfType<TextBox>().First().Text = text;
@@ -80,10 +85,18 @@ namespace MellaBex.Tests
                     form.Controls.OfType<Button>().First(b => b.Name == "OkButton" || b.Text == "OK").PerformClick();
                     continue;
                 }
+                var all = Descendants(form).ToList();
+                var open = all.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Open");
+                if (open != null && Files.TryDequeue(out var file))
+                {
+                    all.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                    open.PerformClick();
+                    continue;
+                }
                 if (form.GetType().Name != "MessageBoxForm") continue;
                 var text = (string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 var buttons = (Button[])form.GetType().GetField("buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                var answer = Answers.TryDequeue(out var result) ? buttons.First(b => b != null && b.DialogResult == result) : buttons[0];
+                var answer = Answers.TryDequeue(out var result) ? buttons.First(b => b != null && (b.DialogResult == result || b.Text.Replace("&", "") == result.ToString())) : buttons[0];
                 lock (Messages) Messages.Add(form.Text + ": " + text);
                 answer.PerformClick();
             }

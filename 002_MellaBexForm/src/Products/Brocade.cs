@@ -44,8 +44,8 @@ namespace MellaBex.Form.Products
 			// empty strings and left unchecked.
 			var ShowMode = !Form.DiscoverDataGridView.Visible;
 			string Device = ShowMode ? Form.TextBox3.Text : "";
-			string User = ShowMode ? Form.TextBox5.Text : "";
-			string Password = ShowMode ? Form.TextBox4.Text : "";
+			string User = ShowMode ? Form.TextBox4.Text : "";
+			string Password = ShowMode ? Form.TextBox5.Text : "";
 			return ConfigCheckerBrocade.Validate(Form.CurrentRunningDirectory, _configuration, Configuration.LicenseLocate, Password, User, Device);
 		}
 
@@ -279,7 +279,7 @@ namespace MellaBex.Form.Products
 		private void DiscoverManyCsvInput()
 		{
 			FilesToUse = ((List<DiscoveryDevice>) Form.DiscoverDataGridView.DataSource)
-				.Where(d => d.Selected).Select(d => d.Ip.Trim() + "DiscoveryData.csv").ToList();
+				.Where(d => d.Selected).Select(d => Path.Combine(_configuration.OutputPath, d.Ip.Trim() + "DiscoveryData.csv")).ToList();
 			// The group is read here, before the task starts.
 			string group = Form.TextBox6.Text;
 			if (FoundDiscoveryFiles())
