@@ -17,7 +17,7 @@ mkdir -p "$dir"; dir=$(cd "$dir" && pwd)
 [ -f "$root/stubs/bin/libuser32.dll.so" ] || bash "$root/stubs/build.sh"
 tool="$root/stubs/SensorPack/bin/Debug/net48/SensorPack.exe"
 prtg="$dir/PRTG/EXEXML"; q="$dir/QuavaNia"; app="$dir/app"
-mkdir -p "$app" "$prtg/quavania" "$prtg/PrtgAutomation" "$q/common" "$q/SensorPacks/quavania" "$dir/services" "$dir/bin"
+mkdir -p "$app" "$prtg/quavania" "$prtg/PrtgAutomation" "$q/common/QueueScheduler" "$q/SensorPacks/quavania" "$dir/services" "$dir/bin"
 cp -r "$root/002_MellaBexForm/bin/Debug/net48/." "$app/"
 sed -e "s|^HomeDir=.*|HomeDir=$prtg|" -e "s|^QuavaNia_HomeDir=.*|QuavaNia_HomeDir=$q|" \
   "$root/002_MellaBexForm/SensorAutoDisco_UI.ini" > "$app/SensorAutoDisco_UI.ini"

@@ -116,6 +116,8 @@ namespace MellaBex.Tests
 
             Ui.Run(() => { _form.TabControl.SelectedIndex = 1; _form.CiscoAciComboBox.SelectedIndex = 0; });
             Assert.Equal("Default Cluster", Ui.Run(() => _form.CiscoAciComboBox.Text));
+            Ui.Run(() => { _form.TextBox1.Text = "10.0.0.10"; _form.TextBox3.Text = "admin"; });
+            Apply();
             Ui.Run(() => _form.CiscoAciComboBox.SelectedIndex = 1);
             Ui.Inputs.Enqueue("Lab2");
             Ui.Run(() => Click(_form.EditTenant));

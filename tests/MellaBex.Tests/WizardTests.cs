@@ -46,6 +46,7 @@ namespace MellaBex.Tests
             lock (Ui.Messages) Ui.Messages.Clear();
             Ui.Run(() => _form.DiscoverButton.PerformClick());
             Ui.WaitFor(() => Ui.MessageSeen("Discovery completed") || Ui.MessageSeen("Problem occurred") || Ui.MessageSeen("You must fill"));
+            if (Ui.MessageSeen("Discovery completed")) Ui.WaitFor(() => _form.Devices != null);
         }
 
         /// <summary>Clicks a control as the user does, through its Click event (picture boxes too).</summary>
@@ -58,7 +59,7 @@ namespace MellaBex.Tests
             Ui.Run(() => { _form.TabControl.SelectedIndex = 1; _form.DiscoveryApplyButton.PerformClick(); });
         }
 
-        private string[] GridSensors() => Ui.Run(() => _form.Devices.Records.Select(r => r.Sensor + "@" + r.Device).ToArray());
+        private string[] GridSensors() => Ui.Run(() => (_form.Devices ?? throw new InvalidOperationException("No results; messages: " + string.Join(" | ", Ui.Messages))).Records.Select(r => r.Sensor + "@" + r.Device).ToArray());
 
         [Fact]
         public void LaunchLoadsAllNineProducts()
@@ -172,6 +173,69 @@ namespace MellaBex.Tests
             Ui.Run(() => _form.StartServiceButton.PerformClick());
             Ui.WaitFor(() => Ui.MessageSeen("Service QuavaniaAzure started successfully"));
             Assert.Equal("Running", File.ReadAllText(Path.Combine(_dir, "services", "QuavaniaAzure")));
+        }
+
+        [Fact]
+        public void NextAndBackMoveOneTabAndPasswordsCanBeShown()
+        {
+            Ui.Run(() => { _form.TabControl.SelectedIndex = 0; _form.NextButton.PerformClick(); });
+            Assert.Equal(1, Ui.Run(() => _form.TabControl.SelectedIndex));
+            Ui.Run(() => _form.BackButton.PerformClick());
+            Assert.Equal(0, Ui.Run(() => _form.TabControl.SelectedIndex));
+
+            Choose("Azure");
+            Ui.Run(() => _form.ShowPasswordCheckBox.Checked = true);
+            Assert.False(Ui.Run(() => _form.TextBox3.UseSystemPasswordChar));
+            Ui.Run(() => _form.ShowPasswordCheckBox.Checked = false);
+            Assert.True(Ui.Run(() => _form.TextBox3.UseSystemPasswordChar));
+        }
+
+        [Fact]
+        public void SettingsShowTheProductsLicencesAndApplyANewInstallationPath()
+        {
+            Ui.Run(() => { _form.TabControl.SelectedIndex = 0; _form.SettingsProductsComboBox.SelectedItem = "Azure"; });
+            Assert.True(Ui.Run(() => _form.TenantLicenseTextBox.Visible && _form.LicenseTextBox.Enabled));
+            Assert.False(Ui.Run(() => _form.LogPathTextBox.Enabled));
+
+            var moved = Path.Combine(_dir, "PRTG2", "EXEXML");
+            Directory.CreateDirectory(Path.GetDirectoryName(moved));
+            Directory.Move(Path.Combine(_dir, "PRTG", "EXEXML"), moved);
+            Ui.Run(() => { _form.InstallationPathTextBox.Text = moved; _form.SettingsApplyButton.PerformClick(); });
+            Assert.True(Ui.MessageSeen("Settings successfully updated"));
+            Assert.Equal(moved, new IniHandler().Read(Sandbox.SettingsNextToProgram, "General")["HomeDir"]);
+            Assert.Contains("Linux", Ui.Run(() => _form.ProductComboBox.Items.Cast<string>().ToArray()));
+        }
+
+        [Fact]
+        public void DemoModeLoadsTheExistingResultsWithoutRunningTheTool()
+        {
+            Ui.Run(() => _form.Close());
+            var data = Path.Combine(Sandbox.PackHome(_dir, "ExchangeActiveSync"), "Data");
+            File.WriteAllLines(Path.Combine(data, "MailActiveSyncDiscoveryData.csv"), new[]
+            {
+                "Group:Name:Mail,ParentGroup:Mail", "Dev:Name:demo01,ParentGroup:Mail",
+                "Sensor:Name:ActiveSync Devices,DeviceName:demo01,ParentGroup:Mail,Interval:300,EXE:QuavaniaEAS.exe -dev demo01"
+            });
+            var demo = Ui.Run(() => { var f = new MellaBexForm(true); f.Show(); return f; });
+            try
+            {
+                Ui.WaitFor(() => demo.ProductComboBox.Items.Count > 0);
+                Ui.Run(() =>
+                {
+                    demo.TabControl.SelectedIndex = 1;
+                    demo.SettingsProductsComboBox.SelectedItem = demo.ProductComboBox.SelectedItem = "Exchange ActiveSync";
+                    demo.TextBox1.Text = "Mail";
+                    demo.TextBox2.Text = "exch01";
+                    demo.DiscoverButton.PerformClick();
+                });
+                Ui.WaitFor(() => demo.Devices != null);
+                Assert.Equal(new[] { "ActiveSync Devices@demo01" }, Ui.Run(() => demo.Devices.Records.Select(r => r.Sensor + "@" + r.Device).ToArray()));
+                Assert.False(File.Exists(Path.Combine(data, "..", "QuavaniaEAS.log")));
+            }
+            finally
+            {
+                Ui.Run(() => demo.Close());
+            }
         }
 
         [Fact]

@@ -53,14 +53,14 @@ namespace MellaBex.Form.TabControl
             {
                 // Either branch rewrites the file at ConfPath and rebuilds the GUI, so only one of
                 // the two path boxes is applied per call.
-                FileHelpMethods.ReplaceInFile(_form.InstallationPathTextBox.Text, assemblyDir,_form.ConfPath);
+                FileHelpMethods.ReplaceInFile(assemblyDir, _form.InstallationPathTextBox.Text, _form.ConfPath);
                 _form.InitiateGui();
                 settingsChanged = true;
             }
             else //Only change the homedir in homedir textbox has been changed
             if (string.Compare(currentHome, _form.InstallationPath2TextBox.Text, StringComparison.Ordinal) != 0)
             {
-                FileHelpMethods.ReplaceInFile(_form.InstallationPath2TextBox.Text, assemblyDir,_form.ConfPath);
+                FileHelpMethods.ReplaceInFile(currentHome, _form.InstallationPath2TextBox.Text, _form.ConfPath);
                 _form.InitiateGui();
                 settingsChanged = true;
             }
