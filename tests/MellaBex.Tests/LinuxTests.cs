@@ -66,7 +66,10 @@ namespace MellaBex.Tests
             File.WriteAllText(ppk, "not a key");
             File.WriteAllText(pem, "-----BEGIN RSA PRIVATE KEY-----\nabc\n-----END RSA PRIVATE KEY-----\n");
             ChooseLinux("SSH Key", "10.0.0.42", "db01", "root", "phrase");
-            Ui.Run(() => { _form.TextBox5.Text = ppk; _form.TextBox6.Text = pem; });
+            Ui.Files.Enqueue(ppk);
+            Ui.Files.Enqueue(pem);
+            Ui.Run(() => { _form.Browse5thTextBox.PerformClick(); _form.Browse6thTextBox.PerformClick(); });
+            Assert.Equal(pem, Ui.Run(() => _form.TextBox6.Text));
             Apply();
             Assert.True(Ui.MessageSeen("File cannot be empty, and must exist in specified location"));
 

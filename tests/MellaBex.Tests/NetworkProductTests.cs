@@ -124,6 +124,11 @@ namespace MellaBex.Tests
             Assert.Contains("\"name\": \"Lab2\"", File.ReadAllText(Path.Combine(home, "Clusters.json")));
             Ui.Run(() => Click(_form.RemoveTenant));
             Assert.DoesNotContain("Lab2", File.ReadAllText(Path.Combine(home, "Clusters.json")));
+
+            Ui.Run(() => { _form.TabControl.SelectedIndex = 0; _form.SettingsProductsComboBox.SelectedItem = "Cisco ACI"; });
+            Assert.True(Ui.Run(() => _form.InstallationPath2TextBox.Visible && _form.LogPathTextBox.Text == "Logs"));
+            Ui.Run(() => { _form.LogPathTextBox.Text = "/var/log/aci"; _form.SettingsApplyButton.PerformClick(); });
+            Assert.Equal("/var/log/aci", new IniHandler().Read(Path.Combine(home, "QuavaniaCiscoACI.ini"), "DEBUG")["DEBUG_LOG_DIR"]);
         }
     }
 }

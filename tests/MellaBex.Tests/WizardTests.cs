@@ -158,6 +158,12 @@ namespace MellaBex.Tests
             Assert.Equal("false", new IniHandler().Read(Sandbox.SettingsNextToProgram, "General")["PRTG_Enabled"]);
             var backend = Path.Combine(_dir, "QuavaNia", "common", "QuavaniaBackend.ini");
             Assert.Equal("influx", new IniHandler().Read(backend, "OPERATIONAL")["SENSOR_MODE"]);
+
+            Ui.Run(() => { _form.SettingsLabel1.Checked = true; _form.SettingsLabel5.Checked = false; });
+            Assert.Equal("false", new IniHandler().Read(Sandbox.SettingsNextToProgram, "General")["InfluxDB_Enabled"]);
+            Ui.Run(() => _form.SettingsLabel5.Checked = true);
+            Assert.Equal("true", new IniHandler().Read(Sandbox.SettingsNextToProgram, "General")["InfluxDB_Enabled"]);
+            Assert.Equal("influx_prtg", new IniHandler().Read(backend, "OPERATIONAL")["SENSOR_MODE"]);
         }
 
         [Fact]
