@@ -77,10 +77,22 @@ namespace MellaBex.Tests
             return true;
         }
 
+        /// <summary>
+        /// Closed modal dialogs are not disposed by Windows Forms; Mono's finalizer would dispose
+        /// them on its own thread, where the layout it runs can throw and end the test run.
+        /// </summary>
+        private static readonly List<System.Windows.Forms.Form> Dialogs = new List<System.Windows.Forms.Form>();
+
         private static void AnswerMessageBoxes()
         {
+            foreach (var dialog in Dialogs.Where(d => !d.Visible).ToList())
+            {
+                Dialogs.Remove(dialog);
+                if (!dialog.IsDisposed) dialog.Dispose();
+            }
             foreach (var form in Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
             {
+                if (form.Modal && !Dialogs.Contains(form)) Dialogs.Add(form);
                 if (!form.Visible) continue;
                 if (form is MellaBex.Form.BigMessage || form.GetType() == typeof(System.Windows.Forms.Form) && Inputs.TryDequeue(out var input) && Type(form, input))
                 {
