@@ -26,7 +26,7 @@ internal static class Program
         _args = args;
         if (ExeName.IndexOf("LicenseLocate", StringComparison.OrdinalIgnoreCase) >= 0) return LicenseLocate();
         if (Has("-install")) return Install();
-        if (ExeName.IndexOf("PrtgAutomation", StringComparison.OrdinalIgnoreCase) >= 0) return PrtgAutomation.Run(_args, Home, ExeName);
+        if (ExeName.IndexOf("PrtgAutomation", StringComparison.OrdinalIgnoreCase) >= 0) return PrtgAutomation.Run(Home, ExeName);
         if (Has("-licstatus")) return Say("<prtg>\n<result>\n<Channel>QuavaNia License Max Tenants</Channel>\n<Value>0</Value>\n</result>\n<text>not licensed: no license key is installed</text>\n</prtg>");
         if (Arg("-enc_data") != null) return Say(Encode(Arg("-enc_data")));
         if (Has("-config_check")) return ConfigCheck();
@@ -51,7 +51,7 @@ internal static class Program
 
     private static bool Has(string flag) => _args.Any(a => string.Equals(a, flag, StringComparison.OrdinalIgnoreCase));
 
-    private static string Arg(string name)
+    internal static string Arg(string name)
     {
         var i = Array.FindIndex(_args, a => string.Equals(a, name, StringComparison.OrdinalIgnoreCase));
         return i >= 0 && i + 1 < _args.Length ? _args[i + 1] : null;
@@ -69,21 +69,27 @@ internal static class Program
         return 1;
     }
 
-    /// <summary>Writes a line to the output and to the log the wizard tails (21-character prefix).</summary>
+    /// <summary>Milliseconds each step of a tool's work takes.</summary>
+    internal static readonly int Delay = int.TryParse(Environment.GetEnvironmentVariable("MELLABEX_TOOL_DELAY_MS"), out var ms) ? ms : 300;
+
+    /// <summary>Appends a line to a log the wizard tails (21-character prefix).</summary>
+    internal static void LogTo(string log, string text) =>
+        File.AppendAllText(log, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "  " + text + Environment.NewLine);
+
+    /// <summary>Writes a line to the output and to the tool's own log.</summary>
     private static void Log(string text)
     {
         Console.WriteLine(text);
-        File.AppendAllText(Path.Combine(Home, ExeName + ".log"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "  " + text + Environment.NewLine);
+        LogTo(Path.Combine(Home, ExeName + ".log"), text);
     }
 
     /// <summary>Reports progress over the given steps; false when the abort file appeared.</summary>
     private static bool Work(int steps)
     {
-        var delay = int.TryParse(Environment.GetEnvironmentVariable("MELLABEX_TOOL_DELAY_MS"), out var ms) ? ms : 300;
         Log("NewTarget: " + steps);
         for (var step = 1; step <= steps; step++)
         {
-            Thread.Sleep(delay);
+            Thread.Sleep(Delay);
             if (File.Exists(Path.Combine(Home, "abort.txt")))
             {
                 Log("Aborted by request");
@@ -123,7 +129,8 @@ internal static class Program
             // A sensor given as "name,bandwidth,status" carries the fields the policies match.
             lines.AddRange(sensors.Select(s => s.Split(',')).Select(s => $"Sensor:Name:{s[0]},DeviceName:{device},ParentGroup:{group},Interval:300,EXE:{ExeName}.exe -dev \"{device}\" -sensor \"{s[0]}\"" + (s.Length > 1 ? "," + s[1] + "," + s[2] : "")));
         }
-        if (QueueFolder() != null) Write(Path.Combine(QueueFolder(), queueFile ?? file), lines);
+        var queue = QueueFolder();
+        if (queue != null) Write(Path.Combine(queue, queueFile ?? file), lines);
         return Write(Path.Combine(Data, file), lines);
     }
 

@@ -10,24 +10,22 @@ using System.Net;
 
 internal static class PrtgAutomation
 {
-    public static int Run(string[] args, string home, string exeName)
+    public static int Run(string home, string exeName)
     {
-        string Arg(string name) { var i = Array.IndexOf(args, name); return i >= 0 && i + 1 < args.Length ? args[i + 1] : null; }
         var ini = Path.Combine(home, exeName + ".ini");
         var connection = Program.Ini(ini, "Connections");
         var log = Program.Ini(ini, "Log").TryGetValue("FILE", out var file) ? file : Path.Combine(home, exeName + ".log");
         var server = $"{(connection["HTTPS_CONNECTION"] == "1" ? "https" : "http")}://{connection["PRTG_SERVER"]}:{connection["PRTG_PORT"]}";
         // Without -group the CSV's groups go to the root.
-        var target = (Arg("-group") ?? "").Split(new[] { "//" }, StringSplitOptions.RemoveEmptyEntries);
-        var lines = File.ReadAllLines(Arg("-file")).Where(l => l.Length > 0).ToList();
+        var target = (Program.Arg("-group") ?? "").Split(new[] { "//" }, StringSplitOptions.RemoveEmptyEntries);
+        var lines = File.ReadAllLines(Program.Arg("-file")).Where(l => l.Length > 0).ToList();
         var added = new List<string>();
         var refused = new List<string>();
-        void Progress(string text) => File.AppendAllText(log, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "  " + text + Environment.NewLine);
 
         // Adds one object; the server refuses a wrong passhash or a missing parent.
         bool Add(string type, string path)
         {
-            var url = $"{server}/api/add.htm?type={type}&path={Uri.EscapeDataString(path)}&username={Uri.EscapeDataString(connection["PRTG_USER"])}&passhash={Uri.EscapeDataString(Arg("-p") ?? "")}";
+            var url = $"{server}/api/add.htm?type={type}&path={Uri.EscapeDataString(path)}&username={Uri.EscapeDataString(connection["PRTG_USER"])}&passhash={Uri.EscapeDataString(Program.Arg("-p") ?? "")}";
             try
             {
                 using (var client = new WebClient()) client.DownloadString(url);
@@ -43,8 +41,7 @@ internal static class PrtgAutomation
 
         string Field(string line, int index, string prefix) => line.Split(',').ElementAtOrDefault(index)?.Replace(prefix, "").Split('&')[0];
         var root = string.Join("|", target);
-        var delay = int.TryParse(Environment.GetEnvironmentVariable("MELLABEX_TOOL_DELAY_MS"), out var ms) ? ms : 300;
-        Progress("NewTarget: " + lines.Count);
+        Program.LogTo(log, "NewTarget: " + lines.Count);
         for (var i = 0; i < target.Length; i++) Add("group", string.Join("|", target.Take(i + 1)));
         var groups = lines.Where(l => l.StartsWith("Group:Name:") && !l.Contains("Continue:Continue")).Select(l => Field(l, 0, "Group:Name:")).Distinct().ToList();
         string GroupPath(string group) => groups.Contains(group) ? (root.Length > 0 ? root + "|" : "") + group : root;
@@ -65,8 +62,8 @@ internal static class PrtgAutomation
                 if (devices.TryGetValue(device, out var path)) Add("sensor", path + "|" + Field(line, 0, "Sensor:Name:"));
                 else refused.Add($"sensor {Field(line, 0, "Sensor:Name:")}: device {device} was not added");
             }
-            System.Threading.Thread.Sleep(delay);
-            Progress("NewUpdate: " + (i + 1));
+            System.Threading.Thread.Sleep(Program.Delay);
+            Program.LogTo(log, "NewUpdate: " + (i + 1));
         }
         // Mono 6 opens a document with Process.Start only by running it, so when an opener (xdg-open)
         // is on PATH the report is made executable with the opener as its interpreter line.

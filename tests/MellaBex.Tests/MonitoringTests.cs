@@ -21,7 +21,6 @@ namespace MellaBex.Tests
             var server = Sandbox.StartPrtgServer(_dir, "prtgadmin", "secret");
             ApplyResults("Exchange ActiveSync", "Mail", "exch01");
             var port = new IniHandler().Read(AutomationIni, "Connections")["PRTG_PORT"];
-            lock (Ui.Messages) Ui.Messages.Clear();
             Ui.Run(() =>
             {
                 _form.TabControl.SelectedIndex = 5;
