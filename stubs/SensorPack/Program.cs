@@ -207,7 +207,9 @@ internal static class Program
         var id = tenant.Length > 4 ? tenant.Substring(tenant.Length - 4) : tenant;
         var subscriptions = Arg("-sub") == "-All" ? new[] { $"Production-{id}", $"Development-{id}" } : new[] { Arg("-sub") };
         if (!Work(subscriptions.Length * 2)) return 1;
-        var insights = new List<string>();
+        // The insights list keeps the rows (and the API keys the user typed) of earlier runs.
+        var list = Path.Combine(Home, prefix + "InsightsList.csv");
+        var insights = File.Exists(list) ? File.ReadAllLines(list).ToList() : new List<string>();
         foreach (var sub in subscriptions)
         {
             var lines = new List<string> { $"Group:Name:{sub},Subscription:{sub}&ParentParentGroup:Azure" };
@@ -220,10 +222,11 @@ internal static class Program
                 lines.AddRange(sensors.Select(n => $"Sensor:Name:{n},DeviceName:{device},ParentGroup:{group}&Group:{sub},Interval:300,EXE:{ExeName}.exe -sub \"{sub}\" -sensor \"{n}\""));
             }
             Write(Path.Combine(Data, $"{prefix}{sub}DiscoveryData.csv"), lines);
-            insights.Add($"{sub},{Guid.NewGuid()},,{sub.ToLower()}-insights");
+            if (!insights.Any(l => l.StartsWith(sub + ","))) insights.Add($"{sub},{Guid.NewGuid()},,{sub.ToLower()}-insights");
         }
-        File.WriteAllLines(Path.Combine(Home, prefix + "InsightsList.csv"), insights);
+        File.WriteAllLines(list, insights);
         File.WriteAllText(Path.Combine(Home, (Has("-update") ? "999_" : "") + "Quavania_Azure_types.dat"), string.Join(Environment.NewLine, "Scheduler", "VirtualMachines", Has("-update") ? "format=2" : "format=1"));
+        if (Has("-update")) File.WriteAllText(Path.Combine(Home, "amx_azure.updated"), DateTime.Now.ToString("s"));
         return AzureReport(subscriptions.Length + " subscriptions discovered for tenant " + prefix + tenant);
     }
 
@@ -236,26 +239,37 @@ internal static class Program
         return 0;
     }
 
-    /// <summary>-insight: one App Insights device per listed insight that has an API key, added to its subscription's file.</summary>
+    /// <summary>-insight: for every tenant's insights list (N_InsightsList.csv, unprefixed for the first), one App Insights
+    /// device per listed insight that has an API key, put into that tenant's subscription file in place of earlier ones.</summary>
     private static int AzureInsights()
     {
-        var rows = File.Exists(Path.Combine(Home, "InsightsList.csv")) ? File.ReadAllLines(Path.Combine(Home, "InsightsList.csv")).Select(l => l.Split(',')).Where(r => r.Length == 4 && r[2].Length > 0).ToList() : new List<string[]>();
-        if (rows.Count == 0)
+        var tenants = Directory.GetFiles(Home, "*InsightsList.csv").Select(f => (Prefix: Path.GetFileName(f).Replace("InsightsList.csv", ""), File: f))
+            .Select(t => (t.Prefix, Rows: File.ReadAllLines(t.File).Select(l => l.Split(',')).Where(r => r.Length == 4 && r[2].Length > 0).ToList())).ToList();
+        var count = tenants.Sum(t => t.Rows.Count);
+        if (count == 0)
         {
-            Log("No App Insights with an API key in InsightsList.csv; nothing discovered");
+            Log("No App Insights with an API key in any InsightsList.csv; nothing discovered");
             return 1;
         }
-        if (!Work(rows.Count)) return 1;
-        var sensors = new List<string>();
-        foreach (var row in rows)
+        if (!Work(count)) return 1;
+        foreach (var (prefix, rows) in tenants)
         {
-            var lines = new List<string> { $"Group:Name:AppInsights,Subscription:{row[0]}&ParentParentGroup:{row[0]}", $"Dev:Name:{row[3]},ParentGroup:AppInsights&Group:{row[0]}" };
-            lines.AddRange(new[] { "Requests", "Failed Requests", "Availability" }.Select(n => $"Sensor:Name:{row[3]} {n},DeviceName:{row[3]},ParentGroup:AppInsights&Group:{row[0]},Interval:300,EXE:{ExeName}.exe -insight \"{row[1]}\" -sensor \"{n}\""));
-            File.AppendAllLines(Path.Combine(Data, row[0] + "DiscoveryData.csv"), lines);
-            sensors.AddRange(lines);
+            var sensors = new List<string>();
+            foreach (var sub in rows.GroupBy(r => r[0]))
+            {
+                var lines = new List<string> { $"Group:Name:AppInsights,Subscription:{sub.Key}&ParentParentGroup:{sub.Key}" };
+                foreach (var row in sub)
+                {
+                    lines.Add($"Dev:Name:{row[3]},ParentGroup:AppInsights&Group:{row[0]}");
+                    lines.AddRange(new[] { "Requests", "Failed Requests", "Availability" }.Select(n => $"Sensor:Name:{row[3]} {n},DeviceName:{row[3]},ParentGroup:AppInsights&Group:{row[0]},Interval:300,EXE:{ExeName}.exe -insight \"{row[1]}\" -sensor \"{n}\""));
+                }
+                var file = Path.Combine(Data, prefix + sub.Key + "DiscoveryData.csv");
+                File.WriteAllLines(file, (File.Exists(file) ? File.ReadAllLines(file).Where(l => !l.Contains("AppInsights")) : new string[0]).Concat(lines));
+                sensors.AddRange(lines);
+            }
+            File.WriteAllLines(Path.Combine(Home, prefix + "Insights.csv"), sensors);
         }
-        File.WriteAllLines(Path.Combine(Home, "Insights.csv"), sensors);
-        return AzureReport(rows.Count + " App Insights discovered");
+        return AzureReport(count + " App Insights discovered");
     }
 
     private static int ThreePar()

@@ -48,53 +48,81 @@ namespace MellaBex.Tests
             Assert.Contains("Cost USD US MS-AZR-0003P@billing-0001", GridSensors());
         }
 
-        [Fact]
-        public void AzureTenantsAreAddedRenamedAndRemoved()
+        private void AddAzureTenant(string name, string appId, string secret, string tenant)
         {
-            SaveAzureTenant("app-1", "secret-1", "tenant-0001");
-            Ui.Inputs.Enqueue("Second");
+            Ui.Inputs.Enqueue(name);
             Ui.Run(() => Click(_form.AddTenant));
             Assert.True(Ui.MessageSeen("more Tenants than your license entitlement allows"));
-            Assert.Equal("Second", Ui.Run(() => _form.AzureTenantcomboBox.Text));
-            Ui.Run(() => { _form.TextBox1.Text = "app-2"; _form.TextBox2.Text = "secret-2"; _form.TextBox3.Text = "tenant-0002"; });
+            Ui.Run(() => { _form.TextBox1.Text = appId; _form.TextBox2.Text = secret; _form.TextBox3.Text = tenant; });
             Apply();
+        }
+
+        [Fact]
+        public void AzureTenantsAreAddedAndTheFirstIsRenamedAndRemoved()
+        {
+            SaveAzureTenant("app-1", "secret-1", "tenant-0001");
+            AddAzureTenant("Second", "app-2", "secret-2", "tenant-0002");
             var profiles = Path.Combine(AzureHome, "Profiles.ini");
+            var ini = Path.Combine(AzureHome, "QuavaniaAzure.ini");
             Assert.Equal("tenant-0002", new IniHandler().Read(profiles, "PROFILES")["1_AZURE_TENANT"]);
 
             Ui.Run(() => _form.TextBox4.Text = "Sub2");
             Discover();
             Assert.True(File.Exists(Path.Combine(AzureHome, "Data", "1_Sub2DiscoveryData.csv")));
 
-            Ui.Inputs.Enqueue("Renamed");
+            Ui.Run(() => _form.AzureTenantcomboBox.SelectedIndex = 0);
+            Ui.Inputs.Enqueue("Main");
             Ui.Run(() => Click(_form.EditTenant));
             Apply();
-            Assert.Equal("Renamed", new IniHandler().Read(profiles, "PROFILES")["1_AZURE_LABEL"]);
+            Assert.Equal("Main", new IniHandler().Read(ini, "AUTH")["AZURE_LABEL"]);
+            Assert.Equal(new[] { "Main", "Second" }, Ui.Run(() => _form.AzureTenantcomboBox.Items.Cast<string>().ToArray()));
 
             Ui.Run(() => Click(_form.RemoveTenant));
             Assert.True(Ui.MessageSeen("Tenant has been deleted"));
             Assert.Empty(new IniHandler().Read(profiles, "PROFILES"));
-            Assert.Equal("tenant-0001", new IniHandler().Read(Path.Combine(AzureHome, "QuavaniaAzure.ini"), "AUTH")["AZURE_TENANT"]);
+            var auth = new IniHandler().Read(ini, "AUTH");
+            Assert.Equal("tenant-0002", auth["AZURE_TENANT"]);
+            Assert.Equal("Second", auth["AZURE_LABEL"]);
+            Assert.Equal("Second", Ui.Run(() => _form.AzureTenantcomboBox.Text));
             Ui.Run(() => Click(_form.RemoveTenant));
             Assert.True(Ui.MessageSeen("You cannot remove the only tenant"));
         }
 
-        [Fact]
-        public void AzureInsightsRerunTheDiscoveryWithTheEditedList()
+        private void DiscoverInsights(string apiKey)
         {
-            SaveAzureTenant("app-1", "secret-1", "tenant-0001");
-            Ui.Run(() => _form.TextBox4.Text = "Sub1");
-            Discover();
             lock (Ui.Messages) Ui.Messages.Clear();
             Ui.Run(() => { _form.TabControl.SelectedIndex = 1; _form.InsightsDiscovery.PerformClick(); });
             var dialog = Ui.Run(() => Ui.OpenForm<InsightDiscovery>());
             Ui.Run(() =>
             {
                 var grid = (System.Windows.Forms.DataGridView)dialog.Controls.Find("InsightsDataGridView", false)[0];
-                ((Insight)((System.Windows.Forms.BindingSource)grid.DataSource)[0]).ApiKey = "key-1";
+                ((Insight)((System.Windows.Forms.BindingSource)grid.DataSource)[0]).ApiKey = apiKey;
                 ((System.Windows.Forms.Button)dialog.Controls.Find("OkButton", false)[0]).PerformClick();
             });
             Ui.WaitFor(() => Ui.MessageSeen("Discovery completed") || Ui.MessageSeen("Problem occurred"));
+        }
+
+        [Fact]
+        public void AzureInsightsRerunTheDiscoveryWithEachTenantsList()
+        {
+            SaveAzureTenant("app-1", "secret-1", "tenant-0001");
+            Ui.Run(() => _form.TextBox4.Text = "Sub1");
+            Discover();
+            DiscoverInsights("key-1");
             Assert.Contains("sub1-insights Requests@sub1-insights", GridSensors());
+
+            AddAzureTenant("Second", "app-2", "secret-2", "tenant-0002");
+            Ui.Run(() => _form.TextBox4.Text = "Sub2");
+            Discover();
+            DiscoverInsights("key-2");
+            Assert.Contains("sub2-insights Requests@sub2-insights", GridSensors());
+            Assert.Contains("key-1", File.ReadAllText(Path.Combine(AzureHome, "InsightsList.csv")));
+
+            // A plain discovery afterwards runs without -insight: a new subscription, no old-files prompt.
+            Ui.Run(() => _form.TextBox4.Text = "Sub3");
+            Discover();
+            Assert.False(Ui.MessageSeen("Found old Discovery files"));
+            Assert.True(File.Exists(Path.Combine(AzureHome, "Data", "1_Sub3DiscoveryData.csv")));
         }
 
         [Fact]
@@ -111,6 +139,9 @@ namespace MellaBex.Tests
             Assert.Contains("format=1", File.ReadAllText(Path.Combine(AzureHome, "Quavania_Azure_types.dat_old")));
             Assert.False(File.Exists(Path.Combine(AzureHome, "999_Quavania_Azure_types.dat")));
             Assert.Equal("Running", File.ReadAllText(Path.Combine(_dir, "services", "QuavaniaAzure")));
+            Choose("Exchange ActiveSync");
+            Choose("Azure");
+            Assert.False(Ui.Run(() => _form.UpdateButton.Visible));
         }
 
         [Fact]
@@ -126,8 +157,15 @@ namespace MellaBex.Tests
             Assert.Contains("Scheduler/Sub1", rows);
             Assert.Contains("Default/Sub1", rows);
 
-            Ui.Run(() => { ((System.Collections.Generic.List<MellaBex.Form.Products.AzureGroup>)_form.GroupsDataGridView.DataSource)[0].Scanning_Interval = "45"; _form.GroupsManipulationApply.PerformClick(); });
+            var groups = Ui.Run(() => (System.Collections.Generic.List<MellaBex.Form.Products.AzureGroup>)_form.GroupsDataGridView.DataSource);
+            Ui.Run(() => { groups[0].Scanning_Interval = "45"; _form.GroupsManipulationApply.PerformClick(); });
             Assert.True(Ui.MessageSeen("Values of the interval must be one of the following"));
+
+            Ui.Run(() => { groups.Single(g => g.Name == "Scheduler").Scanning_Interval = "600"; groups.Single(g => g.Name == "Default").Scanning_Interval = "3600"; _form.GroupsManipulationApply.PerformClick(); });
+            Assert.True(Ui.MessageSeen("Successfully manipulated groups"));
+            var lines = File.ReadAllLines(output);
+            Assert.Contains("Group:Name:Scheduler,Subscription:Sub1&ParentParentGroup:Sub1,GInterval:600", lines);
+            Assert.Contains("Group:Name:VirtualMachines,Subscription:Sub1&ParentParentGroup:Sub1,GInterval:3600", lines);
         }
     }
 }

@@ -44,7 +44,7 @@ namespace MellaBex.Tests
         private void Discover()
         {
             lock (Ui.Messages) Ui.Messages.Clear();
-            Ui.Run(() => _form.DiscoverButton.PerformClick());
+            Ui.Run(() => { _form.TabControl.SelectedIndex = 1; _form.DiscoverButton.PerformClick(); });
             Ui.WaitFor(() => Ui.MessageSeen("Discovery completed") || Ui.MessageSeen("Problem occurred") || Ui.MessageSeen("You must fill"));
             if (Ui.MessageSeen("Discovery completed")) Ui.WaitFor(() => _form.Devices != null);
         }

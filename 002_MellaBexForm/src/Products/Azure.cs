@@ -108,7 +108,7 @@ namespace MellaBex.Form.Products
             // Slot 0 holds the unprefixed tenant, which is named "My Tenant" when it has no
             // AZURE_LABEL. A label keyed "N_AZURE_LABEL" lands in slot N, so N must stay below the
             // array length.
-            _labels = new string[_azureIniConfiguration.Count(x => x.Key.Contains("LABEL")) + 1];
+            _labels = new string[_azureIniConfiguration.Count(x => x.Key.Contains("LABEL") && x.Key != "AZURE_LABEL") + 1];
 
             _labels[0] = _azureIniConfiguration.ContainsKey("AZURE_LABEL") ? _azureIniConfiguration["AZURE_LABEL"] : "My Tenant";
 
@@ -627,8 +627,8 @@ namespace MellaBex.Form.Products
 
 
 
-            //delete it the ini
-            var keys = _azureIniConfiguration.Keys.Where(key => key.StartsWith(prefix)).ToArray();
+            //delete it the ini (the unprefixed tenant owns the keys without a number prefix)
+            var keys = _azureIniConfiguration.Keys.Where(key => prefix != "" ? key.StartsWith(prefix) : !Regex.IsMatch(key, "^[0-9]{1,2}_")).ToArray();
             foreach (var key in keys)
             {
                 _azureIniConfiguration.Remove(key);
@@ -865,6 +865,7 @@ namespace MellaBex.Form.Products
                     if (!_onUpdate)
                     {
                         CheckIfInsightModeOptional();
+                        _runningOnInsights = false;
                         LoadTheCsvAtEnd(output);
                         return;
                     }
@@ -954,10 +955,10 @@ namespace MellaBex.Form.Products
             int index = 0;
             if (indexToRemove != "-1")
             {
-                index = indexToRemove[0] - '0';
+                index = indexToRemove == "" ? 0 : indexToRemove[0] - '0';
             } else
             {
-                // When removing a tenant, index is the digit of the removed prefix ("2_" gives 2),
+                // When removing a tenant, index is the digit of the removed prefix ("2_" gives 2, the first tenant's "" gives 0),
                 // and -1 means nothing is being removed. Only the first character is read, so the
                 // prefix is treated as a single digit.
                 index = -1;
@@ -980,14 +981,15 @@ namespace MellaBex.Form.Products
                     {
                         currentIndex--;
                         couldDecreaseTenant = true;
-                        key = $"{currentIndex}" + lines.Key.Remove(0, 1);
+                        key = currentIndex == 0 ? lines.Key.Remove(0, 2) : $"{currentIndex}" + lines.Key.Remove(0, 1);
                     }
                     else
                     {
                         key = lines.Key;
                     }
 
-                    tmpProfiles.Add(key, lines.Value);
+                    // Tenant 1 moving up to the first place becomes the unprefixed tenant in AUTH.
+                    (key != lines.Key && currentIndex == 0 ? tmpAuth : tmpProfiles).Add(key, lines.Value);
                 }
                 else
                 {
@@ -1204,9 +1206,11 @@ namespace MellaBex.Form.Products
                 throw new System.ArgumentException("Values of the interval must be one of the following: 30, 60, 300, 600, 1800, 3600, 21600, 86400");
             }
 
-            var inLines = _fileCache.Where(x => x.Contains("Group:Name")).ToArray();
+            // Each pass computes the intervals from the grid as it stands, so an earlier pass's
+            // stamp is dropped first.
+            var inLines = _fileCache.Where(x => x.Contains("Group:Name")).Select(x => Regex.Replace(x, ",GInterval:[0-9]+", "")).ToArray();
 
-            // Rows are handled in grid order, and a line that already has GInterval is skipped.
+            // Rows are handled in grid order, and a line that already has GInterval in this pass is skipped.
             // The first matching row wins, so specific groups keep their own interval over
             // Default.
             foreach (var group in groups)
