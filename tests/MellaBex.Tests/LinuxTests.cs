@@ -50,6 +50,7 @@ namespace MellaBex.Tests
             Ui.WaitFor(() => Ui.OpenForm<ProcessRecordSensor>() == null);
             var added = Ui.Run(() => _form.Devices.Records.Where(r => r.Exe != null && r.Exe.StartsWith("HTTPADV:")).ToList());
             Assert.NotEmpty(added);
+            Assert.Equal(Ui.Run(() => _form.Devices.Records.Count), Ui.Run(() => _form.CsvVisualizationDataSet.Rows.Count));
             Assert.All(added, r => Assert.True(r.Selected && r.ParentGroup == "Quavania_Linux" && r.Device == "web01"));
 
             Ui.Run(() => { _form.TabControl.SelectedIndex = 0; _form.SettingsProductsComboBox.SelectedItem = "Linux"; });
@@ -93,14 +94,24 @@ namespace MellaBex.Tests
             Ui.Files.Enqueue(Path.Combine(_dir, "hosts.csv"));
             Ui.Run(() => _form.UploadCsvButton.PerformClick());
             Assert.Equal("Single IP", Ui.Run(() => _form.UploadCsvButton.Text));
-            Ui.Run(() => { _form.MarkAllServersDiscover.Checked = true; _form.TextBox1.Text = "list"; _form.TextBox2.Text = "list"; _form.TextBox4.Text = "ops"; _form.TextBox5.Text = "pw"; });
+            Ui.Run(() => { _form.MarkAllServersDiscover.Checked = true; _form.TextBox4.Text = "ops"; _form.TextBox5.Text = "pw"; });
             Apply();
             Assert.True(File.Exists(Path.Combine(LinuxHome, "Creds", "10.0.0.52_credentials.cred")));
 
             Discover();
+            Assert.Contains("CPU Load@app01", GridSensors());
             Assert.Contains("CPU Load@app02", GridSensors());
             Ui.Run(() => { _form.TabControl.SelectedIndex = 1; _form.UploadCsvButton.PerformClick(); });
             Assert.False(Ui.Run(() => _form.DiscoverDataGridView.Visible));
+
+            File.WriteAllText(Path.Combine(_dir, "key.ppk"), "PuTTY-User-Key-File-2: ssh-rsa\n");
+            File.WriteAllText(Path.Combine(_dir, "key.pem"), "-----BEGIN RSA PRIVATE KEY-----\nabc\n-----END RSA PRIVATE KEY-----\n");
+            ChooseLinux("SSH Key");
+            Ui.Files.Enqueue(Path.Combine(_dir, "hosts.csv"));
+            Ui.Run(() => _form.UploadCsvButton.PerformClick());
+            Ui.Run(() => { _form.MarkAllServersDiscover.Checked = false; _form.MarkAllServersDiscover.Checked = true; _form.OverrideCredsCheckbox.Checked = true; _form.TextBox4.Text = "ops"; _form.TextBox6.Text = Path.Combine(_dir, "key.ppk"); _form.TextBox7.Text = Path.Combine(_dir, "key.pem"); });
+            Apply();
+            Assert.True(File.Exists(Path.Combine(LinuxHome, "Creds", "10.0.0.51.ppk")) && File.Exists(Path.Combine(LinuxHome, "Creds", "10.0.0.52.pem")));
         }
 
         [Fact]
@@ -110,7 +121,11 @@ namespace MellaBex.Tests
             Assert.Equal("Token:", Ui.Run(() => _form.Label3.Text));
             Ui.Run(() => _form.TextBox8.Text = "token-61");
             Apply();
-            Assert.Equal("token-61", File.ReadAllText(Path.Combine(LinuxHome, "Creds", "10.0.0.61.token")));
+            Assert.Equal("token-61", File.ReadAllText(Path.Combine(LinuxHome, "Creds", "kube01.token")));
+            Ui.Run(() => { _form.TextBox8.Text = ""; _form.TextBox2.Text = ""; });
+            Choose("Linux", "10.0.0.61", "kube01");
+            Assert.True(Ui.Run(() => _form.CredentialsExistLabel.Visible));
+            Assert.Equal("token-61", Ui.Run(() => _form.TextBox8.Text));
             Discover();
             Assert.Contains("Pods Running@kube01", GridSensors());
         }

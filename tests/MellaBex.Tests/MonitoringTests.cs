@@ -114,8 +114,12 @@ namespace MellaBex.Tests
         [Fact]
         public void InfluxSettingsAreSavedToTheBackendWithPrtgOff()
         {
-            Ui.Run(() => _form.SettingsLabel1.Checked = false);
             ApplyResults("Azure Office365 Status", "Cloud", "tenant-1", "client-1", "secret-1");
+            // A first save (declined) reads the backend ini before the PRTG switch rewrites it.
+            Ui.Answers.Enqueue(System.Windows.Forms.DialogResult.No);
+            Ui.Run(() => { _form.TabControl.SelectedIndex = 5; _form.AddToPrtgApplyButton.PerformClick(); });
+            Assert.True(Ui.MessageSeen("Are you sure you want to save the settings?"));
+            Ui.Run(() => _form.SettingsLabel1.Checked = false);
             Ui.Run(() =>
             {
                 _form.TabControl.SelectedIndex = 5;
@@ -131,8 +135,10 @@ namespace MellaBex.Tests
                 _form.BucketTextBox.Text = "bucket-1";
                 _form.AddToPrtgApplyButton.PerformClick();
             });
-            var influx = new IniHandler().Read(Path.Combine(_dir, "QuavaNia", "common", "QuavaniaBackend.ini"), "INFLUX");
+            var backend = Path.Combine(_dir, "QuavaNia", "common", "QuavaniaBackend.ini");
+            var influx = new IniHandler().Read(backend, "INFLUX");
             Assert.Equal("bucket-1", influx["BUCKET"]);
+            Assert.Equal("influx", new IniHandler().Read(backend, "OPERATIONAL")["SENSOR_MODE"]);
             Assert.Equal("http://127.0.0.1:8086", influx["URL"]);
         }
 

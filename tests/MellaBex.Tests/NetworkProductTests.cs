@@ -42,6 +42,8 @@ namespace MellaBex.Tests
             Ui.Run(() => _form.DiscoveryResultApplyButton.PerformClick());
             Assert.True(Ui.MessageSeen("No sensors types were selected"));
             ChoosePolicy("Uplink Interfaces");
+            Assert.Equal(new[] { "Device", "ParentGroup", "Selected", "Sensor" }, Ui.Run(() => _form.CsvVisualizationDataSet.Columns.Cast<System.Windows.Forms.DataGridViewColumn>()
+                .Where(c => c.Visible).Select(c => c.DataPropertyName).OrderBy(n => n).ToArray()));
             Assert.Contains("Uplink Interface xe-0/1/0@ops-access-01", SelectedSensors());
             Assert.DoesNotContain("Interface ge-0/0/1@ops-core-01", SelectedSensors());
             Assert.DoesNotContain("Summary@ops-core-01", SelectedSensors());

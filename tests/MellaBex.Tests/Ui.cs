@@ -35,7 +35,13 @@ namespace MellaBex.Tests
                 timer.Tick += (sender, e) => AnswerMessageBoxes();
                 timer.Start();
                 ready.Set();
-                Application.Run();
+                // Mono's finalizer thread can dispose a timer of an unreferenced component while this
+                // loop walks its timers; the loop then throws from inside Mono and is started again.
+                while (true)
+                {
+                    try { Application.Run(); return; }
+                    catch (ArgumentNullException e) when (e.StackTrace.Contains("KillTimer")) { Console.Error.WriteLine("UI loop restarted: " + e.Message); }
+                }
             }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();

@@ -85,6 +85,7 @@ namespace MellaBex.Tests
             Ui.Run(() => { _form.SearchBox.Text = "sync req"; _form.SelectAllFilteredCheckbox.Checked = true; _form.SearchBox.Text = ""; });
             Assert.Equal(2, Ui.Run(() => _form.Devices.Records.Count(r => r.Selected)));
             Ui.Run(() => _form.DiscoveryResultApplyButton.PerformClick());
+            Assert.True(Ui.MessageSeen("Adding 2 sensors to PRTG"));
             var output = File.ReadAllLines(Path.Combine(Sandbox.ProgramFolder, "MonitoringOutput.csv"));
             Assert.Contains("Group:Name:Mail,ParentGroup:Mail", output);
             Assert.Contains(output, l => l.StartsWith("Sensor:Name:ActiveSync Sync Requests,DeviceName:exch01"));

@@ -313,7 +313,8 @@ namespace MellaBex.Form.Products
             // In the CSV grid layout every field moves down one text box, so the username is in
             // TextBox4 instead of TextBox3.
             var user = Form.DiscoverDataGridView.Visible ? Form.TextBox4.Text : Form.TextBox3.Text;
-            if (!Validator.ValidateFields(Form.TextBox1.Text, Form.TextBox2.Text))
+            // IP and hostname are the single-host fields; the grid layout hides them.
+            if (!Form.DiscoverDataGridView.Visible && !Validator.ValidateFields(Form.TextBox1.Text, Form.TextBox2.Text))
             {
                 AlertsAbstraction.ShowErrorMessage("To apply changes, you must fill in all the details!", "Missing arguments");
             }
@@ -519,6 +520,9 @@ namespace MellaBex.Form.Products
             var processRecordSensor = new ProcessRecordSensor(devices, _configuration.ServiceFile, _configuration.ProcessFile,
                 _configuration.FileListFile, Form);
             processRecordSensor.ShowDialog();
+            // The grid is bound to a plain list, so the added rows show only once it is bound again.
+            Form.CsvVisualizationDataSet.DataSource = null;
+            HelpMethods.SetCsvVisualization(Form.Devices);
         }
 
         private void HideAll()
@@ -688,10 +692,10 @@ namespace MellaBex.Form.Products
             }
             else
             {
-                // The token file is named after the IP field, e.g. 10.0.0.5.token.
-                var destination = Path.Combine(_configuration.CredsFolder, Form.TextBox1.Text + ".token");
+                // The token file is named after the hostname field (the node the tool is given), e.g. node1.token.
+                var destination = Path.Combine(_configuration.CredsFolder, Form.TextBox2.Text + ".token");
                 File.WriteAllText(destination, Form.TextBox8.Text);
-                CheckIfCredsExist(Form.TextBox1.Text, Form.TextBox2.Text);
+                CheckIfCredsExist(Form.TextBox2.Text, Form.TextBox1.Text);
             }
         }
 

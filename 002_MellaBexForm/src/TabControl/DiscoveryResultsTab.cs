@@ -78,6 +78,8 @@ namespace MellaBex.Form.TabControl
                     _form.SelectAllcheckBox, 
                     _form.SelectAllFilteredCheckbox
                 });
+                // The grid's columns are generated again when it first shows, so their setup is redone.
+                _helpMethods.SetCsvVisualization(_form.Devices);
                 // Shifts the button left by its own width plus 10 px. ShowPolicyButton_Click
                 // shifts it back by the same amount, so the two offsets must stay equal.
                 int newX = _form.AdditionalSensorsButton.Location.X - _form.AdditionalSensorsButton.Width - 10;
@@ -104,7 +106,7 @@ namespace MellaBex.Form.TabControl
             {
                 mode = backendData["SENSOR_MODE"];
             }
-            int countSelected = _filtered == null ? _form.Devices.Records.Count(x => x.Selected) : _filtered.Records.Count;
+            int countSelected = _filtered == null || _form.CsvVisualizationDataSet.DataSource != _filtered.Records ? _form.Devices.Records.Count(x => x.Selected) : _filtered.Records.Count;
             
             // Only "influx" with a non-PRTG product names InfluxDB; "influx_prtg" is shown as
             // PRTG.

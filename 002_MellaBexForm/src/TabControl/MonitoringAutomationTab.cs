@@ -44,7 +44,7 @@ namespace MellaBex.Form.TabControl
         public void AddToMonitoringApplyButton_Click()
         {
             Product product = _existingProducts[_form.ProductComboBox.Text];
-            var monitoringAutomationIniData = _iniHandler.Read(_configuration.BackendHome, "OPERATIONAL", false);
+            var monitoringAutomationIniData = _iniHandler.Read(_configuration.BackendHome, "OPERATIONAL", true);
 
             var dialogRes = MessageBox.Show("Are you sure you want to save the settings?", "Continue?", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (dialogRes == DialogResult.No)
