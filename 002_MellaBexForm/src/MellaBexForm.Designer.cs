@@ -314,6 +314,7 @@ namespace MellaBex.Form
             // 
             // BackButton
             // 
+            this.BackButton.BackgroundImage = global::MellaBex.Form.Properties.Resources.blue;
             this.BackButton.Location = new System.Drawing.Point(700, 690);
             this.BackButton.Name = "BackButton";
             this.BackButton.Size = new System.Drawing.Size(140, 35);
@@ -325,6 +326,7 @@ namespace MellaBex.Form
             // 
             // NextButton
             // 
+            this.NextButton.BackgroundImage = global::MellaBex.Form.Properties.Resources.blue;
             this.NextButton.Location = new System.Drawing.Point(850, 690);
             this.NextButton.Name = "NextButton";
             this.NextButton.Size = new System.Drawing.Size(140, 35);
@@ -990,7 +992,7 @@ namespace MellaBex.Form
             // 
             // TextBox8
             // 
-            this.TextBox8.Location = new System.Drawing.Point(130, 395);
+            this.TextBox8.Location = new System.Drawing.Point(130, 245);
             this.TextBox8.Name = "TextBox8";
             this.TextBox8.Size = new System.Drawing.Size(210, 24);
             this.TextBox8.TabIndex = 74;
@@ -1333,6 +1335,7 @@ namespace MellaBex.Form
             // 
             // ConfigCheck_button
             // 
+            this.ConfigCheck_button.BackgroundImage = global::MellaBex.Form.Properties.Resources.blue;
             this.ConfigCheck_button.Location = new System.Drawing.Point(560, 495);
             this.ConfigCheck_button.Name = "ConfigCheck_button";
             this.ConfigCheck_button.Size = new System.Drawing.Size(100, 35);
@@ -1395,6 +1398,7 @@ namespace MellaBex.Form
             // 
             // InsightsDiscovery
             // 
+            this.InsightsDiscovery.BackgroundImage = global::MellaBex.Form.Properties.Resources.blue;
             this.InsightsDiscovery.Location = new System.Drawing.Point(770, 537);
             this.InsightsDiscovery.Name = "InsightsDiscovery";
             this.InsightsDiscovery.Size = new System.Drawing.Size(100, 35);
@@ -1500,6 +1504,7 @@ namespace MellaBex.Form
             // 
             // AdditionalSensorsButton
             // 
+            this.AdditionalSensorsButton.BackgroundImage = global::MellaBex.Form.Properties.Resources.blue;
             this.AdditionalSensorsButton.Location = new System.Drawing.Point(650, 490);
             this.AdditionalSensorsButton.Name = "AdditionalSensorsButton";
             this.AdditionalSensorsButton.Size = new System.Drawing.Size(160, 35);
@@ -1512,6 +1517,7 @@ namespace MellaBex.Form
             // 
             // DiscoveryResultApplyButton
             // 
+            this.DiscoveryResultApplyButton.BackgroundImage = global::MellaBex.Form.Properties.Resources.blue;
             this.DiscoveryResultApplyButton.Location = new System.Drawing.Point(820, 490);
             this.DiscoveryResultApplyButton.Name = "DiscoveryResultApplyButton";
             this.DiscoveryResultApplyButton.Size = new System.Drawing.Size(150, 35);
@@ -1548,6 +1554,7 @@ namespace MellaBex.Form
             // 
             // VmDiscoveryTabApply
             // 
+            this.VmDiscoveryTabApply.BackgroundImage = global::MellaBex.Form.Properties.Resources.blue;
             this.VmDiscoveryTabApply.Location = new System.Drawing.Point(820, 490);
             this.VmDiscoveryTabApply.Name = "VmDiscoveryTabApply";
             this.VmDiscoveryTabApply.Size = new System.Drawing.Size(150, 35);
@@ -1594,6 +1601,7 @@ namespace MellaBex.Form
             // 
             // GroupsManipulationApply
             // 
+            this.GroupsManipulationApply.BackgroundImage = global::MellaBex.Form.Properties.Resources.blue;
             this.GroupsManipulationApply.Location = new System.Drawing.Point(820, 490);
             this.GroupsManipulationApply.Name = "GroupsManipulationApply";
             this.GroupsManipulationApply.Size = new System.Drawing.Size(150, 35);
@@ -1738,6 +1746,7 @@ namespace MellaBex.Form
             this.PasswordHashTextBox.Name = "PasswordHashTextBox";
             this.PasswordHashTextBox.Size = new System.Drawing.Size(250, 24);
             this.PasswordHashTextBox.TabIndex = 154;
+            this.PasswordHashTextBox.UseSystemPasswordChar = true;
             // 
             // AddToPRTGShowPassword
             // 
@@ -1774,6 +1783,7 @@ namespace MellaBex.Form
             this.PassHashTextBox.Name = "PassHashTextBox";
             this.PassHashTextBox.Size = new System.Drawing.Size(250, 24);
             this.PassHashTextBox.TabIndex = 158;
+            this.PassHashTextBox.UseSystemPasswordChar = true;
             // 
             // AddToPrtgShowPasshash
             // 
@@ -2012,6 +2022,7 @@ namespace MellaBex.Form
             // 
             // AddToPrtgApplyButton
             // 
+            this.AddToPrtgApplyButton.BackgroundImage = global::MellaBex.Form.Properties.Resources.blue;
             this.AddToPrtgApplyButton.Location = new System.Drawing.Point(0, 2);
             this.AddToPrtgApplyButton.Name = "AddToPrtgApplyButton";
             this.AddToPrtgApplyButton.Size = new System.Drawing.Size(150, 35);
@@ -2024,6 +2035,7 @@ namespace MellaBex.Form
             // 
             // AddToPrtgButton
             // 
+            this.AddToPrtgButton.BackgroundImage = global::MellaBex.Form.Properties.Resources.blue;
             this.AddToPrtgButton.Location = new System.Drawing.Point(160, 2);
             this.AddToPrtgButton.Name = "AddToPrtgButton";
             this.AddToPrtgButton.Size = new System.Drawing.Size(150, 35);

@@ -98,6 +98,8 @@ namespace MellaBex.Form
             // The value is 0 during the true pass and 1 during the false pass. Only 1 triggers the
             // merge below.
             int firstCall = 0;
+            // A rebuild lists the products anew.
+            this._products.Clear();
             foreach (var discoverParam in discoveryParamsLst)
             {
                 this._existingProducts = new List<Product>

@@ -37,6 +37,7 @@ namespace MellaBex.Form
         private SettingsTab _settingsTab;
         private readonly string _username;
         private bool _noProductsInstalled;
+        private bool _eventsSet;
         private DiscoveryTab _discoveryTab;
         private MonitoringAutomationTab m_MonitoringAutomationTab;
         private List<object> _products = new List<object>();
@@ -344,18 +345,22 @@ namespace MellaBex.Form
         /// <summary>
         /// Subscribes to members of _discoveryResultsTab, _discoveryTab, _vmDiscoveryTab and
         /// _buttonControl, so all of them must exist first or this throws NullReferenceException.
-        /// Calling it twice attaches each handler twice, and every event then runs its handler
-        /// twice.
+        /// A rebuild (InitiateGui again after a settings change) subscribes only the new discovery
+        /// tab; the other handlers stay attached once and reach the current tabs.
         /// </summary>
         private void SetEvents()
         {
-            SearchBox.TextChanged += _discoveryResultsTab.SearchBox_TextChanged;
+            // Devices loaded by the discovery tab are passed on to the SNMP discovery tab's list.
+            _discoveryTab.OnLoadedDiscDevices += _vmDiscoveryTab.UpdateList;
+            if (_eventsSet) return;
+            _eventsSet = true;
+            SearchBox.TextChanged += (sender, e) => _discoveryResultsTab.SearchBox_TextChanged(sender, e);
             // Toggling this checkbox reruns the same filter, so the grid updates without the
             // search text being retyped.
-            NotConatinsCheckBox.CheckedChanged += _discoveryResultsTab.SearchBox_TextChanged;
-            ShowPolicyButton.Click += _discoveryResultsTab.ShowPolicyButton_Click;
-            SelectAllcheckBox.CheckedChanged += _discoveryResultsTab.SelectAllCheckBox_CheckedChanged;
-            SelectAllFilteredCheckbox.CheckedChanged += _discoveryResultsTab.SelectAllFilteredCheckBox_CheckedChanged;
+            NotConatinsCheckBox.CheckedChanged += (sender, e) => _discoveryResultsTab.SearchBox_TextChanged(sender, e);
+            ShowPolicyButton.Click += (sender, e) => _discoveryResultsTab.ShowPolicyButton_Click(sender, e);
+            SelectAllcheckBox.CheckedChanged += (sender, e) => _discoveryResultsTab.SelectAllCheckBox_CheckedChanged(sender, e);
+            SelectAllFilteredCheckbox.CheckedChanged += (sender, e) => _discoveryResultsTab.SelectAllFilteredCheckBox_CheckedChanged(sender, e);
             Closed += MellaBexForm_Closed;
             DiscoveryResultApplyButton.Click += DiscoveryResultApplyButton_Click;
             ProductComboBox.SelectedIndexChanged += ProductComboBox_SelectedIndexChanged;
@@ -367,9 +372,7 @@ namespace MellaBex.Form
             AddToPrtgProgressBar.Paint += AddToPrtgProgressBar_Paint;
             SettingsProductsComboBox.SelectedIndexChanged += SettingsProductsComboBox_SelectedIndexChanged;
             PolicyCheckedListBox.VisibleChanged += PolicyCheckedListBox_VisibleChanged;
-            MarkAllServersDiscover.CheckedChanged += _discoveryTab.SelectAllServersChecked;
-            // Devices loaded by the discovery tab are passed on to the SNMP discovery tab's list.
-            _discoveryTab.OnLoadedDiscDevices += _vmDiscoveryTab.UpdateList;
+            MarkAllServersDiscover.CheckedChanged += (sender, e) => _discoveryTab.SelectAllServersChecked(sender, e);
             AddTenant.Click += AddAuthentication_Click;
             EditTenant.Click += EditAuthenticationName;
             RemoveTenant.Click += RemoveAuthentication_Click;

@@ -45,14 +45,15 @@ namespace MellaBex.Lib
         }
 
         /// <summary>
-        /// Moves the existing files into a new time-stamped generation folder under destinationDir.
+        /// Moves the existing files into a new time-stamped generation folder under destinationDir;
+        /// the folder is made only when a file is moved into it.
         /// </summary>
         public static void MoveAll(string destinationDir, List<string> files)
         {
             var generation = Path.Combine(destinationDir, DateTime.Now.ToString("yyyyMMdd_HHmmss_fff"));
-            CreateDirectory(generation);
             foreach (var file in files.Where(File.Exists))
             {
+                CreateDirectory(generation);
                 var target = Path.Combine(generation, Path.GetFileName(file));
                 DeleteFile(target);
                 File.Move(file, target);

@@ -88,6 +88,9 @@ namespace MellaBex.Tests
                 Assert.False(File.Exists(file));
                 Thread.Sleep(5);
             }
+            // Runs with nothing to back up make no generation that would push the real ones out.
+            for (var i = 0; i < 2; i++, Thread.Sleep(5))
+                FileHelpMethods.MoveAll(backups, new List<string> { Path.Combine(dir, "missing.csv") });
             FileHelpMethods.DeleteOldestDirectory(2, backups);
             var kept = Directory.GetDirectories(backups).OrderBy(d => d).ToArray();
             Assert.Equal(2, kept.Length);

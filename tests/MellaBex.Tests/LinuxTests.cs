@@ -119,6 +119,7 @@ namespace MellaBex.Tests
         {
             ChooseLinux("Kubernetes", "10.0.0.61", "kube01");
             Assert.Equal("Token:", Ui.Run(() => _form.Label3.Text));
+            Assert.InRange(Ui.Run(() => _form.TextBox8.Top - _form.Label3.Top), -10, 10);
             Ui.Run(() => _form.TextBox8.Text = "token-61");
             Apply();
             Assert.Equal("token-61", File.ReadAllText(Path.Combine(LinuxHome, "Creds", "kube01.token")));

@@ -64,8 +64,15 @@ namespace MellaBex.Tests
             Ui.WaitFor(() => Ui.OpenForm<MellaBex.Form.ConfigurationCheck>(f => f.Text == "Configuration Check Results") != null);
             var window = Ui.Run(() => Ui.OpenForm<MellaBex.Form.ConfigurationCheck>(f => f.Text == "Configuration Check Results"));
             Assert.Contains("Credentials for 10.0.0.21: match the stored ones", Ui.Run(() => window.Controls[0].Text));
+            Assert.DoesNotContain("Missing", Ui.Run(() => window.Controls[0].Text));
             Ui.Run(() => window.Close());
 
+            // A cancelled discovery leaves nothing that stops the next one.
+            System.Environment.SetEnvironmentVariable("MELLABEX_TOOL_DELAY_MS", "1000");
+            Ui.Run(() => { _form.TabControl.SelectedIndex = 1; _form.DiscoverButton.PerformClick(); });
+            Ui.WaitFor(() => File.Exists(Path.Combine(home, "QuavaniaBrocade.log")));
+            Ui.Run(() => _form.CancelButtonDiscovery.PerformClick());
+            System.Environment.SetEnvironmentVariable("MELLABEX_TOOL_DELAY_MS", "20");
             Discover();
             Assert.Contains("Port 1 Traffic@fc-switch-1", GridSensors());
             ChoosePolicy("Ports");

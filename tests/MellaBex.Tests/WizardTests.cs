@@ -126,6 +126,7 @@ namespace MellaBex.Tests
             Ui.WaitFor(() => Ui.OpenForm<ConfigurationCheck>(f => f.Text == "Configuration Check Results") != null);
             var window = Ui.Run(() => Ui.OpenForm<ConfigurationCheck>(f => f.Text == "Configuration Check Results"));
             Assert.Contains("Checked arguments: -exch_dev_name exch01", Ui.Run(() => window.Controls[0].Text));
+            Assert.DoesNotContain("Missing", Ui.Run(() => window.Controls[0].Text));
             Ui.Run(() => window.Close());
         }
 
@@ -190,6 +191,7 @@ namespace MellaBex.Tests
             Ui.Run(() => _form.BackButton.PerformClick());
             Assert.Equal(0, Ui.Run(() => _form.TabControl.SelectedIndex));
 
+            Assert.True(Ui.Run(() => _form.PasswordHashTextBox.UseSystemPasswordChar && _form.PassHashTextBox.UseSystemPasswordChar));
             Choose("Azure");
             Ui.Run(() => _form.ShowPasswordCheckBox.Checked = true);
             Assert.False(Ui.Run(() => _form.TextBox3.UseSystemPasswordChar));
@@ -210,7 +212,23 @@ namespace MellaBex.Tests
             Ui.Run(() => { _form.InstallationPathTextBox.Text = moved; _form.SettingsApplyButton.PerformClick(); });
             Assert.True(Ui.MessageSeen("Settings successfully updated"));
             Assert.Equal(moved, new IniHandler().Read(Sandbox.SettingsNextToProgram, "General")["HomeDir"]);
-            Assert.Contains("Linux", Ui.Run(() => _form.ProductComboBox.Items.Cast<string>().ToArray()));
+            Assert.False(Ui.MessageSeen("An error occurred while loading the application"));
+            Assert.Equal(9, Ui.Run(() => _form.ProductComboBox.Items.Count));
+
+            var standalone = Path.Combine(_dir, "QuavaNia2");
+            Ui.Run(() => { _form.TabControl.SelectedIndex = 0; _form.SettingsProductsComboBox.SelectedItem = "Azure Office365 Status"; });
+            Directory.Move(Path.Combine(_dir, "QuavaNia"), standalone);
+            Ui.Run(() => { _form.InstallationPath2TextBox.Text = standalone; _form.SettingsApplyButton.PerformClick(); });
+            Assert.Equal(standalone, new IniHandler().Read(Sandbox.SettingsNextToProgram, "General")["QuavaNia_HomeDir"]);
+            Assert.Equal(9, Ui.Run(() => _form.ProductComboBox.Items.Count));
+
+            Ui.Run(() => { _form.TabControl.SelectedIndex = 0; _form.NextButton.PerformClick(); });
+            Assert.Equal(1, Ui.Run(() => _form.TabControl.SelectedIndex));
+            Choose("Exchange ActiveSync", "Mail", "exch01");
+            Discover();
+            Assert.True(File.Exists(Path.Combine(moved, "quavania", "ExchangeActiveSync", "QuavaniaEAS.log")));
+            Ui.Run(() => _form.DiscoveryResultApplyButton.PerformClick());
+            Assert.Single(Ui.Messages, m => m.Contains("Adding 1 sensors"));
         }
 
         [Fact]

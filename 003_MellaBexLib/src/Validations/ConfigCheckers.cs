@@ -45,7 +45,8 @@ namespace MellaBex.Lib.Validations
     public static class ConfigCheckerBrocade
     {
         /// <summary>
-        /// Checks the Brocade installation; with a device given, the tool also checks that device
+        /// Checks the Brocade installation, whose root is two levels above the product's home
+        /// (&lt;root&gt;\quavania\Brocade); with a device given, the tool also checks that device
         /// with the given credentials.
         /// </summary>
         public static string Validate(string currentRunningDirectory, BrocadeConfiguration conf, string licenseLocate, string password, string user, string device)
@@ -54,7 +55,7 @@ namespace MellaBex.Lib.Validations
             if (!string.IsNullOrEmpty(device))
                 arguments += $" -ip {ConfigCheckerBaseConf.Quote(device)} -user {ConfigCheckerBaseConf.Quote(user)} -password {ConfigCheckerBaseConf.Quote(password)}";
             return "Running from: " + currentRunningDirectory + "\r\n" +
-                   ConfigCheckerBaseConf.Validate(currentRunningDirectory, conf, arguments, true) +
+                   ConfigCheckerBaseConf.Validate(Path.GetDirectoryName(Path.GetDirectoryName(conf.Home.Replace('\\', Path.DirectorySeparatorChar))), conf, arguments, true) +
                    ConfigCheckerBaseConf.LicenseLocation(licenseLocate);
         }
     }
