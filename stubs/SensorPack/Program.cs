@@ -243,8 +243,8 @@ internal static class Program
     /// device per listed insight that has an API key, put into that tenant's subscription file in place of earlier ones.</summary>
     private static int AzureInsights()
     {
-        var tenants = Directory.GetFiles(Home, "*InsightsList.csv").Select(f => (Prefix: Path.GetFileName(f).Replace("InsightsList.csv", ""), File: f))
-            .Select(t => (t.Prefix, Rows: File.ReadAllLines(t.File).Select(l => l.Split(',')).Where(r => r.Length == 4 && r[2].Length > 0).ToList())).ToList();
+        var tenants = Directory.GetFiles(Home, "*InsightsList.csv").Select(f => (Prefix: Path.GetFileName(f).Replace("InsightsList.csv", ""),
+            Rows: File.ReadAllLines(f).Select(l => l.Split(',')).Where(r => r.Length == 4 && r[2].Length > 0).ToList())).ToList();
         var count = tenants.Sum(t => t.Rows.Count);
         if (count == 0)
         {
