@@ -16,8 +16,8 @@ namespace Tordavex.ExecutableActivation
             var args = new ProcessStartInfo
             {
                 FileName = filepath,
-                Arguments = arguments, UseShellExecute = false, RedirectStandardOutput = true,
-                RedirectStandardError = true, CreateNoWindow = true
+                Arguments = arguments, UseShellExecute = false, RedirectStandardOutput = readOutput,
+                RedirectStandardError = readOutput, CreateNoWindow = true
             };
 
             var path = Path.GetDirectoryName(filepath);
@@ -88,13 +88,17 @@ namespace Tordavex.ExecutableActivation
                 try
                 {
                     // Stripping ".\\" lets a relative path match the end of the full module path.
-                    if (p.MainModule.FileName.EndsWith(exePath.Replace(".\\", "")) || p.ProcessName.Contains(Path.GetFileName(exePath)))
+                    if (p.MainModule.FileName.EndsWith(exePath.Replace(".\\", "")) || p.ProcessName.Contains(Path.GetFileNameWithoutExtension(exePath)))
                     {
                         p.Kill();
                     }
                 }
                 catch (Exception)
                 {
+                }
+                finally
+                {
+                    p.Dispose();
                 }
             }
         }

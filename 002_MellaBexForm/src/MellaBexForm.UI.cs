@@ -42,7 +42,6 @@ namespace MellaBex.Form
             try
             {
                 this.Configuration = DiscoveryConfigurationLoader.Load(this.CurrentRunningDirectory, this.ConfPath, this._iniHandler);
-                this.updateBackendIni();
                 this._helpMethods = new HelpMethods(this, Configuration, _tabControlManager);
                 this._settingsTab = new SettingsTab(this);
                 // A missing property stops setup after the settings tab already exists but before
@@ -74,6 +73,8 @@ namespace MellaBex.Form
                 return;
             }
 
+            // Runs once both integration flags are known, so the sensor mode follows them.
+            this.updateBackendIni();
             form.SnmpDiscovery.Visible = false;
 
             form.SettingsLabel1.Checked = PRTG_Enabled;
@@ -257,12 +258,11 @@ namespace MellaBex.Form
 
         private void updateBackendIni()
         {
-            // With no entry assembly the directory is null and the CompareTo below throws. When
-            // called from InitiateGui, that is caught and shown as a configuration loading error.
+            // With no entry assembly the directory is null and the CompareTo below throws.
             this.CurrentRunningDirectory = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly()?.Location);
-            // This is an exact, case-sensitive string match against a literal "//common" suffix.
-            // Any other running directory leaves the backend ini untouched.
-            if (this.CurrentRunningDirectory.CompareTo($"{this.Configuration.QuavaNia_HomeDir}//common") == 0)
+            // This is an exact, case-sensitive match against the "common" folder under
+            // QuavaNia_HomeDir. Any other running directory leaves the backend ini untouched.
+            if (this.CurrentRunningDirectory.CompareTo(Path.Combine(this.Configuration.QuavaNia_HomeDir, "common")) == 0)
             {
                 var dbSensorConfig = _iniHandler.Read($"{Configuration.BackendHome}", "OPERATIONAL");
                 // If neither flag is set, SENSOR_MODE keeps the value read and the section is
@@ -516,15 +516,21 @@ namespace MellaBex.Form
                 {
                     this.InfluxDB_Enabled = false;
                     guiSettings["InfluxDB_Enabled"] = "false";
+
+                    // If changing from influx_prtg to prtg_only, update ini file
+                    if (this.SettingsLabel1.Checked)
+                    {
+                        dbSensorConfig["SENSOR_MODE"] = "prtg";
+                    }
                 }
                 
                 this.Configuration.InfluxDB_Enabled = InfluxDB_Enabled.ToString().ToLower();
                 _iniHandler.WriteSection(pathToGuiIni, "General", guiSettings, "PRTG_Enabled", this.PRTG_Enabled.ToString().ToLower(),
                     (x, y) => false);
 
-                // Turning InfluxDB off skips this write, so SENSOR_MODE keeps the mode last
-                // written while InfluxDB was on.
-                if(this.InfluxDB_Enabled)
+                // Turning both integrations off skips this write, so SENSOR_MODE keeps the mode
+                // last written.
+                if(this.InfluxDB_Enabled || this.SettingsLabel1.Checked)
                 {
                     _iniHandler.Write($"{Configuration.BackendHome}", "OPERATIONAL", dbSensorConfig);
                 }

@@ -296,8 +296,8 @@ namespace MellaBex.Form
 
         private void SearchBox_TextChanged(object sender, System.EventArgs e)
         {
-            // The pattern is lowercased. No IgnoreCase option is used, so it is matched as given
-            // against each record's ToString().
+            // The pattern is lowercased and matched with IgnoreCase against each record's
+            // ToString().
             var search = SearchBox.Text.ToLower().Trim();
             // The "Not match" checkbox is wired to this handler too, so toggling it re-runs the
             // filter.
@@ -336,7 +336,7 @@ namespace MellaBex.Form
         {
             try
             {
-                return System.Text.RegularExpressions.Regex.IsMatch(input, search, System.Text.RegularExpressions.RegexOptions.Compiled);
+                return System.Text.RegularExpressions.Regex.IsMatch(input, search, System.Text.RegularExpressions.RegexOptions.Compiled | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             }
             catch (Exception)
             {
@@ -349,7 +349,7 @@ namespace MellaBex.Form
         {
             try
             {
-                return !System.Text.RegularExpressions.Regex.IsMatch(input, search, System.Text.RegularExpressions.RegexOptions.Compiled);
+                return !System.Text.RegularExpressions.Regex.IsMatch(input, search, System.Text.RegularExpressions.RegexOptions.Compiled | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             }
             catch (Exception)
             {
@@ -397,6 +397,7 @@ namespace MellaBex.Form
             {
                 components.Dispose();
             }
+            if (disposing) _tip.Dispose();
             base.Dispose(disposing);
         }
 

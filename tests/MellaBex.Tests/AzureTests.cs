@@ -110,6 +110,7 @@ namespace MellaBex.Tests
             Discover();
             DiscoverInsights("key-1");
             Assert.Contains("sub1-insights Requests@sub1-insights", GridSensors());
+            Assert.DoesNotContain("Scheduler Jobs Failed@scheduler-0001", GridSensors());
 
             AddAzureTenant("Second", "app-2", "secret-2", "tenant-0002");
             Ui.Run(() => _form.TextBox4.Text = "Sub2");
@@ -125,10 +126,12 @@ namespace MellaBex.Tests
             Assert.True(File.Exists(Path.Combine(AzureHome, "Data", "1_Sub3DiscoveryData.csv")));
         }
 
-        [Fact]
-        public void AzureUpdateThenFinalizeSwapsTheTypesFileAndRestartsTheService()
+        [Theory]
+        [InlineData("Running")]
+        [InlineData("Stopped")]
+        public void AzureUpdateThenFinalizeSwapsTheTypesFileAndRestartsTheService(string serviceStatus)
         {
-            File.WriteAllText(Path.Combine(_dir, "services", "QuavaniaAzure"), "Running");
+            File.WriteAllText(Path.Combine(_dir, "services", "QuavaniaAzure"), serviceStatus);
             SaveAzureTenant("app-1", "secret-1", "tenant-0001");
             Ui.Run(() => _form.TextBox4.Text = "Sub1");
             Discover();

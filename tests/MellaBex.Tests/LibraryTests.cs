@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using MellaBex.Lib;
 using MellaBex.Lib.Configuration;
+using MellaBex.Lib.csv;
 using MellaBex.Lib.Validations;
 using Xunit;
 
@@ -153,12 +154,51 @@ namespace MellaBex.Tests
     public class IniAndConfigCheckTests
     {
         [Fact]
+        public void LoadingTheSettingsLeavesTheFileAsWrittenAndEveryPropertyIsRequired()
+        {
+            var settings = Path.Combine(Sandbox.NewFolder(), "SensorAutoDisco_UI.ini");
+            File.Copy(Sandbox.ShippedSettings, settings);
+            var handler = new IniHandler();
+            var conf = DiscoveryConfigurationLoader.Load(null, settings, handler);
+            Assert.NotEqual("MonitoringOutput.csv", conf.OutputCsv);
+            handler.Write(settings, "Azure", new Dictionary<string, string> { { "Exe", "QuavaniaAzure.exe" } });
+            Assert.Equal("MonitoringOutput.csv", new IniHandler().Read(settings, "General")["OutputCsv"]);
+
+            Assert.True(conf.ValidateConfiguration(out _));
+            conf.QuavaNia_HomeDir = null;
+            conf.LicenseLocate = null;
+            Assert.False(conf.ValidateConfiguration(out var missing));
+            Assert.Equal("LicenseLocate", missing);
+        }
+
+        [Fact]
+        public void PaddedSensorLinesMayLeaveOutTheirParentGroup()
+        {
+            var file = Path.Combine(Sandbox.NewFolder(), "sensors.csv");
+            File.WriteAllLines(file, new[] { "", "Sensor:Name:Cpu,DeviceName:srv1,ParentGroup:Core", "Sensor:Name:Disk,DeviceName:srv2" });
+            var devices = new CsvFileDevices<GlobalCsvRecord>(file, true);
+            Assert.Equal(new[] { "Core", "" }, devices.Records.Select(r => r.ParentGroup).ToArray());
+        }
+
+        [Fact]
+        public void AToolWhoseOutputIsNotReadDoesNotStall()
+        {
+            var tool = Path.Combine(Sandbox.NewFolder(), "chatty.sh");
+            File.WriteAllText(tool, "#!/bin/sh\nprintf '%70000s' ''\n");
+            Sandbox.MakeExecutable(tool);
+            var run = System.Threading.Tasks.Task.Run(() => Tordavex.ExecutableActivation.ExecutableActivation.Activate(tool, "", false));
+            Assert.True(run.Wait(20000));
+        }
+
+        [Fact]
         public void OneArgumentReadGivesTheKeysBeforeAnyHeader()
         {
             var ini = Path.Combine(Sandbox.NewFolder(), "cache.ini");
-            File.WriteAllText(ini, "API_KEY=abc\n[PROXY]\nHOST=h\n");
+            File.WriteAllText(ini, "API_KEY=abc\nURL=http://h/?a=b\nPAD=YWI=\n[PROXY]\nHOST=h\n");
             var data = new IniHandler().Read(ini);
             Assert.Equal("abc", data["API_KEY"]);
+            Assert.Equal("http://h/?a=b", data["URL"]);
+            Assert.Equal("YWI=", data["PAD"]);
             Assert.False(data.ContainsKey("HOST"));
         }
 

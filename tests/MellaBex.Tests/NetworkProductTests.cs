@@ -88,9 +88,11 @@ namespace MellaBex.Tests
             Assert.True(Ui.MessageSeen("Device name cannot be empty and cannot contain special characters"));
             Ui.Files.Enqueue(list);
             Ui.Run(() => _form.UploadCsvButton.PerformClick());
-            Ui.Run(() => { _form.MarkAllServersDiscover.Checked = true; _form.TextBox6.Text = "SAN"; });
+            // The hidden single-device boxes are not needed for the list, whose group names the results.
+            Ui.Run(() => { _form.MarkAllServersDiscover.Checked = true; _form.TextBox6.Text = "SAN-LIST"; _form.TextBox1.Text = ""; });
             Discover();
             Assert.Contains("Fabric Stats@fc-switch-2", GridSensors());
+            Assert.Equal("SAN-LIST", Ui.Run(() => _form.PrtgGroupTextBox.Text));
             Assert.Contains("10.0.0.22,fc-switch-2", File.ReadAllText(Path.Combine(home, "new_list")));
         }
 
@@ -133,6 +135,9 @@ namespace MellaBex.Tests
             Assert.Contains("\"name\": \"Lab2\"", File.ReadAllText(Path.Combine(home, "Clusters.json")));
             Ui.Run(() => Click(_form.RemoveTenant));
             Assert.DoesNotContain("Lab2", File.ReadAllText(Path.Combine(home, "Clusters.json")));
+            Ui.Run(() => Click(_form.RemoveTenant));
+            Assert.True(Ui.MessageSeen("You cannot remove the only cluster"));
+            Assert.Contains("Default Cluster", File.ReadAllText(Path.Combine(home, "Clusters.json")));
 
             Ui.Run(() => { _form.TabControl.SelectedIndex = 0; _form.SettingsProductsComboBox.SelectedItem = "Cisco ACI"; });
             Assert.True(Ui.Run(() => _form.InstallationPath2TextBox.Visible && _form.LogPathTextBox.Text == "Logs"));

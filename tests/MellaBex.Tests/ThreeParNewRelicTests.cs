@@ -70,6 +70,12 @@ namespace MellaBex.Tests
             Assert.Equal("true", ini["HTTPS_CONNECTION"]);
             Assert.Contains("Apdex Score@web-app", GridSensors());
             Assert.Contains("Connecting through proxy 10.0.0.9:3128", Ui.Run(() => _form.DiscoveryDetailsTextBox.Text));
+
+            // Without a proxy the settings are saved by the discovery too.
+            Ui.Run(() => { _form.TabControl.SelectedIndex = 1; _form.UseProxyCheckBox.Checked = false; _form.TextBox1.Text = "api-key-2"; });
+            Ui.Answers.Enqueue(System.Windows.Forms.DialogResult.No);
+            Discover();
+            Assert.Equal("api-key-2", new IniHandler().Read(Path.Combine(Sandbox.PackHome(_dir, "NewRelic"), "QuavaniaNewRelic.ini"))["NEW_RELIC_API_KEY"]);
         }
     }
 }

@@ -84,6 +84,9 @@ namespace MellaBex.Tests
 
             Ui.Run(() => { _form.SearchBox.Text = "sync req"; _form.SelectAllFilteredCheckbox.Checked = true; _form.SearchBox.Text = ""; });
             Assert.Equal(2, Ui.Run(() => _form.Devices.Records.Count(r => r.Selected)));
+            Ui.Run(() => { _form.NotConatinsCheckBox.Checked = true; _form.SearchBox.Text = "exch01"; });
+            Assert.Equal(0, Ui.Run(() => _form.CsvVisualizationDataSet.Rows.Count));
+            Ui.Run(() => { _form.NotConatinsCheckBox.Checked = false; _form.SearchBox.Text = ""; });
             Ui.Run(() => _form.DiscoveryResultApplyButton.PerformClick());
             Assert.True(Ui.MessageSeen("Adding 2 sensors to PRTG"));
             var output = File.ReadAllLines(Path.Combine(Sandbox.ProgramFolder, "MonitoringOutput.csv"));
@@ -138,10 +141,14 @@ namespace MellaBex.Tests
             Ui.Run(() => _form.DiscoverButton.PerformClick());
             var log = Path.Combine(Sandbox.PackHome(_dir, "ExchangeActiveSync"), "QuavaniaEAS.log");
             Ui.WaitFor(() => File.Exists(log));
+            // A second click while the tool runs starts no second run.
+            Ui.Run(() => _form.DiscoverButton.PerformClick());
+            System.Threading.Thread.Sleep(1500);
             Ui.Run(() => _form.CancelButtonDiscovery.PerformClick());
             Assert.Equal("Abort", File.ReadAllText(Path.Combine(Sandbox.PackHome(_dir, "ExchangeActiveSync"), "abort.txt")).Trim());
             Assert.False(Ui.Run(() => _form.CancelButtonDiscovery.Visible));
             Ui.WaitFor(() => File.ReadAllText(log).Contains("Aborted by request"));
+            Assert.Single(File.ReadAllLines(log), l => l.Contains("NewTarget:"));
         }
 
         [Fact]
@@ -163,6 +170,7 @@ namespace MellaBex.Tests
 
             Ui.Run(() => { _form.SettingsLabel1.Checked = true; _form.SettingsLabel5.Checked = false; });
             Assert.Equal("false", new IniHandler().Read(Sandbox.SettingsNextToProgram, "General")["InfluxDB_Enabled"]);
+            Assert.Equal("prtg", new IniHandler().Read(backend, "OPERATIONAL")["SENSOR_MODE"]);
             Ui.Run(() => _form.SettingsLabel5.Checked = true);
             Assert.Equal("true", new IniHandler().Read(Sandbox.SettingsNextToProgram, "General")["InfluxDB_Enabled"]);
             Assert.Equal("influx_prtg", new IniHandler().Read(backend, "OPERATIONAL")["SENSOR_MODE"]);

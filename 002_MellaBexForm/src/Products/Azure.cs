@@ -209,7 +209,7 @@ namespace MellaBex.Form.Products
                 var service = new ServiceController(_configuration.ServiceName);
                 // The service is stopped and awaited before either move, so the files are never
                 // swapped while it is running.
-                service.Stop();
+                if (service.Status != ServiceControllerStatus.Stopped) service.Stop();
                 service.WaitForStatus(ServiceControllerStatus.Stopped);
 
                 //Move current config 
@@ -453,6 +453,7 @@ namespace MellaBex.Form.Products
 
             Form.GroupsDataGridView.DataSource = groupSettingsDatagrid;
 
+            Form.GroupsDataGridView.CellValueChanged -= GroupsDataGridView_CellValueChanged;
             Form.GroupsDataGridView.CellValueChanged += GroupsDataGridView_CellValueChanged;
         }
 
@@ -795,7 +796,7 @@ namespace MellaBex.Form.Products
                         return;
                     }
 
-                    if (Form.TextBox6.Text.Length != 3 || !Form.TextBox6.Text.Any(char.IsUpper))
+                    if (Form.TextBox6.Text.Length != 3 || !Form.TextBox6.Text.All(char.IsUpper))
                     {
                         AlertsAbstraction.ShowErrorMessage("Currency is not in the correct format! , must match - 3 capital letters - for example USD", "Incorrect Format");
                         _onUpdate = false;
@@ -824,7 +825,7 @@ namespace MellaBex.Form.Products
             {
                 // An insights run replaces the whole argument list, so subscription, tenant and
                 // billing options are not passed. It reads the prefixed insights file.
-                FilesToUse = new List<string> { prefix + _configuration.InsightsFile };
+                FilesToUse = new List<string> { Path.Combine(Path.GetDirectoryName(_configuration.InsightsFile) ?? string.Empty, prefix + Path.GetFileName(_configuration.InsightsFile)) };
                 arguments = "-insight";
             }
             else
@@ -852,8 +853,8 @@ namespace MellaBex.Form.Products
 
 
                 // Recomputed after the executable finishes, because an "-All" run enumerates CSVs
-                // that only exist now.
-                SetFilesToUse(sub, prefix);
+                // that only exist now. An insights run keeps its insights file.
+                if (!_runningOnInsights) SetFilesToUse(sub, prefix);
 
                 if (Form.TokenSource.Token.IsCancellationRequested) return;
                 // Success is judged solely by the last log line containing "Wrote Report to".
@@ -864,7 +865,7 @@ namespace MellaBex.Form.Products
                 {
                     if (!_onUpdate)
                     {
-                        CheckIfInsightModeOptional();
+                        Form.Invoke(new Action(() => CheckIfInsightModeOptional()));
                         _runningOnInsights = false;
                         LoadTheCsvAtEnd(output);
                         return;
@@ -951,7 +952,6 @@ namespace MellaBex.Form.Products
 
             var tmpAuth = new Dictionary<string, string>();
             var tmpProfiles = new Dictionary<string, string>();
-            var couldDecreaseTenant = false;
             int index = 0;
             if (indexToRemove != "-1")
             {
@@ -977,10 +977,9 @@ namespace MellaBex.Form.Products
                     // numbering stays contiguous. For example, after "2_" is removed,
                     // "3_AZURE_LABEL" is written as "2_AZURE_LABEL". The removed tenant's own keys
                     // were already dropped before this apply.
-                    if (index != -1 && (currentIndex > index || couldDecreaseTenant))
+                    if (index != -1 && currentIndex > index)
                     {
                         currentIndex--;
-                        couldDecreaseTenant = true;
                         key = currentIndex == 0 ? lines.Key.Remove(0, 2) : $"{currentIndex}" + lines.Key.Remove(0, 1);
                     }
                     else

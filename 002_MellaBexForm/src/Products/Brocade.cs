@@ -128,7 +128,8 @@ namespace MellaBex.Form.Products
 
 		public override void Discover()
 		{
-			if (!Validator.ValidateFields(Form.TextBox1.Text, Form.TextBox2.Text, Form.TextBox3.Text))
+			// The single-device boxes are required only while the device list is not shown.
+			if (!Form.DiscoverDataGridView.Visible && !Validator.ValidateFields(Form.TextBox1.Text, Form.TextBox2.Text, Form.TextBox3.Text))
 			{
 				AlertsAbstraction.ShowErrorMessage("You must fill in all the fields", "Missing arguments");
 				return;
@@ -227,7 +228,7 @@ namespace MellaBex.Form.Products
 			}
 			else
 			{
-				Form.PrtgGroupTextBox.Text = Form.TextBox1.Text;
+				Form.Invoke(new Action(() => Form.PrtgGroupTextBox.Text = Form.TextBox1.Text));
 				var output = ExecutableActivation.Activate(_configuration.Exe, arguments, true);
 				// After cancellation the result is dropped and no CSV is loaded.
 				if (Form.TokenSource.Token.IsCancellationRequested) return;
@@ -243,7 +244,7 @@ namespace MellaBex.Form.Products
 				{
 					// If the details box already shows an error, for example from
 					// UpdateCredentials, no second message is raised.
-					if (DidErroroccurred()) return;
+					if ((bool)Form.Invoke(new Func<bool>(DidErroroccurred))) return;
 					AlertsAbstraction.ShowErrorMessage("Problem occurred while running discovery, please check for the error message", "Discovery error");
 					Form.Invoke(new Action(() =>
 					{
@@ -284,7 +285,7 @@ namespace MellaBex.Form.Products
 			string group = Form.TextBox6.Text;
 			if (FoundDiscoveryFiles())
 			{
-				Form.PrtgGroupTextBox.Text = Form.TextBox1.Text;
+				Form.PrtgGroupTextBox.Text = group;
 			}
 			else
 			{
@@ -292,17 +293,20 @@ namespace MellaBex.Form.Products
 				Form.StartDiscovery();
 				Task.Factory.StartNew(() =>
 				{
-					// CreateOutputList reads the grid, so argument building runs on the UI thread.
+					// CreateOutputList reads the grid, so argument building runs on the UI thread; the
+					// tool itself runs on this task.
+					string arguments = null;
 					Form.Invoke(new Action(() =>
 					{
-						string arguments = "-mode discovery" +
+						arguments = "-mode discovery" +
 											$" -discovery_list \"{CreateOutputList()}\"" + $" -group \"{EscapeArgument(group)}\"";
-						InnerDiscovery(arguments, false);
 					}));
+					InnerDiscovery(arguments, false);
 					// With finish=false the per-run load is skipped, and the CSV is loaded once
-					// here.
-					if (!DidErroroccurred())
+					// here, unless the run was cancelled. The results go to the list's group.
+					if (!Form.TokenSource.Token.IsCancellationRequested && !(bool)Form.Invoke(new Func<bool>(DidErroroccurred)))
 					{
+						Form.Invoke(new Action(() => Form.PrtgGroupTextBox.Text = group));
 						LoadTheCsvAtEnd("");
 					}
 				}, Form.TokenSource.Token);

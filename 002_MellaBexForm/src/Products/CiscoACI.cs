@@ -394,6 +394,12 @@ namespace MellaBex.Form.Products
 
         public override void RemoveAuthentication_Click()
         {
+            if (_clusters.Length == 1)
+            {
+                AlertsAbstraction.ShowErrorMessage("You cannot remove the only cluster!", "Invalid operation");
+                return;
+            }
+
             DialogResult result = MessageBox.Show("This action is cannot be undone." + Environment.NewLine +
                                                   "Are you sure you want to proceed?",
                 "Delete a Cisco ACI Cluster", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);

@@ -104,7 +104,7 @@ namespace MellaBex.Form.Products
                 else
                     HomeToUse = Configuration.QuavaNia_HomeDir;
 
-                return ConfigCheckerBaseConf.Validate(HomeToUse, BasicConfiguration, "-config_check -exch_dev_name " + Form.TextBox2.Text, IsPRTG, "");
+                return ConfigCheckerBaseConf.Validate(HomeToUse, BasicConfiguration, "-config_check -exch_dev_name \"" + Form.TextBox2.Text + "\"", IsPRTG, "");
             }
             AlertsAbstraction.ShowErrorMessage("The Device name field must be full", "Missing Arguments");
             return String.Empty;

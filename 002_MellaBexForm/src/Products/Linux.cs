@@ -194,9 +194,15 @@ namespace MellaBex.Form.Products
                     // detached once the tool returns.
                     ExecutableActivation.OnLineReceived += HelpMethods.ExecutableActivation_OnLineReceived_ReplaceRow;
 
-                    string output = ExecutableActivation.Activate(exe, arguments, true);
-
-                    ExecutableActivation.OnLineReceived -= HelpMethods.ExecutableActivation_OnLineReceived_ReplaceRow;
+                    string output;
+                    try
+                    {
+                        output = ExecutableActivation.Activate(exe, arguments, true);
+                    }
+                    finally
+                    {
+                        ExecutableActivation.OnLineReceived -= HelpMethods.ExecutableActivation_OnLineReceived_ReplaceRow;
+                    }
 
                     // A cancelled run loads nothing and shows no error.
                     if (Form.TokenSource.Token.IsCancellationRequested) return;

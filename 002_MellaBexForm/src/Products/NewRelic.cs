@@ -74,12 +74,8 @@ namespace MellaBex.Form.Products
         /// </summary>
         public override void Discover()
         {
-            if (Form.UseProxyCheckBox.Checked)
-            {
-                // This also saves the device, group, API key and HTTPS flag, but only when a proxy
-                // is in use.
-                ApplyChanges();
-            }
+            // This also saves the device, group, API key, HTTPS flag and proxy settings.
+            ApplyChanges();
             // Replaces the file list with one CSV per group. For example, group "Web" gives
             // OutputPath\WebDiscoveryData.csv.
             FilesToUse = new List<string>() { Path.Combine(_configuration.OutputPath, Form.TextBox3.Text + "DiscoveryData.csv") };
@@ -106,7 +102,7 @@ namespace MellaBex.Form.Products
                 // A cancelled run throws its output away and loads no CSV.
                 if (Form.TokenSource.Token.IsCancellationRequested) return;
                 LoadTheCsvAtEnd(results);
-                Form.PrtgGroupTextBox.Text = Form.TextBox3.Text;
+                Form.Invoke(new Action(() => Form.PrtgGroupTextBox.Text = Form.TextBox3.Text));
             }, Form.TokenSource.Token);
             // Discover returns as soon as the task has started and does not wait for the program.
             Form.CancelButtonDiscovery.Show();
@@ -178,9 +174,8 @@ namespace MellaBex.Form.Products
                             HelpMethods.GetFromDictionaryValueOrEmpty(_iniConfiguration, "PROXY_SERVER") + ":" + HelpMethods.GetFromDictionaryValueOrEmpty(_iniConfiguration, "PROXY_PORT"),
                             HelpMethods.GetFromDictionaryValueOrEmpty(_iniConfiguration, "PROXY_USER_NAME"),
                             HelpMethods.GetFromDictionaryValueOrEmpty(_iniConfiguration, "PROXY_PASSWORD"),"");
-            // The proxy boxes start disabled whatever the check box says. Only its
-            // CheckStateChanged handler enables them.
-            Form.TextBox5.Enabled = Form.TextBox6.Enabled = Form.TextBox4.Enabled = false;
+            // The proxy boxes follow the check box; its CheckStateChanged handler keeps them in step.
+            Form.TextBox5.Enabled = Form.TextBox6.Enabled = Form.TextBox4.Enabled = Form.UseProxyCheckBox.Checked;
             Form.TextBox3.UseSystemPasswordChar = Form.TextBox5.UseSystemPasswordChar = Form.TextBox4.UseSystemPasswordChar = false;
             // A missing or unreadable value leaves HTTPS unticked.
             if (bool.TryParse(HelpMethods.GetFromDictionaryValueOrEmpty(_iniConfiguration, "HTTPS_CONNECTION"), out var result))

@@ -167,9 +167,9 @@ namespace MellaBex.Form.Products
         public void StartService()
         {
             if (_startingService) return;
+            _startingService = true;
             Tasks.Task.Factory.StartNew(() =>
             {
-                _startingService = true;
                 Form.Invoke(new Action(() => Form.DiscoveryDetailsTextBox.Text += @"Starting Service..." + Environment.NewLine));
                 using (var control = GetServiceControl())
                 {
@@ -199,7 +199,11 @@ namespace MellaBex.Form.Products
         public virtual void InstallService()
         {
             if (_installingService) return;
-            ValidateFiles();
+            if (!ValidateFiles())
+            {
+                AlertsAbstraction.ShowErrorMessage($"The {Name} program or its ini file is missing, please reinstall", "Missing file");
+                return;
+            }
             var dialogResult =
                 MessageBox.Show($"Are you sure you want to install the {Name} QuavaNia service on local Probe?",
                     "Service installation",
@@ -211,11 +215,19 @@ namespace MellaBex.Form.Products
             Form.DiscoveryDetailsTextBox.Text += Environment.NewLine + "Installing Service " +
                                                 BasicConfiguration.ServiceName +
                                                 ", please be patient";
+            _installingService = true;
             Tasks.Task.Factory.StartNew(() =>
             {
-                _installingService = true;
                 const string arguments = "-install";
-                var result = ExecutableActivation.Activate(ServiceExe, arguments);
+                string result;
+                try
+                {
+                    result = ExecutableActivation.Activate(ServiceExe, arguments);
+                }
+                finally
+                {
+                    _installingService = false;
+                }
                 // Runs on the UI thread because the install runs on a worker thread.
                 Form.Invoke(new Action(() =>
                 {
@@ -229,10 +241,13 @@ namespace MellaBex.Form.Products
 
                 if (!string.IsNullOrEmpty(result))
                 {
-                    var configurationCheckerForm = new ConfigurationCheck(result, "Service installation results");
-                    configurationCheckerForm.Show();
+                    // The window is made on the UI thread, whose message loop keeps it alive.
+                    Form.Invoke(new Action(() =>
+                    {
+                        var configurationCheckerForm = new ConfigurationCheck(result, "Service installation results");
+                        configurationCheckerForm.Show();
+                    }));
                 }
-                _installingService = false;
             });
         }
 

@@ -188,8 +188,7 @@ namespace MellaBex.Form.Products
             #region Specification Ini File Logic
             // Only the params that actually exist in the Specification ini File are updated
             _discoveryParamsIniData["DEVICE_NAME"] = Form.TextBox4.Text;
-            // _discoveryParamsIniData is assigned in Load only when the ini exists; it must be
-            // non-null here.
+            // Load starts _discoveryParamsIniData empty when the ini does not exist.
             _discoveryParamsIniData["TARGET_PRTG_GROUP_NAME"] = Form.TextBox5.Text;
 
             Form.PrtgGroupTextBox.Text = _discoveryParamsIniData["TARGET_PRTG_GROUP_NAME"];
@@ -327,9 +326,8 @@ namespace MellaBex.Form.Products
                 Form.SelectAllFilteredCheckbox
             });
 
-            // Unlike the lookups above, this indexer requires TARGET_PRTG_GROUP_NAME to be
-            // present; a missing key throws.
-            Form.PrtgGroupTextBox.Text = _discoveryParamsIniData["TARGET_PRTG_GROUP_NAME"];
+            // A missing TARGET_PRTG_GROUP_NAME leaves the group box empty.
+            Form.PrtgGroupTextBox.Text = HelpMethods.GetFromDictionaryValueOrEmpty(_discoveryParamsIniData, "TARGET_PRTG_GROUP_NAME");
 
             // The install button is offered only while the service is missing.
             if (IsServiceInstalled())
@@ -360,7 +358,7 @@ namespace MellaBex.Form.Products
             // Load always reports success, even when the ini or the credentials file is absent.
             MainProcessName = BasicConfiguration.ProcessToWatch;
             //Load Credentials:
-            if (File.Exists(_configuration.Ini)) _discoveryParamsIniData = IniHandler.Read(_configuration.Ini, "DISCOVERY", false);
+            _discoveryParamsIniData = File.Exists(_configuration.Ini) ? IniHandler.Read(_configuration.Ini, "DISCOVERY", false) : new Dictionary<string, string>();
 
             ThreeParCredentialsPath = Path.Combine(_configuration.Home, "Credentials.Ini");
             // If the file is missing, ThreeParCredentials keeps its earlier value, which starts as

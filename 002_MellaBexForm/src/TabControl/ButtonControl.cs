@@ -74,7 +74,7 @@ namespace MellaBex.Form.TabControl
         }
 
         /// <summary>
-        /// Clears buttonName's text and draws name centred in the clip rectangle, using the
+        /// Clears buttonName's text and draws name centred on the button, using the
         /// sender's font and ForeColor.
         /// </summary>
         public void ButtonPaint(object sender, PaintEventArgs e, Button buttonName, string name)
@@ -89,7 +89,7 @@ namespace MellaBex.Form.TabControl
             };
 
             buttonName.Text = string.Empty;
-            e.Graphics.DrawString(name, prtgApplyButton.Font, sb, e.ClipRectangle, sf);
+            e.Graphics.DrawString(name, prtgApplyButton.Font, sb, prtgApplyButton.ClientRectangle, sf);
             sb.Dispose();
             sf.Dispose();
         }

@@ -255,11 +255,11 @@ namespace MellaBex.Form.TabControl
             devices.Records.CopyTo(tempRecords);
             if (_form.NotConatinsCheckBox.Checked)
             {
-                // The negation applies only to Sensor. ParentGroup and Device matches are still
-                // added as plain "contains" matches.
+                // The negation applies to Sensor, ParentGroup and Device: a record that contains
+                // the text in any of them is left out.
                 filteredRecords = tempRecords.Where(record => !record.Sensor.ToLower().Contains(text)).ToList();
-                filteredRecords.AddRange(tempRecords.Where(record => record.ParentGroup.ToLower().Contains(text)));
-                filteredRecords.AddRange(tempRecords.Where(record => record.Device.ToLower().Contains(text)));
+                filteredRecords.RemoveAll(record => record.ParentGroup.ToLower().Contains(text));
+                filteredRecords.RemoveAll(record => record.Device.ToLower().Contains(text));
                 // A record matched by more than one clause is kept once, in first-match order.
                 filteredRecords = filteredRecords.Distinct().ToList();
             }
@@ -327,11 +327,11 @@ namespace MellaBex.Form.TabControl
             var foreColor = button.ForeColor;
             SolidBrush brush = new SolidBrush(foreColor);
             var format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
-            // The button text is cleared so that the label is drawn only here, centred in the clip
-            // rectangle.
+            // The button text is cleared so that the label is drawn only here, centred on the
+            // button.
             buttonName.Text = String.Empty;
 
-            e.Graphics.DrawString(name, button.Font, brush, e.ClipRectangle, format);
+            e.Graphics.DrawString(name, button.Font, brush, button.ClientRectangle, format);
 
             // The brush and format are created on each paint, so they are disposed here.
             brush.Dispose();

@@ -59,33 +59,35 @@ namespace MellaBex.Form.TabControl
 
         private void CheckCredentialsAvailability(object sender, EventArgs e)
         {
-            // CurrentCellDirtyStateChanged fires before the edit is committed. EndEdit commits it
-            // so OnHostChange sees the new cell value.
-            _form.DiscoverDataGridView.EndEdit();
+            // CurrentCellDirtyStateChanged fires before the edit is committed. CommitEdit commits it
+            // so OnHostChange sees the new cell value, and the cell stays in edit mode for typing.
+            _form.DiscoverDataGridView.CommitEdit(DataGridViewDataErrorContexts.Commit);
             _existingProducts[_form.ProductComboBox.Text]
                 .OnHostChange();
         }
 
         public void DiscoverButton_Click()
         {
-            // The tab state is reset before the product starts discovering.
-            discovery();
+            // The tab state is reset before the product starts discovering; a run in progress or
+            // no installed product stops here.
+            if (!discovery()) return;
             _existingProducts[_form.ProductComboBox.Text].Discover();
         }
 
-        private void discovery()
+        private bool discovery()
         {
             if (_noProductsInstalled)
             {
                 AlertsAbstraction.ShowErrorMessage("No sensors packs available, please reinstall",
                     "Missing sensor pack");
+                return false;
             }
             else
             {
                 // This blocks a second run while one is in progress. StartDiscovery sets the flag,
                 // and completion or cancel clears it.
                 if (_isDiscoveryRunning)
-                    return;
+                    return false;
                 _form.AddToPrtgButton.Enabled = false;
                 // Raising the event with an empty list clears whatever subscribers show from the
                 // previous run.
@@ -100,6 +102,7 @@ namespace MellaBex.Form.TabControl
                 // The product discards its previous results before a new run.
                 _existingProducts[_form.ProductComboBox.Text].CleanUp();
             }
+            return true;
         }
 
         #region Changing GUI
@@ -176,9 +179,9 @@ namespace MellaBex.Form.TabControl
                     var records = SensorsAndGroupFileHandler.GetDevicesDiscToAdd(p.BasicConfiguration.GroupsOutput);
                     OnLoadedDiscDevices(records);
                 }
-            });
 
-            _form.DiscoveryResultApplyButton.Enabled = true;
+                _form.DiscoveryResultApplyButton.Enabled = true;
+            });
         }
 
         public void CancelButtonDiscovery_Click(string username)
@@ -236,8 +239,16 @@ namespace MellaBex.Form.TabControl
             // null result opens no window.
             Task.Factory.StartNew(() =>
             {
-                var result = product
-                    .ConfigCheck();
+                string result;
+                try
+                {
+                    result = product
+                        .ConfigCheck();
+                }
+                catch (Exception ex)
+                {
+                    result = "Configuration check failed: " + ex.Message;
+                }
                 _form.Invoke(new Action(() =>
                 {
                     if (!string.IsNullOrEmpty(result))

@@ -75,7 +75,7 @@ namespace MellaBex.Form.TabControl
             };
             // Text is kept empty and "Apply" is drawn centred by hand instead.
             _form.GroupsManipulationApply.Text = string.Empty;
-            e.Graphics.DrawString("Apply", prtgApplyButton.Font, sb, e.ClipRectangle, sf);
+            e.Graphics.DrawString("Apply", prtgApplyButton.Font, sb, prtgApplyButton.ClientRectangle, sf);
             sb.Dispose();
             sf.Dispose();
         }

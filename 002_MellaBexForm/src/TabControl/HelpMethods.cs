@@ -49,13 +49,13 @@ namespace MellaBex.Form.TabControl
                 if (_form.TabControl.SelectedIndex == _form.TabControl.TabCount - 1)
                 {
                     // ProgressBar.Value throws ArgumentOutOfRangeException outside
-                    // Minimum..Maximum, so NewTarget must have set Maximum on the same bar first.
-                    _form.AddToPrtgProgressBar.Value = obj;
+                    // Minimum..Maximum, so progress is capped at the bar's Maximum.
+                    _form.AddToPrtgProgressBar.Value = Math.Min(obj, _form.AddToPrtgProgressBar.Maximum);
                     DrawTextToProgressBar(_form.AddToPrtgProgressBar);
                 }
                 else
                 {
-                    _form.DiscoveryProgressBar.Value = obj;
+                    _form.DiscoveryProgressBar.Value = Math.Min(obj, _form.DiscoveryProgressBar.Maximum);
                     DrawTextToProgressBar(_form.DiscoveryProgressBar);
                 }
             }));

@@ -150,6 +150,7 @@ namespace MellaBex.Form.TabControl
                 catch (Exception ex)
                 {
                     AlertsAbstraction.ShowErrorMessage("An error occurred while getting PRTG pass hash: " + ex.GetIncludeInnerException(), "An error occurred");
+                    _form.Watcher.Stop();
                     Abort();
                     return;
                 }
@@ -267,10 +268,10 @@ namespace MellaBex.Form.TabControl
             var encodedPassword = WebUtility.UrlEncode(password);
             var url = $"http{kind}://{ip}:{port}/api/getpasshash.htm?username={encodedUsername}&password={encodedPassword}";
             
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
-            var httpClient = new HttpClient();
-            var httpResponse = httpClient.GetAsync(url).Result;
+            using (var httpClient = new HttpClient())
+            using (var httpResponse = httpClient.GetAsync(url).Result)
             if (httpResponse.IsSuccessStatusCode)
             {
                 return httpResponse.Content.ReadAsStringAsync().Result;
@@ -300,7 +301,7 @@ namespace MellaBex.Form.TabControl
 
             buttonName.Text = "";
 
-            e.Graphics.DrawString(name, bt.Font, brush, e.ClipRectangle, sf);
+            e.Graphics.DrawString(name, bt.Font, brush, bt.ClientRectangle, sf);
 
             brush.Dispose();
             sf.Dispose();

@@ -96,7 +96,7 @@ namespace MellaBex.Form.TabControl
             // The button text is emptied so that only the centred "Apply" drawn below, in
             // ForeColor, shows.
             _form.VmDiscoveryTabApply.Text = string.Empty;
-            e.Graphics.DrawString("Apply", senderButton.Font, addBrush, e.ClipRectangle, sf);
+            e.Graphics.DrawString("Apply", senderButton.Font, addBrush, senderButton.ClientRectangle, sf);
 
             addBrush.Dispose();
             sf.Dispose();

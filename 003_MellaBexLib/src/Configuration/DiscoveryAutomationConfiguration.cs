@@ -43,9 +43,8 @@ namespace MellaBex.Lib.Configuration
                 if (prop.PropertyType == typeof(string))
                 {
                     var value = (string)prop.GetValue(this);
-                    // The comparison is by value. So when one home directory is null, every null
-                    // property is passed over, and the same holds for empty strings.
-                    if (value == HomeDir || value == QuavaNia_HomeDir)
+                    // The two home directories are passed over by name; the check above covers them.
+                    if (prop.Name == nameof(HomeDir) || prop.Name == nameof(QuavaNia_HomeDir))
                     {
                         continue;
                     }

@@ -23,7 +23,8 @@ namespace MellaBex.Lib.Configuration
             var configuration = new DiscoveryAutomationConfiguration();
 
             // Read from the file as it is now, so a rebuild after a settings change sees the new paths.
-            var conf = handler.Read(path, "General", true);
+            // A copy is resolved, so the handler's cached section keeps the values as written.
+            var conf = Clone(handler.Read(path, "General", true));
             var home = string.Empty;
             // Both flags are forced to "true" here, overriding whatever the file holds, so the
             // PRTG_Enabled == "false" branch below is never taken.

@@ -178,10 +178,10 @@ namespace MellaBex.Lib.Configuration
                             }
                         }
                         value += split[i];
-                        if (split.Length > 2)
+                        if (split.Length > 2 && i < split.Length - 1)
                         {
-                            // When the line had more than one '=', an '=' is added after every
-                            // piece, including the last. For example, "a=b=c" gives "b=c=".
+                            // When the line had more than one '=', the '=' between pieces is put
+                            // back. For example, "a=b=c" gives "b=c" and "a=b=" gives "b=".
                             value += "=";
                         }
                     }

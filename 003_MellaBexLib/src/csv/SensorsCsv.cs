@@ -152,9 +152,8 @@ namespace MellaBex.Lib.csv
         }
 
         /// <summary>
-        /// Sensor and Device prefixes are removed wherever they occur. ParentGroup always loses its
-        /// first 12 characters, so it must start with "ParentGroup:". For example,
-        /// "ParentGroup:Core" becomes "Core".
+        /// Sensor, Device and ParentGroup prefixes are removed wherever they occur. For example,
+        /// "ParentGroup:Core" becomes "Core", and a missing ParentGroup becomes empty.
         /// </summary>
         private void UnPaddListCsv()
         {
@@ -167,7 +166,7 @@ namespace MellaBex.Lib.csv
 
                 record.Sensor = record.Sensor.Replace("Sensor:Name:", "");
                 record.Device = record.Device.Replace("DeviceName:", "");
-                record.ParentGroup = record.ParentGroup.Remove(0, "ParentGroup:".Length);
+                record.ParentGroup = (record.ParentGroup ?? "").Replace("ParentGroup:", "");
             }
         }
 
