@@ -358,7 +358,8 @@ namespace MellaBex.Form.Products
             // Load always reports success, even when the ini or the credentials file is absent.
             MainProcessName = BasicConfiguration.ProcessToWatch;
             //Load Credentials:
-            _discoveryParamsIniData = File.Exists(_configuration.Ini) ? IniHandler.Read(_configuration.Ini, "DISCOVERY", false) : new Dictionary<string, string>();
+            // A missing ini or section reads as an empty dictionary.
+            _discoveryParamsIniData = IniHandler.Read(_configuration.Ini, "DISCOVERY", false);
 
             ThreeParCredentialsPath = Path.Combine(_configuration.Home, "Credentials.Ini");
             // If the file is missing, ThreeParCredentials keeps its earlier value, which starts as

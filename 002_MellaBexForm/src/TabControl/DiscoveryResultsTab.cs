@@ -260,8 +260,6 @@ namespace MellaBex.Form.TabControl
                 filteredRecords = tempRecords.Where(record => !record.Sensor.ToLower().Contains(text)).ToList();
                 filteredRecords.RemoveAll(record => record.ParentGroup.ToLower().Contains(text));
                 filteredRecords.RemoveAll(record => record.Device.ToLower().Contains(text));
-                // A record matched by more than one clause is kept once, in first-match order.
-                filteredRecords = filteredRecords.Distinct().ToList();
             }
             else
             {

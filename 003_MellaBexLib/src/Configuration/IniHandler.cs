@@ -178,7 +178,7 @@ namespace MellaBex.Lib.Configuration
                             }
                         }
                         value += split[i];
-                        if (split.Length > 2 && i < split.Length - 1)
+                        if (i < split.Length - 1)
                         {
                             // When the line had more than one '=', the '=' between pieces is put
                             // back. For example, "a=b=c" gives "b=c" and "a=b=" gives "b=".
