@@ -194,7 +194,7 @@ namespace MellaBex.Form.Products
         }
         /// <summary>
         /// Asks for confirmation, then runs the service exe with -install in the background. Any
-        /// text it prints is shown in a results window.
+        /// text it prints, or the reason it could not run, is shown in a results window.
         /// </summary>
         public virtual void InstallService()
         {
@@ -223,6 +223,10 @@ namespace MellaBex.Form.Products
                 try
                 {
                     result = ExecutableActivation.Activate(ServiceExe, arguments);
+                }
+                catch (Exception ex)
+                {
+                    result = "Service installation failed: " + ex.Message;
                 }
                 finally
                 {
