@@ -13,7 +13,7 @@ namespace Tordavex.ExecutableActivation
 
         public static string Activate(string filepath, string arguments, bool readOutput = true)
         {
-            var args = new ProcessStartInfo
+            var startInfo = new ProcessStartInfo
             {
                 FileName = filepath,
                 Arguments = arguments, UseShellExecute = false, RedirectStandardOutput = readOutput,
@@ -25,13 +25,13 @@ namespace Tordavex.ExecutableActivation
             // A bare file name such as "tool.exe" yields an empty directory, so the working
             // directory is left unchanged.
             if (!string.IsNullOrEmpty(path))
-                args.WorkingDirectory = path;
+                startInfo.WorkingDirectory = path;
 
             var stringBuilder = new StringBuilder();
 
             using (var process = new Process())
             {
-                process.StartInfo = args;
+                process.StartInfo = startInfo;
                 process.Start();
                 if (readOutput)
                 {
