@@ -31,8 +31,8 @@ namespace MellaBex.Tests
             Assert.False(Validator.ValidateIpPort("proxy:80"));
             Assert.True(Validator.ValidateHostname("srv-01.example"));
             Assert.False(Validator.ValidateHostname("srv 01"));
-            Assert.True(Validator.ValidateCorrectformat("srv_01.a-b"));
-            Assert.False(Validator.ValidateCorrectformat("srv/01"));
+            Assert.True(Validator.ValidateCorrectFormat("srv_01.a-b"));
+            Assert.False(Validator.ValidateCorrectFormat("srv/01"));
             Assert.True(Validator.CheckURLValid("https://influx:8086"));
             Assert.False(Validator.CheckURLValid("ftp://influx"));
             Assert.False(Validator.CheckURLValid("influx:8086/x"));

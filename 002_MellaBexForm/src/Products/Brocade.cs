@@ -172,7 +172,7 @@ namespace MellaBex.Form.Products
 				var lst = discoveryReader.Parse(filename).ToList();
 				// An empty list passes this check, because Any is false on no rows, and is then
 				// caught by the next one.
-				if (lst.Any(x => !Validator.ValidateFields(x.Name, x.Ip) || !Validator.ValidateCorrectformat(x.Name)))
+				if (lst.Any(x => !Validator.ValidateFields(x.Name, x.Ip) || !Validator.ValidateCorrectFormat(x.Name)))
 				{
 					AlertsAbstraction.ShowErrorMessage("Device name cannot be empty and cannot contain special characters!",
 						"Invalid Device Name");

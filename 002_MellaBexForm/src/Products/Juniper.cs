@@ -308,7 +308,7 @@ namespace MellaBex.Form.Products
             }
 
             // One row with an empty name or IP, or a badly formatted name, rejects the whole file.
-            if (csv.Any(x => !Validator.ValidateFields(x.Name, x.Ip) || !Validator.ValidateCorrectformat(x.Name)))
+            if (csv.Any(x => !Validator.ValidateFields(x.Name, x.Ip) || !Validator.ValidateCorrectFormat(x.Name)))
             {
                 AlertsAbstraction.ShowErrorMessage("Device name cannot be empty and cannot contain special characters!", "Invalid Device Name");
                 return;
@@ -596,7 +596,7 @@ namespace MellaBex.Form.Products
                 AlertsAbstraction.ShowErrorMessage("IP field must contain a valid IP address!", "Invalid IP");
                 return false;
             }
-            if (!Validator.ValidateCorrectformat(name))
+            if (!Validator.ValidateCorrectFormat(name))
             {
                 AlertsAbstraction.ShowErrorMessage("Juniper host name cannot contain special characters", "Invalid arguments");
                 return false;

@@ -376,7 +376,7 @@ namespace MellaBex.Form.Products
             {
                 AlertsAbstraction.ShowErrorMessage("File is not in the correct format!\nEach line should be at this format: <IP>,<Name>", "Incorrect file format or missing data");
             }
-            else if (devices.Any(x => !Validator.ValidateFields(x.Name, x.Ip) || !Validator.ValidateCorrectformat(x.Name)))
+            else if (devices.Any(x => !Validator.ValidateFields(x.Name, x.Ip) || !Validator.ValidateCorrectFormat(x.Name)))
             {
                 AlertsAbstraction.ShowErrorMessage("Device name cannot be empty and cannot contain special characters!", "Invalid Device Name");
             }

@@ -269,7 +269,7 @@ namespace MellaBex.Form.TabControl
                 filteredRecords = filteredRecords.Distinct().ToList();
             }
 
-            CsvFileDevices<GlobalCsvRecord> newDevices = new CsvFileDevices<GlobalCsvRecord>(filteredRecords, devices.FirstLine, devices.UsePedding);
+            CsvFileDevices<GlobalCsvRecord> newDevices = new CsvFileDevices<GlobalCsvRecord>(filteredRecords, devices.FirstLine, devices.UsePadding);
             _helpMethods.SetCsvVisualization(newDevices);
             _filtered = newDevices;
             // Resets for each new filter, because the box applied to the previous filtered list.

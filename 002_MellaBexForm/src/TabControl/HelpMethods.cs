@@ -23,7 +23,7 @@ namespace MellaBex.Form.TabControl
     {
         private readonly MellaBexForm _form;
         private readonly DiscoveryAutomationConfiguration _configuration;
-        private readonly QuavaniaLogParer _logParser;
+        private readonly QuavaniaLogParser _logParser;
         private readonly TabControlManager _tabControlManager;
 
         public HelpMethods(MellaBexForm form, DiscoveryAutomationConfiguration configuration,
@@ -34,7 +34,7 @@ namespace MellaBex.Form.TabControl
             _tabControlManager = manager;
             // The parser is created and subscribed once per instance. Both handlers go through
             // Invoke, so the parser may raise them from a thread other than the UI thread.
-            _logParser = new QuavaniaLogParer();
+            _logParser = new QuavaniaLogParser();
             _logParser.NewTarget += _logParser_NewTarget;
             _logParser.NewUpdate += _logParser_NewUpdate;
         }

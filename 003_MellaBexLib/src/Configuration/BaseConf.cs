@@ -112,14 +112,14 @@ namespace MellaBex.Lib.Configuration
         /// </summary>
         public void UpdateByExe(string exePath)
         {
-            var tempDir = 0;
+            var nextIndex = 0;
             var directoriesToChange = new string[3];
             foreach (var dir in Directories)
             {
                 if (dir != "Docs")
                 {
-                    directoriesToChange[tempDir] = dir;
-                    tempDir++;
+                    directoriesToChange[nextIndex] = dir;
+                    nextIndex++;
                 }
             }
             

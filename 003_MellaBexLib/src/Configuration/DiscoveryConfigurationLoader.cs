@@ -18,7 +18,7 @@ namespace MellaBex.Lib.Configuration
         /// Builds the general configuration from the "General" section of the INI at path, turning
         /// relative entries into full paths before copying matching keys onto properties.
         /// </summary>
-        public static DiscoveryAutomationConfiguration Load(string direction, string path, IniHandler handler)
+        public static DiscoveryAutomationConfiguration Load(string currentRunningDirectory, string path, IniHandler handler)
         {
             var configuration = new DiscoveryAutomationConfiguration();
 

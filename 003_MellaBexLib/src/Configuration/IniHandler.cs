@@ -20,7 +20,7 @@ namespace MellaBex.Lib.Configuration
             // A file is parsed once and then served from the cache unless forceReload is set.
             if (!_files.ContainsKey(filepath) | forceReload)
             {
-                _files[filepath] = Disect(filepath);
+                _files[filepath] = Dissect(filepath);
             }
 
             // A missing section yields a new empty dictionary that is not stored in the cache.
@@ -44,9 +44,9 @@ namespace MellaBex.Lib.Configuration
         /// </summary>
         public void Write(string filepath, string section, Dictionary<string, string> data, Func<string,string,bool> addSpacing)
         {
-            var disected = _files.ContainsKey(filepath) ? _files[filepath] : Disect(filepath);
-            disected[section] = data;
-            _files[filepath] = disected;
+            var dissected = _files.ContainsKey(filepath) ? _files[filepath] : Dissect(filepath);
+            dissected[section] = data;
+            _files[filepath] = dissected;
 
             // The file is deleted and then recreated by appending, which leaves it without content
             // if the write fails partway through.
@@ -55,7 +55,7 @@ namespace MellaBex.Lib.Configuration
 
             using (var file = File.AppendText(filepath))
             {
-                foreach (var key in disected.Keys)
+                foreach (var key in dissected.Keys)
                 {
                     var previousKey = string.Empty;
                     // The header-less section is written without a header so its keys stay at the
@@ -65,7 +65,7 @@ namespace MellaBex.Lib.Configuration
                         file.Write("[" + key + "]");
                         file.WriteLine();
                     }
-                    foreach (var entry in disected[key])
+                    foreach (var entry in dissected[key])
                     {
                         // addSpacing receives the previous key (empty for the first entry) and the
                         // current key, and returning true writes a blank line before the current
@@ -86,16 +86,16 @@ namespace MellaBex.Lib.Configuration
         /// </summary>
         public void WriteSection(string filepath, string section, Dictionary<string, string> data, string key, string value, Func<string, string, bool> addSpacing)
         {
-            var disected = _files.ContainsKey(filepath) ? _files[filepath] : Disect(filepath);
-            disected[section] = data;
-            _files[filepath] = disected;
+            var dissected = _files.ContainsKey(filepath) ? _files[filepath] : Dissect(filepath);
+            dissected[section] = data;
+            _files[filepath] = dissected;
 
             if (File.Exists(filepath))
                 File.Delete(filepath);
 
             using (var file = File.AppendText(filepath))
             {
-                foreach (var k in disected.Keys)
+                foreach (var k in dissected.Keys)
                 {
                     var previousKey = string.Empty;
                     if (!string.IsNullOrEmpty(k))
@@ -103,7 +103,7 @@ namespace MellaBex.Lib.Configuration
                         file.Write("[" + k + "]");
                         file.WriteLine();
                     }
-                    foreach (var entry in disected[k])
+                    foreach (var entry in dissected[k])
                     {
                         if (addSpacing(previousKey, entry.Key)) file.WriteLine();
                         if (k == section)
@@ -135,7 +135,7 @@ namespace MellaBex.Lib.Configuration
         /// Write everything in a given ini file to a dictionary
         /// </summary>
         /// <param name="filepath"> Path of file to convert to dictionary </param>
-        private Dictionary<string, Dictionary<string, string>> Disect(string filepath)
+        private Dictionary<string, Dictionary<string, string>> Dissect(string filepath)
         {
             // A missing file counts as empty, so a later Write creates it.
             if (!File.Exists(filepath)) return new Dictionary<string, Dictionary<string, string>>();

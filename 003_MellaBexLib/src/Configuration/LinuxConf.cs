@@ -18,9 +18,9 @@ namespace MellaBex.Lib.Configuration
             // The Kubernetes entry is both a path under Home and a process name appended to
             // ProcessToWatch.
             Kubernetes = Path.Combine(Home, conf["Kubernetes"]);
-            var newPtw = ProcessToWatch.ToList();
-            newPtw.Add(conf["Kubernetes"]);
-            ProcessToWatch = newPtw.ToArray();
+            var processesToWatch = ProcessToWatch.ToList();
+            processesToWatch.Add(conf["Kubernetes"]);
+            ProcessToWatch = processesToWatch.ToArray();
             KubeService = conf["KubeService"];
             // The three data files and the credentials paths have fixed names under Home and are
             // not read from the INI.

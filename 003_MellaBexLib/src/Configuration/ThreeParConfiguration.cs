@@ -26,7 +26,6 @@ namespace MellaBex.Lib.Configuration
             base.UpdateByExeXml(exexmlPath);
             // Plink is resolved against exexmlPath only when it was set.
             if (!string.IsNullOrEmpty(Plink)) Plink = Path.Combine(exexmlPath, Plink);
-            if (!string.IsNullOrEmpty(RegistryKeyLocation)) RegistryKeyLocation = RegistryKeyLocation;
         }
     }
 }

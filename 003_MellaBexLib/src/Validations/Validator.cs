@@ -51,7 +51,7 @@ namespace MellaBex.Lib.Validations
         /// <summary>
         /// A name of letters, digits, '.', '_' and '-' only.
         /// </summary>
-        public static bool ValidateCorrectformat(string name)
+        public static bool ValidateCorrectFormat(string name)
         {
             return Regex.IsMatch(name ?? "", @"^[A-Za-z0-9._-]+$");
         }

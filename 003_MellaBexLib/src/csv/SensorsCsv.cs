@@ -76,13 +76,13 @@ namespace MellaBex.Lib.csv
 
         public List<T> Records { get; set; }
         public string FirstLine { get; set; }
-        public bool UsePedding { get; }
+        public bool UsePadding { get; }
 
-        public CsvFileDevices(List<T> records, string firstLine, bool usePedding)
+        public CsvFileDevices(List<T> records, string firstLine, bool usePadding)
         {
             Records = records;
             FirstLine = firstLine;
-            UsePedding = usePedding;
+            UsePadding = usePadding;
             _csvHandler = new CsvHandler<T>();
         }
 
@@ -90,16 +90,16 @@ namespace MellaBex.Lib.csv
         /// Parse errors do not stop loading. Valid records are kept, and the failing line numbers
         /// are shown in one message.
         /// </summary>
-        public CsvFileDevices(string filePath, bool usePedding)
+        public CsvFileDevices(string filePath, bool usePadding)
         {
-            UsePedding = usePedding;
+            UsePadding = usePadding;
             _csvHandler = new CsvHandler<T>();
             Records = _csvHandler.Parse(filePath).ToList();
             // An empty file makes First throw InvalidOperationException.
             FirstLine = File.ReadLines(filePath).First();
-            if (usePedding)
+            if (usePadding)
             {
-                UnPaddListCsv();
+                UnpadListCsv();
             }
 
             var errors = _csvHandler.GetErrors();
@@ -118,17 +118,17 @@ namespace MellaBex.Lib.csv
         public void WriteToFile(string path)
         {
 
-            if (UsePedding)
+            if (UsePadding)
             {
-                PaddList();
+                PadList();
             }
 
             var selectedRecords = Records.FindAll(x => x.Selected);
             _csvHandler.WriteToFile(path, selectedRecords, FirstLine);
 
-            if (UsePedding)
+            if (UsePadding)
             {
-                UnPaddListCsv();
+                UnpadListCsv();
             }
         }
 
@@ -136,7 +136,7 @@ namespace MellaBex.Lib.csv
         /// Only GlobalCsvRecord entries change. For example, "sw1" becomes "DeviceName:sw1". Calls
         /// must stay paired with an unpad, or the prefixes pile up.
         /// </summary>
-        private void PaddList()
+        private void PadList()
         {
             foreach (var x in Records)
             {
@@ -155,7 +155,7 @@ namespace MellaBex.Lib.csv
         /// Sensor, Device and ParentGroup prefixes are removed wherever they occur. For example,
         /// "ParentGroup:Core" becomes "Core", and a missing ParentGroup becomes empty.
         /// </summary>
-        private void UnPaddListCsv()
+        private void UnpadListCsv()
         {
             foreach (var x in Records)
             {
@@ -173,7 +173,7 @@ namespace MellaBex.Lib.csv
         /// <summary>
         /// Strips "Sensor:" and "Device:" anywhere, and the first six characters of ParentGroup.
         /// </summary>
-        private void UnPaddListTxt()
+        private void UnpadListTxt()
         {
             foreach (var x in Records)
             {

@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace MellaBex.Lib.LogParsing
 {
-    public class QuavaniaLogParer
+    public class QuavaniaLogParser
     {
         private int _target;
 
