@@ -23,9 +23,9 @@ namespace MellaBex.Form
             this.DiscoveryTabPage = new System.Windows.Forms.TabPage();
             this.DiscoveryResultsTab = new System.Windows.Forms.TabPage();
             this.SnmpDiscovery = new System.Windows.Forms.TabPage();
-            this.GroupsManiipulationTab = new System.Windows.Forms.TabPage();
+            this.GroupsManipulationTabPage = new System.Windows.Forms.TabPage();
             this.MonitoringTabPage = new System.Windows.Forms.TabPage();
-            this.label4_2 = new System.Windows.Forms.Label();
+            this.SettingsProductLabel = new System.Windows.Forms.Label();
             this.SettingsProductsComboBox = new System.Windows.Forms.ComboBox();
             this.SettingsLabel2 = new System.Windows.Forms.Label();
             this.InstallationPathTextBox = new System.Windows.Forms.TextBox();
@@ -39,9 +39,9 @@ namespace MellaBex.Form
             this.TenantLicenseTextBox = new System.Windows.Forms.TextBox();
             this.label12 = new System.Windows.Forms.Label();
             this.PrtgIntegrationLabel = new System.Windows.Forms.Label();
-            this.SettingsLabel1 = new System.Windows.Forms.CheckBox();
+            this.PrtgIntegrationCheckBox = new System.Windows.Forms.CheckBox();
             this.LabelMonitoring = new System.Windows.Forms.Label();
-            this.SettingsLabel5 = new System.Windows.Forms.CheckBox();
+            this.InfluxDbIntegrationCheckBox = new System.Windows.Forms.CheckBox();
             this.requestButton = new System.Windows.Forms.Button();
             this.SettingsApplyButton = new System.Windows.Forms.Button();
             this.DiscoveryTabHeadlineLabel = new System.Windows.Forms.Label();
@@ -112,8 +112,8 @@ namespace MellaBex.Form
             this.VirtualDeviceLabel = new System.Windows.Forms.Label();
             this.VirtualDeviceTextBox = new System.Windows.Forms.TextBox();
             this.JuniperDiscovery_Panel = new System.Windows.Forms.Panel();
-            this.DIscoveryOptionsLabel = new System.Windows.Forms.Label();
-            this.AllRadionButton = new System.Windows.Forms.RadioButton();
+            this.DiscoveryOptionsLabel = new System.Windows.Forms.Label();
+            this.AllRadioButton = new System.Windows.Forms.RadioButton();
             this.NoInterfaceRadioButton = new System.Windows.Forms.RadioButton();
             this.UplinksOnlyRadioButton = new System.Windows.Forms.RadioButton();
             this.UploadCsvButton = new System.Windows.Forms.Button();
@@ -136,7 +136,7 @@ namespace MellaBex.Form
             this.PolicyCheckedListBox = new System.Windows.Forms.CheckedListBox();
             this.SearchLabel = new System.Windows.Forms.Label();
             this.SearchBox = new System.Windows.Forms.TextBox();
-            this.NotConatinsCheckBox = new System.Windows.Forms.CheckBox();
+            this.NotContainsCheckBox = new System.Windows.Forms.CheckBox();
             this.SelectAllcheckBox = new System.Windows.Forms.CheckBox();
             this.SelectAllFilteredCheckbox = new System.Windows.Forms.CheckBox();
             this.CsvVisualizationDataSet = new System.Windows.Forms.DataGridView();
@@ -182,7 +182,7 @@ namespace MellaBex.Form
             this.SubGroupLabel = new System.Windows.Forms.Label();
             this.SubGroupTextBox = new System.Windows.Forms.TextBox();
             this.OptionalLabel2 = new System.Windows.Forms.Label();
-            this.PrtgSubGrupAzure = new System.Windows.Forms.PictureBox();
+            this.PrtgSubGroupAzure = new System.Windows.Forms.PictureBox();
             this.InfluxDBPanel = new System.Windows.Forms.Panel();
             this.InfluxLabel = new System.Windows.Forms.Label();
             this.label11 = new System.Windows.Forms.Label();
@@ -208,7 +208,7 @@ namespace MellaBex.Form
             this.DiscoveryTabPage.SuspendLayout();
             this.DiscoveryResultsTab.SuspendLayout();
             this.SnmpDiscovery.SuspendLayout();
-            this.GroupsManiipulationTab.SuspendLayout();
+            this.GroupsManipulationTabPage.SuspendLayout();
             this.MonitoringTabPage.SuspendLayout();
             this.ConnectionProfilesGroupBox.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.AddTenant)).BeginInit();
@@ -239,7 +239,7 @@ namespace MellaBex.Form
             ((System.ComponentModel.ISupportInitialize)(this.PasshashPictureBox)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.HttpsPictureBox)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.PrtgGroupPictureBox)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.PrtgSubGrupAzure)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.PrtgSubGroupAzure)).BeginInit();
             this.InfluxDBPanel.SuspendLayout();
             this.MonitoringButtonsPanel.SuspendLayout();
             this.SuspendLayout();
@@ -297,7 +297,7 @@ namespace MellaBex.Form
             this.TabControl.Controls.Add(this.DiscoveryTabPage);
             this.TabControl.Controls.Add(this.DiscoveryResultsTab);
             this.TabControl.Controls.Add(this.SnmpDiscovery);
-            this.TabControl.Controls.Add(this.GroupsManiipulationTab);
+            this.TabControl.Controls.Add(this.GroupsManipulationTabPage);
             this.TabControl.Controls.Add(this.MonitoringTabPage);
             this.TabControl.Location = new System.Drawing.Point(5, 70);
             this.TabControl.Name = "TabControl";
@@ -338,7 +338,7 @@ namespace MellaBex.Form
             // 
             // SettingsTab
             // 
-            this.SettingsTab.Controls.Add(this.label4_2);
+            this.SettingsTab.Controls.Add(this.SettingsProductLabel);
             this.SettingsTab.Controls.Add(this.SettingsProductsComboBox);
             this.SettingsTab.Controls.Add(this.SettingsLabel2);
             this.SettingsTab.Controls.Add(this.InstallationPathTextBox);
@@ -352,9 +352,9 @@ namespace MellaBex.Form
             this.SettingsTab.Controls.Add(this.TenantLicenseTextBox);
             this.SettingsTab.Controls.Add(this.label12);
             this.SettingsTab.Controls.Add(this.PrtgIntegrationLabel);
-            this.SettingsTab.Controls.Add(this.SettingsLabel1);
+            this.SettingsTab.Controls.Add(this.PrtgIntegrationCheckBox);
             this.SettingsTab.Controls.Add(this.LabelMonitoring);
-            this.SettingsTab.Controls.Add(this.SettingsLabel5);
+            this.SettingsTab.Controls.Add(this.InfluxDbIntegrationCheckBox);
             this.SettingsTab.Controls.Add(this.requestButton);
             this.SettingsTab.Controls.Add(this.SettingsApplyButton);
             this.SettingsTab.Name = "SettingsTab";
@@ -451,7 +451,7 @@ namespace MellaBex.Form
             this.DiscoveryResultsTab.Controls.Add(this.PolicyCheckedListBox);
             this.DiscoveryResultsTab.Controls.Add(this.SearchLabel);
             this.DiscoveryResultsTab.Controls.Add(this.SearchBox);
-            this.DiscoveryResultsTab.Controls.Add(this.NotConatinsCheckBox);
+            this.DiscoveryResultsTab.Controls.Add(this.NotContainsCheckBox);
             this.DiscoveryResultsTab.Controls.Add(this.SelectAllcheckBox);
             this.DiscoveryResultsTab.Controls.Add(this.SelectAllFilteredCheckbox);
             this.DiscoveryResultsTab.Controls.Add(this.CsvVisualizationDataSet);
@@ -474,17 +474,17 @@ namespace MellaBex.Form
             this.SnmpDiscovery.Text = "SNMP Discovery";
             this.SnmpDiscovery.UseVisualStyleBackColor = true;
             // 
-            // GroupsManiipulationTab
+            // GroupsManipulationTabPage
             // 
-            this.GroupsManiipulationTab.Controls.Add(this.InfoBoxManipulation);
-            this.GroupsManiipulationTab.Controls.Add(this.ManipulationInfoLabel);
-            this.GroupsManiipulationTab.Controls.Add(this.PressNextLabelGroupsSettings);
-            this.GroupsManiipulationTab.Controls.Add(this.GroupsDataGridView);
-            this.GroupsManiipulationTab.Controls.Add(this.GroupsManipulationApply);
-            this.GroupsManiipulationTab.Name = "GroupsManiipulationTab";
-            this.GroupsManiipulationTab.TabIndex = 13;
-            this.GroupsManiipulationTab.Text = "PRTG Group Settings";
-            this.GroupsManiipulationTab.UseVisualStyleBackColor = true;
+            this.GroupsManipulationTabPage.Controls.Add(this.InfoBoxManipulation);
+            this.GroupsManipulationTabPage.Controls.Add(this.ManipulationInfoLabel);
+            this.GroupsManipulationTabPage.Controls.Add(this.PressNextLabelGroupsSettings);
+            this.GroupsManipulationTabPage.Controls.Add(this.GroupsDataGridView);
+            this.GroupsManipulationTabPage.Controls.Add(this.GroupsManipulationApply);
+            this.GroupsManipulationTabPage.Name = "GroupsManipulationTabPage";
+            this.GroupsManipulationTabPage.TabIndex = 13;
+            this.GroupsManipulationTabPage.Text = "PRTG Group Settings";
+            this.GroupsManipulationTabPage.UseVisualStyleBackColor = true;
             // 
             // MonitoringTabPage
             // 
@@ -499,13 +499,13 @@ namespace MellaBex.Form
             this.MonitoringTabPage.Text = "Add To Monitoring";
             this.MonitoringTabPage.UseVisualStyleBackColor = true;
             // 
-            // label4_2
+            // SettingsProductLabel
             // 
-            this.label4_2.Location = new System.Drawing.Point(20, 20);
-            this.label4_2.Name = "label4_2";
-            this.label4_2.Size = new System.Drawing.Size(150, 20);
-            this.label4_2.TabIndex = 15;
-            this.label4_2.Text = "Product:";
+            this.SettingsProductLabel.Location = new System.Drawing.Point(20, 20);
+            this.SettingsProductLabel.Name = "SettingsProductLabel";
+            this.SettingsProductLabel.Size = new System.Drawing.Size(150, 20);
+            this.SettingsProductLabel.TabIndex = 15;
+            this.SettingsProductLabel.Text = "Product:";
             // 
             // SettingsProductsComboBox
             // 
@@ -610,15 +610,15 @@ namespace MellaBex.Form
             this.PrtgIntegrationLabel.TabIndex = 28;
             this.PrtgIntegrationLabel.Text = "PRTG:";
             // 
-            // SettingsLabel1
+            // PrtgIntegrationCheckBox
             // 
-            this.SettingsLabel1.Location = new System.Drawing.Point(180, 390);
-            this.SettingsLabel1.Name = "SettingsLabel1";
-            this.SettingsLabel1.Size = new System.Drawing.Size(250, 24);
-            this.SettingsLabel1.TabIndex = 29;
-            this.SettingsLabel1.Text = "PRTG integration enabled";
-            this.SettingsLabel1.UseVisualStyleBackColor = true;
-            this.SettingsLabel1.CheckedChanged += new System.EventHandler(this.SettingsLabel1_CheckedChanged);
+            this.PrtgIntegrationCheckBox.Location = new System.Drawing.Point(180, 390);
+            this.PrtgIntegrationCheckBox.Name = "PrtgIntegrationCheckBox";
+            this.PrtgIntegrationCheckBox.Size = new System.Drawing.Size(250, 24);
+            this.PrtgIntegrationCheckBox.TabIndex = 29;
+            this.PrtgIntegrationCheckBox.Text = "PRTG integration enabled";
+            this.PrtgIntegrationCheckBox.UseVisualStyleBackColor = true;
+            this.PrtgIntegrationCheckBox.CheckedChanged += new System.EventHandler(this.PrtgIntegrationCheckBox_CheckedChanged);
             // 
             // LabelMonitoring
             // 
@@ -628,15 +628,15 @@ namespace MellaBex.Form
             this.LabelMonitoring.TabIndex = 30;
             this.LabelMonitoring.Text = "InfluxDB:";
             // 
-            // SettingsLabel5
+            // InfluxDbIntegrationCheckBox
             // 
-            this.SettingsLabel5.Location = new System.Drawing.Point(180, 430);
-            this.SettingsLabel5.Name = "SettingsLabel5";
-            this.SettingsLabel5.Size = new System.Drawing.Size(250, 24);
-            this.SettingsLabel5.TabIndex = 31;
-            this.SettingsLabel5.Text = "InfluxDB integration enabled";
-            this.SettingsLabel5.UseVisualStyleBackColor = true;
-            this.SettingsLabel5.CheckedChanged += new System.EventHandler(this.SettingsLabel5_CheckedChanged);
+            this.InfluxDbIntegrationCheckBox.Location = new System.Drawing.Point(180, 430);
+            this.InfluxDbIntegrationCheckBox.Name = "InfluxDbIntegrationCheckBox";
+            this.InfluxDbIntegrationCheckBox.Size = new System.Drawing.Size(250, 24);
+            this.InfluxDbIntegrationCheckBox.TabIndex = 31;
+            this.InfluxDbIntegrationCheckBox.Text = "InfluxDB integration enabled";
+            this.InfluxDbIntegrationCheckBox.UseVisualStyleBackColor = true;
+            this.InfluxDbIntegrationCheckBox.CheckedChanged += new System.EventHandler(this.InfluxDbIntegrationCheckBox_CheckedChanged);
             // 
             // requestButton
             // 
@@ -1227,8 +1227,8 @@ namespace MellaBex.Form
             // 
             // JuniperDiscovery_Panel
             // 
-            this.JuniperDiscovery_Panel.Controls.Add(this.DIscoveryOptionsLabel);
-            this.JuniperDiscovery_Panel.Controls.Add(this.AllRadionButton);
+            this.JuniperDiscovery_Panel.Controls.Add(this.DiscoveryOptionsLabel);
+            this.JuniperDiscovery_Panel.Controls.Add(this.AllRadioButton);
             this.JuniperDiscovery_Panel.Controls.Add(this.NoInterfaceRadioButton);
             this.JuniperDiscovery_Panel.Controls.Add(this.UplinksOnlyRadioButton);
             this.JuniperDiscovery_Panel.Location = new System.Drawing.Point(560, 130);
@@ -1236,22 +1236,22 @@ namespace MellaBex.Form
             this.JuniperDiscovery_Panel.Size = new System.Drawing.Size(410, 30);
             this.JuniperDiscovery_Panel.TabIndex = 101;
             // 
-            // DIscoveryOptionsLabel
+            // DiscoveryOptionsLabel
             // 
-            this.DIscoveryOptionsLabel.Location = new System.Drawing.Point(0, 6);
-            this.DIscoveryOptionsLabel.Name = "DIscoveryOptionsLabel";
-            this.DIscoveryOptionsLabel.Size = new System.Drawing.Size(110, 20);
-            this.DIscoveryOptionsLabel.TabIndex = 102;
-            this.DIscoveryOptionsLabel.Text = "Discovery options:";
+            this.DiscoveryOptionsLabel.Location = new System.Drawing.Point(0, 6);
+            this.DiscoveryOptionsLabel.Name = "DiscoveryOptionsLabel";
+            this.DiscoveryOptionsLabel.Size = new System.Drawing.Size(110, 20);
+            this.DiscoveryOptionsLabel.TabIndex = 102;
+            this.DiscoveryOptionsLabel.Text = "Discovery options:";
             // 
-            // AllRadionButton
+            // AllRadioButton
             // 
-            this.AllRadionButton.Location = new System.Drawing.Point(115, 3);
-            this.AllRadionButton.Name = "AllRadionButton";
-            this.AllRadionButton.Size = new System.Drawing.Size(90, 24);
-            this.AllRadionButton.TabIndex = 103;
-            this.AllRadionButton.Text = "All";
-            this.AllRadionButton.UseVisualStyleBackColor = true;
+            this.AllRadioButton.Location = new System.Drawing.Point(115, 3);
+            this.AllRadioButton.Name = "AllRadioButton";
+            this.AllRadioButton.Size = new System.Drawing.Size(90, 24);
+            this.AllRadioButton.TabIndex = 103;
+            this.AllRadioButton.Text = "All";
+            this.AllRadioButton.UseVisualStyleBackColor = true;
             // 
             // NoInterfaceRadioButton
             // 
@@ -1343,7 +1343,7 @@ namespace MellaBex.Form
             this.ConfigCheck_button.Text = "Config Check";
             this.ConfigCheck_button.UseVisualStyleBackColor = true;
             this.ConfigCheck_button.Click += new System.EventHandler(this.ConfigCheck_button_Click);
-            this.ConfigCheck_button.EnabledChanged += new System.EventHandler(this.config_checkButton_EnabledCahnged);
+            this.ConfigCheck_button.EnabledChanged += new System.EventHandler(this.config_checkButton_EnabledChanged);
             this.ConfigCheck_button.Paint += new System.Windows.Forms.PaintEventHandler(this.config_checkButton_Paint);
             // 
             // DiscoveryApplyButton
@@ -1457,14 +1457,14 @@ namespace MellaBex.Form
             this.SearchBox.Size = new System.Drawing.Size(250, 24);
             this.SearchBox.TabIndex = 125;
             // 
-            // NotConatinsCheckBox
+            // NotContainsCheckBox
             // 
-            this.NotConatinsCheckBox.Location = new System.Drawing.Point(645, 10);
-            this.NotConatinsCheckBox.Name = "NotConatinsCheckBox";
-            this.NotConatinsCheckBox.Size = new System.Drawing.Size(110, 24);
-            this.NotConatinsCheckBox.TabIndex = 126;
-            this.NotConatinsCheckBox.Text = "Not contains";
-            this.NotConatinsCheckBox.UseVisualStyleBackColor = true;
+            this.NotContainsCheckBox.Location = new System.Drawing.Point(645, 10);
+            this.NotContainsCheckBox.Name = "NotContainsCheckBox";
+            this.NotContainsCheckBox.Size = new System.Drawing.Size(110, 24);
+            this.NotContainsCheckBox.TabIndex = 126;
+            this.NotContainsCheckBox.Text = "Not contains";
+            this.NotContainsCheckBox.UseVisualStyleBackColor = true;
             // 
             // SelectAllcheckBox
             // 
@@ -1513,7 +1513,7 @@ namespace MellaBex.Form
             this.AdditionalSensorsButton.UseVisualStyleBackColor = true;
             this.AdditionalSensorsButton.Click += new System.EventHandler(this.AdditionalSensorsButton_Click);
             this.AdditionalSensorsButton.Paint += new System.Windows.Forms.PaintEventHandler(this.AdditionalDiscoveryButton_Paint);
-            this.AdditionalSensorsButton.EnabledChanged += new System.EventHandler(this.AdditionalDiscovertButton_EnabledChanged);
+            this.AdditionalSensorsButton.EnabledChanged += new System.EventHandler(this.AdditionalDiscoveryButton_EnabledChanged);
             // 
             // DiscoveryResultApplyButton
             // 
@@ -1610,7 +1610,7 @@ namespace MellaBex.Form
             this.GroupsManipulationApply.UseVisualStyleBackColor = true;
             this.GroupsManipulationApply.Click += new System.EventHandler(this.GroupsManipulationApply_Click);
             this.GroupsManipulationApply.EnabledChanged += new System.EventHandler(this.GroupManipulationApply_EnabledChanged);
-            this.GroupsManipulationApply.Paint += new System.Windows.Forms.PaintEventHandler(this.GroupManipulaionApply_Paint);
+            this.GroupsManipulationApply.Paint += new System.Windows.Forms.PaintEventHandler(this.GroupManipulationApply_Paint);
             // 
             // PRTGPanel
             // 
@@ -1643,7 +1643,7 @@ namespace MellaBex.Form
             this.PRTGPanel.Controls.Add(this.SubGroupLabel);
             this.PRTGPanel.Controls.Add(this.SubGroupTextBox);
             this.PRTGPanel.Controls.Add(this.OptionalLabel2);
-            this.PRTGPanel.Controls.Add(this.PrtgSubGrupAzure);
+            this.PRTGPanel.Controls.Add(this.PrtgSubGroupAzure);
             this.PRTGPanel.Location = new System.Drawing.Point(10, 5);
             this.PRTGPanel.Name = "PRTGPanel";
             this.PRTGPanel.Size = new System.Drawing.Size(480, 300);
@@ -1793,7 +1793,7 @@ namespace MellaBex.Form
             this.AddToPrtgShowPasshash.TabIndex = 159;
             this.AddToPrtgShowPasshash.Text = "Show";
             this.AddToPrtgShowPasshash.UseVisualStyleBackColor = true;
-            this.AddToPrtgShowPasshash.CheckedChanged += new System.EventHandler(this.AddToPrtgShowPasshash_CheckedChanges);
+            this.AddToPrtgShowPasshash.CheckedChanged += new System.EventHandler(this.AddToPrtgShowPasshash_CheckedChanged);
             // 
             // PasshashPictureBox
             // 
@@ -1892,14 +1892,14 @@ namespace MellaBex.Form
             this.OptionalLabel2.TabIndex = 171;
             this.OptionalLabel2.Text = "(optional)";
             // 
-            // PrtgSubGrupAzure
+            // PrtgSubGroupAzure
             // 
-            this.PrtgSubGrupAzure.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
-            this.PrtgSubGrupAzure.Location = new System.Drawing.Point(445, 262);
-            this.PrtgSubGrupAzure.Name = "PrtgSubGrupAzure";
-            this.PrtgSubGrupAzure.Size = new System.Drawing.Size(20, 20);
-            this.PrtgSubGrupAzure.TabIndex = 172;
-            this.PrtgSubGrupAzure.TabStop = false;
+            this.PrtgSubGroupAzure.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.PrtgSubGroupAzure.Location = new System.Drawing.Point(445, 262);
+            this.PrtgSubGroupAzure.Name = "PrtgSubGroupAzure";
+            this.PrtgSubGroupAzure.Size = new System.Drawing.Size(20, 20);
+            this.PrtgSubGroupAzure.TabIndex = 172;
+            this.PrtgSubGroupAzure.TabStop = false;
             // 
             // InfluxDBPanel
             // 
@@ -2077,7 +2077,7 @@ namespace MellaBex.Form
             this.MonitoringButtonsPanel.PerformLayout();
             this.InfluxDBPanel.ResumeLayout(false);
             this.InfluxDBPanel.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.PrtgSubGrupAzure)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.PrtgSubGroupAzure)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.PrtgGroupPictureBox)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.HttpsPictureBox)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.PasshashPictureBox)).EndInit();
@@ -2114,8 +2114,8 @@ namespace MellaBex.Form
             this.ConnectionProfilesGroupBox.PerformLayout();
             this.MonitoringTabPage.ResumeLayout(false);
             this.MonitoringTabPage.PerformLayout();
-            this.GroupsManiipulationTab.ResumeLayout(false);
-            this.GroupsManiipulationTab.PerformLayout();
+            this.GroupsManipulationTabPage.ResumeLayout(false);
+            this.GroupsManipulationTabPage.PerformLayout();
             this.SnmpDiscovery.ResumeLayout(false);
             this.SnmpDiscovery.PerformLayout();
             this.DiscoveryResultsTab.ResumeLayout(false);

@@ -77,11 +77,11 @@ namespace MellaBex.Form
             this.updateBackendIni();
             form.SnmpDiscovery.Visible = false;
 
-            form.SettingsLabel1.Checked = PRTG_Enabled;
-            form.SettingsLabel5.Checked = InfluxDB_Enabled;
+            form.PrtgIntegrationCheckBox.Checked = PRTG_Enabled;
+            form.InfluxDbIntegrationCheckBox.Checked = InfluxDB_Enabled;
             // The PRTG checkbox can be used only when PRTG was validated here, while the InfluxDB
             // checkbox stays enabled either way.
-            form.SettingsLabel1.Enabled = PRTG_Enabled;
+            form.PrtgIntegrationCheckBox.Enabled = PRTG_Enabled;
             // The value is stored as lowercase text, since bool.ToString gives "True" or "False".
             this.Configuration.PRTG_Enabled = PRTG_Enabled.ToString().ToLower();
             if (PRTG_Enabled)
@@ -122,9 +122,9 @@ namespace MellaBex.Form
                     // The loop runs over a copy because its body removes items from
                     // _existingProducts, and removing from a List inside its own foreach throws
                     // InvalidOperationException.
-                    var tooLoadProducts = new Product[_existingProducts.Count];
-                    _existingProducts.CopyTo(tooLoadProducts);
-                    foreach (var product in tooLoadProducts)
+                    var productsToLoad = new Product[_existingProducts.Count];
+                    _existingProducts.CopyTo(productsToLoad);
+                    foreach (var product in productsToLoad)
                     {
                         // A product that throws while validating or loading is dropped on its own,
                         // and the rest of the pass still loads.
@@ -196,15 +196,15 @@ namespace MellaBex.Form
                     this._noProductsInstalled = false;
                     // prtgConfResults and dbAutomationConf may be null here when their integration
                     // is off.
-                    this.m_MonitoringAutomationTab = new MonitoringAutomationTab(
+                    this._monitoringAutomationTab = new MonitoringAutomationTab(
                         this, this.Configuration, prtgConfResults, dbAutomationConf, _productsDictionary, this._helpMethods);
                     this._helpMethods.UpdateProductComboBox(this.ProductComboBox, this._products);
                     this._helpMethods.UpdateProductComboBox(this.SettingsProductsComboBox, this._products);
-                    this._discoveryTab = new DiscoveryTab(_noProductsInstalled, this, this._helpMethods, this._productsDictionary, this.Configuration, _tabControlManager, m_MonitoringAutomationTab);
+                    this._discoveryTab = new DiscoveryTab(_noProductsInstalled, this, this._helpMethods, this._productsDictionary, this.Configuration, _tabControlManager, _monitoringAutomationTab);
                     this._discoveryResultsTab =  new DiscoveryResultsTab(this,this._productsDictionary, this.Configuration, this._helpMethods,
                         prtgConfResults, dbAutomationConf, _tabControlManager, productToSkip);
                     this._groupsManipulationTab = new GroupsManipulationTab(this._tabControlManager, this);
-                    this._vmDiscoveryTab = new SnmpDiscoveryTab(this._tabControlManager, this,_existingProducts);
+                    this._snmpDiscoveryTab = new SnmpDiscoveryTab(this._tabControlManager, this,_existingProducts);
 
                     // The match is ordinal against the combo text. If nothing matches,
                     // currentProduct is null and the calls below throw NullReferenceException,
@@ -221,7 +221,7 @@ namespace MellaBex.Form
                     // An initial monitoring group is set only with PRTG enabled.
                     if (PRTG_Enabled)
                     {
-                        this.m_MonitoringAutomationTab.SetInitialGroup(currentProduct);
+                        this._monitoringAutomationTab.SetInitialGroup(currentProduct);
                     }
                     this._tabControlManager.ChangeDiscoverTab(true);
 
@@ -326,19 +326,19 @@ namespace MellaBex.Form
 
         private void GroupsManipulationApply_Click(object sender, EventArgs e) => this._groupsManipulationTab.GroupsManipulationApply(this._productsDictionary, this.ProductComboBox.Text, this.TabControl, this.Configuration.OutputCsv);
 
-        private void AddToPrtgApplyButton_Click(object sender, EventArgs e) => this.m_MonitoringAutomationTab.AddToMonitoringApplyButton_Click();
+        private void AddToPrtgApplyButton_Click(object sender, EventArgs e) => this._monitoringAutomationTab.AddToMonitoringApplyButton_Click();
         private void AddToPrtgButton_Click(object sender, EventArgs e)
         {
             // Adding to monitoring runs only while PRTG integration is enabled; otherwise the
             // click does nothing.
             if (this.PRTG_Enabled)
             {
-                this.m_MonitoringAutomationTab.AddToMonitoringButton_Click();
+                this._monitoringAutomationTab.AddToMonitoringButton_Click();
             }
 
         }
         private void AddToPrtgAbort_Click(object sender, EventArgs e)
-            => this.m_MonitoringAutomationTab.AddToPrtgAbort_Click(this._username);
+            => this._monitoringAutomationTab.AddToPrtgAbort_Click(this._username);
 
         private void ExecutableActivation_OnAccessDenied(string text)
         {
@@ -373,7 +373,7 @@ namespace MellaBex.Form
             toolTip.SetToolTip(this.PrtgUserNamePictureBox, "PRTG Administrator account");
             toolTip.SetToolTip(this.PrtgServerPictureBox, "Core Server IP address");
             toolTip.SetToolTip(this.PasshashPictureBox, "Passhash is automatically chosen when using PRTG Hosted Monitor.");
-            toolTip.SetToolTip(this.PrtgSubGrupAzure, "This optional setting allows to create a sub group for all the sensors\n that would be created under the Root group specified above.\r\n");
+            toolTip.SetToolTip(this.PrtgSubGroupAzure, "This optional setting allows to create a sub group for all the sensors\n that would be created under the Root group specified above.\r\n");
 
             toolTip.SetToolTip(this.SaveAsInfoIcon,
                 $"Your device credentials will be encrypted:\r\nThe 'Default' option will be saved as default for all devices.\r\nThe 'Device' option will be saved for the specified device");
@@ -407,16 +407,16 @@ namespace MellaBex.Form
         /// Groups output comes from the product selected in the settings combo, not the one in the
         /// discovery combo.
         /// </summary>
-        private void AutoDiscoveryTabApply_Click(object sender, EventArgs e) => this._vmDiscoveryTab.ChangeList(
+        private void AutoDiscoveryTabApply_Click(object sender, EventArgs e) => this._snmpDiscoveryTab.ChangeList(
             this.Configuration.OutputCsv, _productsDictionary[this.SettingsProductsComboBox.Text].BasicConfiguration.GroupsOutput);
 
-        private void SelectAllCheckBoxVmDiscovery_CheckedChanged(object sender, EventArgs e) => this._vmDiscoveryTab.SelectAllChanged();
+        private void SelectAllCheckBoxVmDiscovery_CheckedChanged(object sender, EventArgs e) => this._snmpDiscoveryTab.SelectAllChanged();
 
         private void AddToPRTGShowPassword_CheckedChanged(object sender, EventArgs e) => this.PasswordHashTextBox.UseSystemPasswordChar = !this.AddToPRTGShowPassword.Checked;
         private void StartServiceButton_Click(object sender, EventArgs e) => this._productsDictionary[this.SettingsProductsComboBox.Text].StartService();
         private void AdditionalSensorsButton_Click(object sender, EventArgs e) => 
             this._productsDictionary[this.SettingsProductsComboBox.Text].AddAdditionalSensorsByFormProcesses();
-        private void SettingsLabel1_CheckedChanged(object sender, EventArgs e)
+        private void PrtgIntegrationCheckBox_CheckedChanged(object sender, EventArgs e)
         {
             IniHandler guiIni = new IniHandler();
             // The GUI ini path is resolved from the entry assembly location on every toggle, not
@@ -430,7 +430,7 @@ namespace MellaBex.Form
             // The error appears only when both integrations are unchecked and no product name
             // loaded. In every other case the new state is saved, including both unchecked while
             // products are present.
-            if (!this.SettingsLabel5.Checked && !this.SettingsLabel1.Checked
+            if (!this.InfluxDbIntegrationCheckBox.Checked && !this.PrtgIntegrationCheckBox.Checked
                         && !_products.Any())
             {
                 AlertsAbstraction.ShowErrorMessage("Error: You must install the product on a PRTG Probe or Core to support PRTG integration.", "Error");
@@ -438,7 +438,7 @@ namespace MellaBex.Form
             else
             {
                 // If PRTG is enabled through the settings tab
-                if (this.SettingsLabel1.Checked)
+                if (this.PrtgIntegrationCheckBox.Checked)
                 {
                     // Change the settings
                     this.PRTG_Enabled = true;
@@ -446,7 +446,7 @@ namespace MellaBex.Form
                     guiSettings["PRTG_Enabled"] = "true";
 
                     // If changing from inflxu_only to influx_prtg, update ini file, otherwise keep prtg_only
-                    if (this.SettingsLabel5.Checked)
+                    if (this.InfluxDbIntegrationCheckBox.Checked)
                     {
                         dbSensorConfig["SENSOR_MODE"] = "influx_prtg";
                     }
@@ -459,7 +459,7 @@ namespace MellaBex.Form
                     guiSettings["PRTG_Enabled"] = "false";
 
                     // If changing from influx_prtg to influxdb_only, update ini file, otherwise keep influx_only
-                    if (this.SettingsLabel5.Checked)
+                    if (this.InfluxDbIntegrationCheckBox.Checked)
                     {
                         dbSensorConfig["SENSOR_MODE"] = "influx";
                     }
@@ -479,7 +479,7 @@ namespace MellaBex.Form
                 }
             }
         }
-        private void SettingsLabel5_CheckedChanged(object sender, EventArgs e)
+        private void InfluxDbIntegrationCheckBox_CheckedChanged(object sender, EventArgs e)
         {
             IniHandler guiIni = new IniHandler();
             string pathToGuiIni = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly()?.Location) + "\\SensorAutoDisco_UI.ini";    // Which directory the gui config is in
@@ -490,20 +490,20 @@ namespace MellaBex.Form
 
 
 
-            if (!this.SettingsLabel5.Checked && !this.SettingsLabel1.Checked
+            if (!this.InfluxDbIntegrationCheckBox.Checked && !this.PrtgIntegrationCheckBox.Checked
                 && !_products.Any())
             {
                 AlertsAbstraction.ShowErrorMessage("Error: You must install the product on a PRTG Probe or Core to support PRTG integration.", "Error");
             }
             else
             {
-                if (this.SettingsLabel5.Checked)
+                if (this.InfluxDbIntegrationCheckBox.Checked)
                 {
                     this.InfluxDB_Enabled = true;
                     guiSettings["InfluxDB_Enabled"] = "true";
 
                     // If changing from prtg_only to influx_prtg, update ini file, otherwise keep influx_only
-                    if (this.SettingsLabel1.Checked)
+                    if (this.PrtgIntegrationCheckBox.Checked)
                     {
                         dbSensorConfig["SENSOR_MODE"] = "influx_prtg";
                     }
@@ -518,7 +518,7 @@ namespace MellaBex.Form
                     guiSettings["InfluxDB_Enabled"] = "false";
 
                     // If changing from influx_prtg to prtg_only, update ini file
-                    if (this.SettingsLabel1.Checked)
+                    if (this.PrtgIntegrationCheckBox.Checked)
                     {
                         dbSensorConfig["SENSOR_MODE"] = "prtg";
                     }
@@ -530,43 +530,43 @@ namespace MellaBex.Form
 
                 // Turning both integrations off skips this write, so SENSOR_MODE keeps the mode
                 // last written.
-                if(this.InfluxDB_Enabled || this.SettingsLabel1.Checked)
+                if(this.InfluxDB_Enabled || this.PrtgIntegrationCheckBox.Checked)
                 {
                     _iniHandler.Write($"{Configuration.BackendHome}", "OPERATIONAL", dbSensorConfig);
                 }
             }
         }
 
-        private void requestButton_Click(object sender, EventArgs e) => this._settingsTab.requsetButtonClicked();
+        private void requestButton_Click(object sender, EventArgs e) => this._settingsTab.requestButtonClicked();
 
         private void BackButton_EnabledChanged(object sender, EventArgs e) => this._buttonControl.EnabledChanged(sender, e, BackButton);
         private void BackButton_Paint(object sender, PaintEventArgs e) =>  this._buttonControl.ButtonPaint(sender,e,BackButton, "Back");
         private void DiscoveryResultApply_EnabledChanged(object sender, EventArgs e) => this._discoveryResultsTab?.DiscoveryResultApplyEnabledChanged(sender, e, DiscoveryResultApplyButton);
         private void DiscoveryResultApply_Paint(object sender, PaintEventArgs e) => this._discoveryResultsTab?.DiscoveryResultApplyPaint(sender, e, DiscoveryResultApplyButton, "Apply");
 
-        private void vmDiscoveryApply_EnabledChanged(object sender, EventArgs e) => this._vmDiscoveryTab?.vmDiscoveryApplyEnabledChanged(sender, e);
-        private void vmDiscoveryApply_Paint(object sender, PaintEventArgs e) => this._vmDiscoveryTab?.vmDiscoveryApplyPaint(sender, e);
+        private void vmDiscoveryApply_EnabledChanged(object sender, EventArgs e) => this._snmpDiscoveryTab?.vmDiscoveryApplyEnabledChanged(sender, e);
+        private void vmDiscoveryApply_Paint(object sender, PaintEventArgs e) => this._snmpDiscoveryTab?.vmDiscoveryApplyPaint(sender, e);
 
         private void GroupManipulationApply_EnabledChanged(object sender, EventArgs e) => this._groupsManipulationTab?.GroupsManipulationApplyEnabledChanged(sender, e);
 
-        private void GroupManipulaionApply_Paint(object sender, PaintEventArgs e) => this._groupsManipulationTab?.GroupsManipulationApplyPaint(sender,e);
+        private void GroupManipulationApply_Paint(object sender, PaintEventArgs e) => this._groupsManipulationTab?.GroupsManipulationApplyPaint(sender,e);
 
         private void addToPRTGApply_EnabledChanged(object sender, EventArgs e)
         {
             // The monitoring tab exists only once at least one product has loaded. These designer
             // events can fire before that or on a failure path, hence the null check.
-            if (m_MonitoringAutomationTab != null)
+            if (_monitoringAutomationTab != null)
             {
-                this.m_MonitoringAutomationTab.AddToPRTGApplyEnabledChanged(sender, e, form.AddToPrtgApplyButton);
+                this._monitoringAutomationTab.AddToPRTGApplyEnabledChanged(sender, e, form.AddToPrtgApplyButton);
             }
             
         }
 
         private void addToPRTGApply_Paint(object sender, PaintEventArgs e)
         {
-            if (m_MonitoringAutomationTab != null)
+            if (_monitoringAutomationTab != null)
             {
-                this.m_MonitoringAutomationTab.AddToPRTGApplyPaint(sender, e, form.AddToPrtgApplyButton, "Apply");
+                this._monitoringAutomationTab.AddToPRTGApplyPaint(sender, e, form.AddToPrtgApplyButton, "Apply");
             }
            
         }
@@ -574,18 +574,18 @@ namespace MellaBex.Form
 
         private void addToPRTGButton_EnabledChanged(object sender, EventArgs e)
         {
-            if (m_MonitoringAutomationTab != null)
+            if (_monitoringAutomationTab != null)
             {
-                this.m_MonitoringAutomationTab.AddToPRTGApplyEnabledChanged(sender, e, form.AddToPrtgButton);
+                this._monitoringAutomationTab.AddToPRTGApplyEnabledChanged(sender, e, form.AddToPrtgButton);
             }
            
         }
 
         private void addToPRTGButton_Paint(object sender, PaintEventArgs e)
         {
-            if (m_MonitoringAutomationTab != null)
+            if (_monitoringAutomationTab != null)
             {
-                this.m_MonitoringAutomationTab.AddToPRTGApplyPaint(sender, e, form.AddToPrtgButton, "Add To Monitoring");
+                this._monitoringAutomationTab.AddToPRTGApplyPaint(sender, e, form.AddToPrtgButton, "Add To Monitoring");
             }
           
         }
@@ -600,7 +600,7 @@ namespace MellaBex.Form
             // handlers check for null.
             if (_discoveryResultsTab != null) _discoveryResultsTab.DiscoveryResultApplyPaint(sender,e, AdditionalSensorsButton, "Advanced");
         }
-        private void AdditionalDiscovertButton_EnabledChanged(object sender, EventArgs e)
+        private void AdditionalDiscoveryButton_EnabledChanged(object sender, EventArgs e)
         {
             if (_discoveryResultsTab != null) this._discoveryResultsTab.DiscoveryResultApplyEnabledChanged(sender, e, AdditionalSensorsButton);
         }
@@ -615,7 +615,7 @@ namespace MellaBex.Form
             if (_discoveryResultsTab != null) this._discoveryResultsTab.DiscoveryResultApplyPaint(sender, e, InsightsDiscovery, "Discover Insights");
         }
 
-        private void config_checkButton_EnabledCahnged(object sender, EventArgs e)
+        private void config_checkButton_EnabledChanged(object sender, EventArgs e)
         {
             if (_discoveryResultsTab != null) this._discoveryResultsTab.DiscoveryResultApplyEnabledChanged(sender,e,ConfigCheck_button);
         }
@@ -630,7 +630,7 @@ namespace MellaBex.Form
         /// </summary>
         private void showPasswordJuniper2_CheckedChanged(object sender, EventArgs e) => this.TextBox5.UseSystemPasswordChar = !this.ShowPasswordJuniper2.Checked;
 
-        private void AddToPrtgShowPasshash_CheckedChanges(object sender, EventArgs e) => this.PassHashTextBox.UseSystemPasswordChar = !this.AddToPrtgShowPasshash.Checked;
+        private void AddToPrtgShowPasshash_CheckedChanged(object sender, EventArgs e) => this.PassHashTextBox.UseSystemPasswordChar = !this.AddToPrtgShowPasshash.Checked;
 
         private void PrtgServer_TextChanged(object sender, EventArgs e)
         {

@@ -39,12 +39,12 @@ namespace MellaBex.Form
         private bool _noProductsInstalled;
         private bool _eventsSet;
         private DiscoveryTab _discoveryTab;
-        private MonitoringAutomationTab m_MonitoringAutomationTab;
+        private MonitoringAutomationTab _monitoringAutomationTab;
         private List<object> _products = new List<object>();
         private readonly IniHandler _iniHandler = new IniHandler();
         private List<Product> _existingProducts;
         private List<Product> _tempexistingProducts;
-        private SnmpDiscoveryTab _vmDiscoveryTab;
+        private SnmpDiscoveryTab _snmpDiscoveryTab;
         private readonly ButtonControl _buttonControl;
         private DiscoveryResultsTab _discoveryResultsTab;
         private GroupsManipulationTab _groupsManipulationTab;
@@ -118,7 +118,7 @@ namespace MellaBex.Form
         public CheckBox SecondShowPasswordCheckbox;
         public DataGridView DiscoverDataGridView;
         public Button InstallServiceButton;
-        public TabPage GroupsManiipulationTab;
+        public TabPage GroupsManipulationTabPage;
         public Button GroupsManipulationApply;
         public DataGridView GroupsDataGridView;
         public ComboBox ThreadsComboBox;
@@ -145,7 +145,7 @@ namespace MellaBex.Form
         public PictureBox MinimizePictureBox;
         public PictureBox ClosePictureBox;
         public TabPage SettingsTab;
-        public Label label4_2;
+        public Label SettingsProductLabel;
         public Button SettingsApplyButton;
         public TextBox LicenseTextBox;
         public Label SettingsLabel3;
@@ -202,12 +202,12 @@ namespace MellaBex.Form
         public TextBox TextBox8;
         public CheckBox AddToPRTGShowPassword;
         public Button StartServiceButton;
-        public CheckBox NotConatinsCheckBox;
+        public CheckBox NotContainsCheckBox;
         public PictureBox EditIpButton;
         public Button AdditionalSensorsButton;
         public TextBox InstallationPath2TextBox;
-        public CheckBox SettingsLabel5;
-        public CheckBox SettingsLabel1;
+        public CheckBox InfluxDbIntegrationCheckBox;
+        public CheckBox PrtgIntegrationCheckBox;
         public ComboBox CiscoAciComboBox;
         private Label PrtgIntegrationLabel;
         private Label LabelMonitoring;
@@ -227,18 +227,18 @@ namespace MellaBex.Form
         public Button requestButton;
         public Label JuniperMIST_Label;
         public Label JuniperCSO_Label;
-        private Label DIscoveryOptionsLabel;
+        private Label DiscoveryOptionsLabel;
         public Panel JuniperDiscovery_Panel;
         public RadioButton UplinksOnlyRadioButton;
         public RadioButton NoInterfaceRadioButton;
-        public RadioButton AllRadionButton;
+        public RadioButton AllRadioButton;
         public CheckBox ShowPasswordJuniper1;
         public Panel MonitoringButtonsPanel;
         public CheckBox ShowPasswordJuniper2;
         public PictureBox PasshashPictureBox;
         public TextBox PassHashTextBox;
         public Label label14;
-        public PictureBox PrtgSubGrupAzure;
+        public PictureBox PrtgSubGroupAzure;
         public RadioButton PasshashRadioButton;
         public RadioButton PasswordRadioButton;
         public  CheckBox AddToPrtgShowPasshash;
@@ -311,20 +311,20 @@ namespace MellaBex.Form
         }
 
 
-        private void ScaleAll(SizeF scale, float width_ratio, float heigh_ratio, Control mainControl)
+        private void ScaleAll(SizeF scale, float width_ratio, float height_ratio, Control mainControl)
     {
 
         // The font size is multiplied by both ratios. On a 1280x720 screen both are 0.667, so an
         // 8.25 pt font becomes about 3.67 pt; on 1920x1080 it stays unchanged. The font family is
         // always replaced with Microsoft Sans Serif.
-        mainControl.Font = new Font("Microsoft Sans Serif", mainControl.Font.SizeInPoints * heigh_ratio * width_ratio);
+        mainControl.Font = new Font("Microsoft Sans Serif", mainControl.Font.SizeInPoints * height_ratio * width_ratio);
    
         // Recurses depth first, so a parent's font is set before its children's.
         foreach (Control cntrl in mainControl.Controls)
         {
             
 
-            ScaleAll(scale, width_ratio, heigh_ratio, cntrl);
+            ScaleAll(scale, width_ratio, height_ratio, cntrl);
         }
         
         }
@@ -343,7 +343,7 @@ namespace MellaBex.Form
         }
 
         /// <summary>
-        /// Subscribes to members of _discoveryResultsTab, _discoveryTab, _vmDiscoveryTab and
+        /// Subscribes to members of _discoveryResultsTab, _discoveryTab, _snmpDiscoveryTab and
         /// _buttonControl, so all of them must exist first or this throws NullReferenceException.
         /// A rebuild (InitiateGui again after a settings change) subscribes only the new discovery
         /// tab; the other handlers stay attached once and reach the current tabs.
@@ -351,13 +351,13 @@ namespace MellaBex.Form
         private void SetEvents()
         {
             // Devices loaded by the discovery tab are passed on to the SNMP discovery tab's list.
-            _discoveryTab.OnLoadedDiscDevices += _vmDiscoveryTab.UpdateList;
+            _discoveryTab.OnLoadedDiscDevices += _snmpDiscoveryTab.UpdateList;
             if (_eventsSet) return;
             _eventsSet = true;
             SearchBox.TextChanged += (sender, e) => _discoveryResultsTab.SearchBox_TextChanged(sender, e);
             // Toggling this checkbox reruns the same filter, so the grid updates without the
             // search text being retyped.
-            NotConatinsCheckBox.CheckedChanged += (sender, e) => _discoveryResultsTab.SearchBox_TextChanged(sender, e);
+            NotContainsCheckBox.CheckedChanged += (sender, e) => _discoveryResultsTab.SearchBox_TextChanged(sender, e);
             ShowPolicyButton.Click += (sender, e) => _discoveryResultsTab.ShowPolicyButton_Click(sender, e);
             SelectAllcheckBox.CheckedChanged += (sender, e) => _discoveryResultsTab.SelectAllCheckBox_CheckedChanged(sender, e);
             SelectAllFilteredCheckbox.CheckedChanged += (sender, e) => _discoveryResultsTab.SelectAllFilteredCheckBox_CheckedChanged(sender, e);

@@ -134,7 +134,7 @@ namespace MellaBex.Tests
         [Fact]
         public void LinuxInStandaloneModeWritesTheBackendQueue()
         {
-            Ui.Run(() => _form.SettingsLabel1.Checked = false);
+            Ui.Run(() => _form.PrtgIntegrationCheckBox.Checked = false);
             ChooseLinux("Username/Password", "10.0.0.71", "queue01", "root", "pw");
             Apply();
             Discover();

@@ -119,7 +119,7 @@ namespace MellaBex.Tests
             Ui.Answers.Enqueue(System.Windows.Forms.DialogResult.No);
             Ui.Run(() => { _form.TabControl.SelectedIndex = 5; _form.AddToPrtgApplyButton.PerformClick(); });
             Assert.True(Ui.MessageSeen("Are you sure you want to save the settings?"));
-            Ui.Run(() => _form.SettingsLabel1.Checked = false);
+            Ui.Run(() => _form.PrtgIntegrationCheckBox.Checked = false);
             Ui.Run(() =>
             {
                 _form.TabControl.SelectedIndex = 5;

@@ -34,7 +34,7 @@ namespace MellaBex.Tests
             Discover();
             Assert.Equal(new[] { "Uplink Interface xe-0/1/0@ops-core-01", "Uplink Interface xe-0/1/0@ops-access-01" }, GridSensors());
 
-            Ui.Run(() => { _form.TabControl.SelectedIndex = 1; _form.AllRadionButton.Checked = true; });
+            Ui.Run(() => { _form.TabControl.SelectedIndex = 1; _form.AllRadioButton.Checked = true; });
             Ui.Answers.Enqueue(System.Windows.Forms.DialogResult.No);
             Discover();
             Assert.True(Ui.MessageSeen("Found old Discovery files"));

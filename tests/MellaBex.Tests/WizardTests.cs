@@ -84,9 +84,9 @@ namespace MellaBex.Tests
 
             Ui.Run(() => { _form.SearchBox.Text = "sync req"; _form.SelectAllFilteredCheckbox.Checked = true; _form.SearchBox.Text = ""; });
             Assert.Equal(2, Ui.Run(() => _form.Devices.Records.Count(r => r.Selected)));
-            Ui.Run(() => { _form.NotConatinsCheckBox.Checked = true; _form.SearchBox.Text = "exch01"; });
+            Ui.Run(() => { _form.NotContainsCheckBox.Checked = true; _form.SearchBox.Text = "exch01"; });
             Assert.Equal(0, Ui.Run(() => _form.CsvVisualizationDataSet.Rows.Count));
-            Ui.Run(() => { _form.NotConatinsCheckBox.Checked = false; _form.SearchBox.Text = ""; });
+            Ui.Run(() => { _form.NotContainsCheckBox.Checked = false; _form.SearchBox.Text = ""; });
             Ui.Run(() => _form.DiscoveryResultApplyButton.PerformClick());
             Assert.True(Ui.MessageSeen("Adding 2 sensors to PRTG"));
             var output = File.ReadAllLines(Path.Combine(Sandbox.ProgramFolder, "MonitoringOutput.csv"));
@@ -163,15 +163,15 @@ namespace MellaBex.Tests
             Assert.True(Ui.MessageSeen("Settings successfully updated"));
             Assert.Equal("LICENSE-TEXT", File.ReadAllText(Path.Combine(Sandbox.PackHome(_dir, "ExchangeActiveSync"), "quavania_exchangeactivesync_license.dat")));
 
-            Ui.Run(() => _form.SettingsLabel1.Checked = false);
+            Ui.Run(() => _form.PrtgIntegrationCheckBox.Checked = false);
             Assert.Equal("false", new IniHandler().Read(Sandbox.SettingsNextToProgram, "General")["PRTG_Enabled"]);
             var backend = Path.Combine(_dir, "QuavaNia", "common", "QuavaniaBackend.ini");
             Assert.Equal("influx", new IniHandler().Read(backend, "OPERATIONAL")["SENSOR_MODE"]);
 
-            Ui.Run(() => { _form.SettingsLabel1.Checked = true; _form.SettingsLabel5.Checked = false; });
+            Ui.Run(() => { _form.PrtgIntegrationCheckBox.Checked = true; _form.InfluxDbIntegrationCheckBox.Checked = false; });
             Assert.Equal("false", new IniHandler().Read(Sandbox.SettingsNextToProgram, "General")["InfluxDB_Enabled"]);
             Assert.Equal("prtg", new IniHandler().Read(backend, "OPERATIONAL")["SENSOR_MODE"]);
-            Ui.Run(() => _form.SettingsLabel5.Checked = true);
+            Ui.Run(() => _form.InfluxDbIntegrationCheckBox.Checked = true);
             Assert.Equal("true", new IniHandler().Read(Sandbox.SettingsNextToProgram, "General")["InfluxDB_Enabled"]);
             Assert.Equal("influx_prtg", new IniHandler().Read(backend, "OPERATIONAL")["SENSOR_MODE"]);
         }

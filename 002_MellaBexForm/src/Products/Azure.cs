@@ -1019,7 +1019,7 @@ namespace MellaBex.Form.Products
 
         public override void ProductIsChosen()
         {
-            TabControlManager.ChangeSNMPDiscoveryTab(true, "SNMP Discovery");
+            TabControlManager.ChangeSnmpDiscoveryTab(true, "SNMP Discovery");
             TabControlManager.ChangeGroupsManipulationTab(true, "PRTG Group Settings");
             Form.ChosenProduct = Name;
             Form.TextBox3.UseSystemPasswordChar = false;
@@ -1101,7 +1101,7 @@ namespace MellaBex.Form.Products
 
             HelpMethods.ShowAll(new List<Control> { Form.Label6, Form.TextBox6, Form.Label5, Form.TextBox5, Form.AzureSubscriptionCheckBox,
                 Form.BillingCheckBox, Form.PrtgGroupTextBox, Form.PrtgGroupLabel, Form.OptionalLabel, Form.TextBox4, Form.Label4, Form.SelectAllFilteredCheckbox,
-                Form.CsvVisualizationDataSet, Form.SearchBox, Form.NotConatinsCheckBox, Form.SearchLabel,
+                Form.CsvVisualizationDataSet, Form.SearchBox, Form.NotContainsCheckBox, Form.SearchLabel,
                 Form.ThreadsLabel, Form.OptionalLabel2, Form.ThreadsComboBox, Form.Label7, Form.TextBox7, Form.InfoPictureBoxThreads, Form.InsightsDiscovery, 
                 Form.TenantLabel, Form.AddTenant, Form.RemoveTenant, Form.AzureTenantcomboBox, Form.EditTenant, Form.EncryptPanel });
 
@@ -1142,10 +1142,10 @@ namespace MellaBex.Form.Products
 
             Form.InsightsDiscovery.Enabled = CheckIfInsightModeOptional();
 
-            Form.SettingsLabel1.Location = new System.Drawing.Point(Form.SettingsLabel1.Location.X, Form.label12.Location.Y + 50);
+            Form.PrtgIntegrationCheckBox.Location = new System.Drawing.Point(Form.PrtgIntegrationCheckBox.Location.X, Form.label12.Location.Y + 50);
             Form.label13.Visible = false;
             Form.InstallationPath2TextBox.Visible = false;
-            Form.SettingsLabel5.Visible = false;
+            Form.InfluxDbIntegrationCheckBox.Visible = false;
             Form.InfluxDBPanel.Visible = false;
         }
 
@@ -1153,7 +1153,7 @@ namespace MellaBex.Form.Products
         {
             Form.InfluxDBPanel.Visible = false;
             Form.SnmpDiscovery.Visible = true;
-            Form.PrtgSubGrupAzure.Show();
+            Form.PrtgSubGroupAzure.Show();
             MainProcessName = _configuration.ProcessToWatch;
 
             _azureIniConfiguration = IniHandler.Read(_configuration.Ini, "AUTH");

@@ -198,7 +198,7 @@ namespace MellaBex.Form.Products
         private void ShowAll()
         {
             HelpMethods.ShowAll(new List<Control>(){Form.PrtgGroupTextBox,Form.OptionalLabel,
-                    Form.PressNextLabelGroupsSettings, Form.SearchBox, Form.SearchLabel,Form.NotConatinsCheckBox,Form.TextBox2,Form.Label2,Form.CsvVisualizationDataSet,Form.TextBox3,
+                    Form.PressNextLabelGroupsSettings, Form.SearchBox, Form.SearchLabel,Form.NotContainsCheckBox,Form.TextBox2,Form.Label2,Form.CsvVisualizationDataSet,Form.TextBox3,
                 Form.Label3,Form.SelectAllcheckBox,Form.Label4,Form.TextBox4,Form.SudoCheckBox,Form.SelectAllFilteredCheckbox});
         }
 

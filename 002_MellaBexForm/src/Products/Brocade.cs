@@ -70,7 +70,7 @@ namespace MellaBex.Form.Products
 
 		public override void ProductIsChosen()
 		{
-		    TabControlManager.ChangeSNMPDiscoveryTab(false, "SNMP Discovery - Disabled");
+		    TabControlManager.ChangeSnmpDiscoveryTab(false, "SNMP Discovery - Disabled");
 		    TabControlManager.ChangeGroupsManipulationTab(false, "PRTG Group Settings - Disabled");
 		    Form.ChosenProduct = Name;
 			Form.TextBox3.UseSystemPasswordChar = false;
@@ -244,7 +244,7 @@ namespace MellaBex.Form.Products
 				{
 					// If the details box already shows an error, for example from
 					// UpdateCredentials, no second message is raised.
-					if ((bool)Form.Invoke(new Func<bool>(DidErroroccurred))) return;
+					if ((bool)Form.Invoke(new Func<bool>(DidErrorOccurred))) return;
 					AlertsAbstraction.ShowErrorMessage("Problem occurred while running discovery, please check for the error message", "Discovery error");
 					Form.Invoke(new Action(() =>
 					{
@@ -304,7 +304,7 @@ namespace MellaBex.Form.Products
 					InnerDiscovery(arguments, false);
 					// With finish=false the per-run load is skipped, and the CSV is loaded once
 					// here, unless the run was cancelled. The results go to the list's group.
-					if (!Form.TokenSource.Token.IsCancellationRequested && !(bool)Form.Invoke(new Func<bool>(DidErroroccurred)))
+					if (!Form.TokenSource.Token.IsCancellationRequested && !(bool)Form.Invoke(new Func<bool>(DidErrorOccurred)))
 					{
 						Form.Invoke(new Action(() => Form.PrtgGroupTextBox.Text = group));
 						LoadTheCsvAtEnd("");
@@ -347,7 +347,7 @@ namespace MellaBex.Form.Products
 		/// The same case-insensitive "error" substring rule, applied to whatever the details box
 		/// currently shows.
 		/// </summary>
-		private bool DidErroroccurred()
+		private bool DidErrorOccurred()
 		{
 			return Form.DiscoveryDetailsTextBox.Text.ToLower().Contains("error");
 		}
@@ -369,7 +369,7 @@ namespace MellaBex.Form.Products
 		        Form.CredentialsPanel,
 		        Form.CsvVisualizationDataSet,
 		        Form.SearchBox,
-		        Form.NotConatinsCheckBox,
+		        Form.NotContainsCheckBox,
 		        Form.SearchLabel,
 		        Form.ShowPasswordCheckBox,
 		        Form.DiscoverDataGridView,

@@ -88,7 +88,7 @@ namespace MellaBex.Form.Products
 
         public override void ProductIsChosen()
         {
-            TabControlManager.ChangeSNMPDiscoveryTab(false, "SNMP Discovery - Disabled");
+            TabControlManager.ChangeSnmpDiscoveryTab(false, "SNMP Discovery - Disabled");
             TabControlManager.ChangeGroupsManipulationTab(false, "PRTG Group Settings - Disabled");
 
             // HideAll runs before ShowAll, so controls in both lists, such as ShowPassword3, end
@@ -120,10 +120,10 @@ namespace MellaBex.Form.Products
 
             Form.label13.Visible = true;
             Form.InstallationPath2TextBox.Visible = true;
-            Form.SettingsLabel5.Visible = true;
-            // Keeps SettingsLabel1 40 pixels above SettingsLabel5.
-            Form.SettingsLabel1.Location = new System.Drawing.Point(Form.SettingsLabel1.Location.X,
-                Form.SettingsLabel5.Location.Y - 40);
+            Form.InfluxDbIntegrationCheckBox.Visible = true;
+            // Keeps PrtgIntegrationCheckBox 40 pixels above InfluxDbIntegrationCheckBox.
+            Form.PrtgIntegrationCheckBox.Location = new System.Drawing.Point(Form.PrtgIntegrationCheckBox.Location.X,
+                Form.InfluxDbIntegrationCheckBox.Location.Y - 40);
 
             if (Form.Configuration.PRTG_Enabled == "true")
             {
@@ -544,7 +544,7 @@ namespace MellaBex.Form.Products
                 Form.ThreadsComboBox,
                 Form.SecondShowPasswordCheckbox,
                 Form.SearchBox,
-                Form.NotConatinsCheckBox,
+                Form.NotContainsCheckBox,
                 Form.SearchLabel,
                 Form.SelectAllcheckBox,
                 Form.SelectAllFilteredCheckbox,

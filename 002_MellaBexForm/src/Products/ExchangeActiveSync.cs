@@ -229,7 +229,7 @@ namespace MellaBex.Form.Products
                 Form.OptionalLabel,
                 Form.PressNextLabelGroupsSettings,
                 Form.SearchBox,
-                Form.NotConatinsCheckBox,
+                Form.NotContainsCheckBox,
                 Form.SearchLabel,
                 Form.TextBox2,
                 Form.Label2,

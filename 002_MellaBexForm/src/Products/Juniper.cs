@@ -126,9 +126,9 @@ namespace MellaBex.Form.Products
             }
             Form.label13.Visible = true;
             Form.InstallationPath2TextBox.Visible = true;
-            Form.SettingsLabel5.Visible = true;
-            // Places SettingsLabel1 40 pixels above SettingsLabel5.
-            Form.SettingsLabel1.Location = new Point(Form.SettingsLabel1.Location.X, Form.SettingsLabel5.Location.Y - 40);
+            Form.InfluxDbIntegrationCheckBox.Visible = true;
+            // Places PrtgIntegrationCheckBox 40 pixels above InfluxDbIntegrationCheckBox.
+            Form.PrtgIntegrationCheckBox.Location = new Point(Form.PrtgIntegrationCheckBox.Location.X, Form.InfluxDbIntegrationCheckBox.Location.Y - 40);
             // The PRTG panel is shown only when PRTG_Enabled is exactly "true". The InfluxDB panel
             // follows InfluxDB_Enabled whether PRTG is on or not.
             if (Form.Configuration.PRTG_Enabled == "true")
@@ -381,7 +381,7 @@ namespace MellaBex.Form.Products
                 Form.CredentialsPanel,
                 Form.CsvVisualizationDataSet,
                 Form.SearchBox,
-                Form.NotConatinsCheckBox,
+                Form.NotContainsCheckBox,
                 Form.SearchLabel,
                 Form.ShowPasswordCheckBox,
                 Form.InstallServiceButton,
@@ -533,7 +533,7 @@ namespace MellaBex.Form.Products
             
             // The radio choice maps to a backend flag. With none checked, it falls back to
             // -all_no_int, the same as the no-interface option.
-            if(Form.AllRadionButton.Checked)
+            if(Form.AllRadioButton.Checked)
             {
                 extraArguments +=" -all";
             }
@@ -610,7 +610,7 @@ namespace MellaBex.Form.Products
         /// </summary>
         private void changeFormLabels()
         {
-            TabControlManager.ChangeSNMPDiscoveryTab(false, "SNMP Discovery - Disabled");
+            TabControlManager.ChangeSnmpDiscoveryTab(false, "SNMP Discovery - Disabled");
             TabControlManager.ChangeGroupsManipulationTab(false, "PRTG Group Settings - Disabled");
             Form.ChosenProduct = Name;
             Form.ShowPasswordJuniper1.Visible = true;

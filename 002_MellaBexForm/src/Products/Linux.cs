@@ -134,8 +134,8 @@ namespace MellaBex.Form.Products
 
         public override void Discover()
         {
-            var iniHanlder = new IniHandler();
-            var settings = iniHanlder.Read(Configuration.BackendHome, "OPERATIONAL");
+            var iniHandler = new IniHandler();
+            var settings = iniHandler.Read(Configuration.BackendHome, "OPERATIONAL");
             // Deletes any abort file left over from an earlier run before a new one starts.
             FileHelpMethods.DeleteFile(_configuration.AbortFile);
             // An empty OPERATIONAL section is treated as "prtg" mode.
@@ -244,7 +244,7 @@ namespace MellaBex.Form.Products
         {
 
             Form.SnmpDiscovery.Visible = true;
-            TabControlManager.ChangeSNMPDiscoveryTab(true, "SNMP Discovery");
+            TabControlManager.ChangeSnmpDiscoveryTab(true, "SNMP Discovery");
             TabControlManager.ChangeGroupsManipulationTab(true, "PRTG Group Settings");
 
             Form.ChosenProduct = Name;
@@ -294,10 +294,10 @@ namespace MellaBex.Form.Products
 
             SetToolTips(true);
 
-            Form.SettingsLabel1.Location = new System.Drawing.Point(Form.SettingsLabel1.Location.X, Form.label12.Location.Y + 50);
+            Form.PrtgIntegrationCheckBox.Location = new System.Drawing.Point(Form.PrtgIntegrationCheckBox.Location.X, Form.label12.Location.Y + 50);
             Form.label13.Visible = false;
             Form.InstallationPath2TextBox.Visible = false;
-            Form.SettingsLabel5.Visible = false;
+            Form.InfluxDbIntegrationCheckBox.Visible = false;
             Form.InfluxDBPanel.Visible = false;
             Form.AdditionalSensorsButton.Enabled = true;
         }
@@ -533,7 +533,7 @@ namespace MellaBex.Form.Products
 
         private void HideAll()
         {
-            HelpMethods.HideAll(new List<Control> { Form.EditIpButton, Form.AzureSubscriptionCheckBox, Form.VirtualDeviceTextBox, Form.VirtualDeviceLabel, Form.HttpsCheckBox, Form.BillingCheckBox, Form.UseProxyCheckBox, Form.InfoPictureBox, Form.CsvVisualizationDataSet, Form.SearchBox, Form.NotConatinsCheckBox, Form.SearchLabel, Form.InstallServiceButton, Form.ThreadsLabel, Form.ThreadsComboBox, Form.Label7, Form.TextBox7, Form.InfoPictureBoxThreads, Form.DiscoverDataGridView, Form.SelectAllcheckBox, Form.InsightsDiscovery, Form.SecondShowPasswordCheckbox, Form.ShowPasswordCheckBox, Form.TenantLabel, Form.AddTenant, Form.RemoveTenant, Form.AzureTenantcomboBox, Form.UpdateButton, Form.OverrideCredsCheckbox, Form.UpdateButtonInfoBox, Form.EditTenant, Form.MarkAllServersDiscover, Form.SelectAllFilteredCheckbox, Form.Browse7thTextBox, Form.Info7, Form.CiscoAciComboBox, Form.EncryptPanel });
+            HelpMethods.HideAll(new List<Control> { Form.EditIpButton, Form.AzureSubscriptionCheckBox, Form.VirtualDeviceTextBox, Form.VirtualDeviceLabel, Form.HttpsCheckBox, Form.BillingCheckBox, Form.UseProxyCheckBox, Form.InfoPictureBox, Form.CsvVisualizationDataSet, Form.SearchBox, Form.NotContainsCheckBox, Form.SearchLabel, Form.InstallServiceButton, Form.ThreadsLabel, Form.ThreadsComboBox, Form.Label7, Form.TextBox7, Form.InfoPictureBoxThreads, Form.DiscoverDataGridView, Form.SelectAllcheckBox, Form.InsightsDiscovery, Form.SecondShowPasswordCheckbox, Form.ShowPasswordCheckBox, Form.TenantLabel, Form.AddTenant, Form.RemoveTenant, Form.AzureTenantcomboBox, Form.UpdateButton, Form.OverrideCredsCheckbox, Form.UpdateButtonInfoBox, Form.EditTenant, Form.MarkAllServersDiscover, Form.SelectAllFilteredCheckbox, Form.Browse7thTextBox, Form.Info7, Form.CiscoAciComboBox, Form.EncryptPanel });
 
             foreach (var pair in _controlsBasedOnSelection)
             {

@@ -162,7 +162,7 @@ namespace MellaBex.Form.Products
         }
         public override void ProductIsChosen()
         {
-            TabControlManager.ChangeSNMPDiscoveryTab(false, "SNMP Discovery - Disabled");
+            TabControlManager.ChangeSnmpDiscoveryTab(false, "SNMP Discovery - Disabled");
             TabControlManager.ChangeGroupsManipulationTab(false, "PRTG Group Settings - Disabled");
            
             
@@ -193,12 +193,12 @@ namespace MellaBex.Form.Products
                 Form.UpdateButtonInfoBox, Form.EditTenant, Form.EncryptPanel, Form.LinuxAuthenticationBox, Form.LinuxAuthLabel, Form.MarkAllServersDiscover,
                 Form.OptionalLabel2, Form.TextBox8, Form.CiscoAciComboBox });
             HelpMethods.ShowAll(new List<Control> { Form.TextBox5, Form.Label5, Form.Label6, Form.TextBox6, Form.HttpsCheckBox ,Form.InfoPictureBox, Form.UseProxyCheckBox, Form.PrtgGroupLabel, Form.OptionalLabel,
-                Form.PrtgGroupTextBox, Form.TextBox4, Form.Label4, Form.CsvVisualizationDataSet, Form.SearchBox, Form.NotConatinsCheckBox, Form.SearchLabel, Form.SelectAllFilteredCheckbox });
-            // Puts SettingsLabel1 50 pixels below label12.
-            Form.SettingsLabel1.Location = new System.Drawing.Point(Form.SettingsLabel1.Location.X, Form.label12.Location.Y + 50);
+                Form.PrtgGroupTextBox, Form.TextBox4, Form.Label4, Form.CsvVisualizationDataSet, Form.SearchBox, Form.NotContainsCheckBox, Form.SearchLabel, Form.SelectAllFilteredCheckbox });
+            // Puts PrtgIntegrationCheckBox 50 pixels below label12.
+            Form.PrtgIntegrationCheckBox.Location = new System.Drawing.Point(Form.PrtgIntegrationCheckBox.Location.X, Form.label12.Location.Y + 50);
             Form.label13.Visible = false;
             Form.InstallationPath2TextBox.Visible = false;
-            Form.SettingsLabel5.Visible = false;
+            Form.InfluxDbIntegrationCheckBox.Visible = false;
             Form.InfluxDBPanel.Visible = false;
         }
 

@@ -221,7 +221,7 @@ namespace MellaBex.Form.Products
         /// </summary>
         public override void ProductIsChosen()
         {
-            TabControlManager.ChangeSNMPDiscoveryTab(false, "SNMP Discovery - Disabled");
+            TabControlManager.ChangeSnmpDiscoveryTab(false, "SNMP Discovery - Disabled");
             TabControlManager.ChangeGroupsManipulationTab(false, "PRTG Group Settings - Disabled");
             Form.ChosenProduct = Name;
             // Only the password box is masked; device and group names stay readable.
@@ -320,7 +320,7 @@ namespace MellaBex.Form.Products
                 Form.Label4,
                 Form.CsvVisualizationDataSet,
                 Form.SearchBox,
-                Form.NotConatinsCheckBox,
+                Form.NotContainsCheckBox,
                 Form.SearchLabel,
                 Form.PressNextLabelGroupsSettings,
                 Form.SelectAllFilteredCheckbox
@@ -339,13 +339,13 @@ namespace MellaBex.Form.Products
                 Form.InstallServiceButton.Show();
             }
 
-            // Places SettingsLabel1 50 pixels below label12, so label12 at Y 100 puts it at Y 150.
-            Form.SettingsLabel1.Location = new System.Drawing.Point(Form.SettingsLabel1.Location.X,
+            // Places PrtgIntegrationCheckBox 50 pixels below label12, so label12 at Y 100 puts it at Y 150.
+            Form.PrtgIntegrationCheckBox.Location = new System.Drawing.Point(Form.PrtgIntegrationCheckBox.Location.X,
                 Form.label12.Location.Y + 50);
             Form.label13.Visible = false;
             Form.InstallationPath2TextBox.Visible = false;
 
-            Form.SettingsLabel5.Visible = false;
+            Form.InfluxDbIntegrationCheckBox.Visible = false;
             Form.InfluxDBPanel.Visible = false;
         }
 

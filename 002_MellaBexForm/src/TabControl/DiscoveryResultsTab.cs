@@ -73,7 +73,7 @@ namespace MellaBex.Form.TabControl
                     _form.CsvVisualizationDataSet, 
                     _form.ShowPolicyButton, 
                     _form.SearchBox, 
-                    _form.NotConatinsCheckBox, 
+                    _form.NotContainsCheckBox, 
                     _form.SearchLabel, 
                     _form.SelectAllcheckBox, 
                     _form.SelectAllFilteredCheckbox
@@ -215,7 +215,7 @@ namespace MellaBex.Form.TabControl
                 _form.CsvVisualizationDataSet, 
                 _form.ShowPolicyButton, 
                 _form.SearchBox, 
-                _form.NotConatinsCheckBox, 
+                _form.NotContainsCheckBox, 
                 _form.SearchLabel, 
                 _form.SelectAllcheckBox, 
                 _form.SelectAllFilteredCheckbox
@@ -253,7 +253,7 @@ namespace MellaBex.Form.TabControl
             // Filtering runs on a copied array of the records.
             GlobalCsvRecord[] tempRecords = new GlobalCsvRecord[devices.Records.Count];
             devices.Records.CopyTo(tempRecords);
-            if (_form.NotConatinsCheckBox.Checked)
+            if (_form.NotContainsCheckBox.Checked)
             {
                 // The negation applies to Sensor, ParentGroup and Device: a record that contains
                 // the text in any of them is left out.

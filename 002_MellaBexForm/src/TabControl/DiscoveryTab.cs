@@ -399,7 +399,7 @@ namespace MellaBex.Form.TabControl
             _form.ConfigCheck_button.Enabled = true;
             _form.TextBox1.Enabled = true;
             _form.ShowPasswordJuniper2.Visible = false;
-            _form.PrtgSubGrupAzure.Hide();
+            _form.PrtgSubGroupAzure.Hide();
         }
     }
 }

@@ -43,8 +43,7 @@ namespace MellaBex.Form.TabControl
         public void ChangeDiscoverTab(bool enabled) => ChangeTab(1, enabled, null);
         public void ChangeDiscoveryResultsTab(bool enabled) => ChangeTab(2, enabled, null);
         public void ChangeGroupsManipulationTab(bool enabled, string text = null) => ChangeTab(4, enabled, text);
-        public void ChangeSNMPDiscoveryTab(bool enabled, string text = null) => ChangeTab(3, enabled, text);
-        public void ChangeSnmpDiscoveryTab(bool enabled) => ChangeTab(3, enabled, null);
+        public void ChangeSnmpDiscoveryTab(bool enabled, string text = null) => ChangeTab(3, enabled, text);
         public void ChangeAddToMonitoringTab(bool enabled) => ChangeTab(5, enabled, null);
 
         public void SetSettingsAsSelected() => SetTabIndex(0);
