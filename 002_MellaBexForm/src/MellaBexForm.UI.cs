@@ -188,7 +188,6 @@ namespace MellaBex.Form
                 // Every product from either pass is pointed at the form's Configuration and
                 // HelpMethods before the tabs receive the dictionary.
                 this._existingProducts.ForEach(prod => { prod.Configuration = this.Configuration; prod.HelpMethods = this._helpMethods; });
-                int discoveryButtonCheckedInstances = 0;
                 // Insert all valid products into the dictionary
                 this._productsDictionary = this._existingProducts.ToDictionary(p => p.Name);
                 if (this._products.Any())

@@ -33,7 +33,7 @@ namespace MellaBex.Form.Products
         private bool _isApplyRequired;
         private bool _tenantEncrypted;
         private bool _runningOnInsights;
-        private readonly string _azureUpdate99File;
+        private readonly string _pendingTypesFile;
         private readonly AzureConf _configuration;
         private Dictionary<string, string> _azureIniConfiguration;
         private Dictionary<string, string> _azureIniConfigurationService;
@@ -146,10 +146,10 @@ namespace MellaBex.Form.Products
             }
             else
             {
-                var spTypes = new BigMessage("Update Configuration", "Update",
+                var updateMessage = new BigMessage("Update Configuration", "Update",
                 "You are about to update your Azure sensor settings to a new format.\r\nThe process may take several hours but monitoring will continue normally.\r\nMake sure to update the Azure sensor pack files to the latest version before starting the process.\r\nSee the deployment guide for details");
 
-                var result = spTypes.ShowDialog();
+                var result = updateMessage.ShowDialog();
                 if (result == DialogResult.Cancel) return;
 
                 _onUpdate = true;
@@ -170,10 +170,10 @@ namespace MellaBex.Form.Products
 
             _onFinalize = true;
 
-            BigMessage spTypesDp = new BigMessage("Finalize?","Finalize",
+            BigMessage finalizeMessage = new BigMessage("Finalize?","Finalize",
             "The Azure Sensor pack configuration has completed. \r\nStatus: Ended successfully.\r\nIn order to finalize the update press on Finalize button. \r\nThis will stop and start the Azure sensor service.\r\nYou can Finalize the process later by restarting the UI and pressing Update Config again.");
 
-            var result = spTypesDp.ShowDialog();
+            var result = finalizeMessage.ShowDialog();
             if (result == DialogResult.Cancel) return;
 
             if (!IsServiceInstalled())
@@ -188,7 +188,7 @@ namespace MellaBex.Form.Products
             // current file, and the current file is kept with an _old suffix.
             var currentConfig = Path.Combine(_configuration.Home, "Quavania_Azure_types.dat");
             var oldConfig = Path.Combine(_configuration.Home, "Quavania_Azure_types.dat_old");
-            if (!File.Exists(_azureUpdate99File) || !File.Exists(currentConfig))
+            if (!File.Exists(_pendingTypesFile) || !File.Exists(currentConfig))
             {
                 AlertsAbstraction.ShowErrorMessage("Some files are missing, update did not end successfully",
                     "Error while performing update");
@@ -215,7 +215,7 @@ namespace MellaBex.Form.Products
                 //Move current config 
                 File.Move(currentConfig, oldConfig);
                 //Move our ready config
-                File.Move(_azureUpdate99File, currentConfig);
+                File.Move(_pendingTypesFile, currentConfig);
                 //Start the service again
                 service.Start();
 
@@ -553,7 +553,7 @@ namespace MellaBex.Form.Products
                 BasicConfiguration = _configuration;
                 ServiceExe = _configuration.Exe;
 
-                _azureUpdate99File = Path.Combine(_configuration.Home, "999_Quavania_Azure_types.dat");
+                _pendingTypesFile = Path.Combine(_configuration.Home, "999_Quavania_Azure_types.dat");
                 Form.UpdateButton.Click += UpdateTypesButton_Click;
 
                 //stop when typing both passwords (just to remove false encrypt check)
@@ -858,10 +858,10 @@ namespace MellaBex.Form.Products
 
                 if (Form.TokenSource.Token.IsCancellationRequested) return;
                 // Success is judged solely by the last log line containing "Wrote Report to".
-                var ifError = !Regex.IsMatch(File.ReadAllLines(_configuration.LogFile).Last(), "Wrote Report to",
+                var hasError = !Regex.IsMatch(File.ReadAllLines(_configuration.LogFile).Last(), "Wrote Report to",
                     RegexOptions.Compiled);
 
-                if (!ifError)
+                if (!hasError)
                 {
                     if (!_onUpdate)
                     {
@@ -1063,13 +1063,13 @@ namespace MellaBex.Form.Products
                 Form.ThreadsComboBox.SelectedIndex = 0;
             }
 
-            var tt = new ToolTip()
+            var toolTip = new ToolTip()
             {
                 ToolTipTitle = "Info",
                 ToolTipIcon = ToolTipIcon.Info
             };
 
-            tt.SetToolTip(Form.InfoPictureBoxThreads, "The number of threads the Azure Sensor discovery will use for running.\nMore threads means faster discovery but also high CPU");
+            toolTip.SetToolTip(Form.InfoPictureBoxThreads, "The number of threads the Azure Sensor discovery will use for running.\nMore threads means faster discovery but also high CPU");
 
             Form.TextBox4.Text = "All";
             Form.TextBox4.Enabled = false;
@@ -1123,18 +1123,18 @@ namespace MellaBex.Form.Products
 
             // A leftover 999 file means an update ran but was not finalized, so the update button
             // stays visible and the next click finalizes.
-            bool wasIUpdate = File.Exists(_azureUpdate99File);
+            bool updatePending = File.Exists(_pendingTypesFile);
 
             // The updated marker with no pending file means the migration is already complete, so
             // the update controls are hidden.
-            if (File.Exists(Path.Combine(_configuration.Home, "amx_azure.updated")) && !wasIUpdate)
+            if (File.Exists(Path.Combine(_configuration.Home, "amx_azure.updated")) && !updatePending)
             {
                 Form.UpdateButton.Hide();
                 Form.UpdateButtonInfoBox.Hide();
 
             } else
             {
-                if (wasIUpdate)
+                if (updatePending)
                     _onFinalize = true;
                 Form.UpdateButton.Show();
                 Form.UpdateButtonInfoBox.Show();
