@@ -23,11 +23,11 @@ namespace MellaBex.Form.TabControl
         private readonly Dictionary<string, Products.Product> _existingProducts;
         private readonly MellaBexForm _form;
         private readonly DiscoveryAutomationConfiguration _configuration;
-        private readonly Dictionary<string, string> _PRTGAutomationIniData;
-        private readonly Dictionary<string, string> _InfluxDBAutomationIniData;
+        private readonly Dictionary<string, string> _prtgAutomationIniData;
+        private readonly Dictionary<string, string> _influxDbAutomationIniData;
         private readonly string SensorMode;
 
-        public DiscoveryResultsTab(MellaBexForm form, Dictionary<string, Products.Product> existingProducts, DiscoveryAutomationConfiguration configuration, HelpMethods helpMethods, Dictionary<string, string> PrtgAutomationIniData, Dictionary<string, string> InfluxDBAutomationIniData, TabControlManager controlManager, string sensorMode)
+        public DiscoveryResultsTab(MellaBexForm form, Dictionary<string, Products.Product> existingProducts, DiscoveryAutomationConfiguration configuration, HelpMethods helpMethods, Dictionary<string, string> prtgAutomationIniData, Dictionary<string, string> influxDbAutomationIniData, TabControlManager controlManager, string sensorMode)
         {
             _form = form;
             _helpMethods = helpMethods;
@@ -35,8 +35,8 @@ namespace MellaBex.Form.TabControl
             _configuration = configuration;
             _tabControlManager = controlManager;
             _existingProducts = existingProducts;
-            _PRTGAutomationIniData = PrtgAutomationIniData;
-            _InfluxDBAutomationIniData = InfluxDBAutomationIniData;
+            _prtgAutomationIniData = prtgAutomationIniData;
+            _influxDbAutomationIniData = influxDbAutomationIniData;
             _filtered = null;
 
         }
@@ -140,7 +140,7 @@ namespace MellaBex.Form.TabControl
 
                     _tabControlManager.ChangeGroupsManipulationTab(true, null);
                     _form.GroupsManipulationApply.Enabled = true;
-                    _helpMethods.LoadAddToPrtgSettings(_PRTGAutomationIniData);
+                    _helpMethods.LoadAddToPrtgSettings(_prtgAutomationIniData);
 
                 }
 
@@ -152,7 +152,7 @@ namespace MellaBex.Form.TabControl
                     _tabControlManager.ChangeGroupsManipulationTab(true, null);
                     _tabControlManager.SetGroupsManipulationAsSelected();
                     _form.GroupsManipulationApply.Enabled = true;
-                    _helpMethods.LoadAddToPrtgSettings(_PRTGAutomationIniData);
+                    _helpMethods.LoadAddToPrtgSettings(_prtgAutomationIniData);
 
                 }
 
@@ -167,7 +167,7 @@ namespace MellaBex.Form.TabControl
                     {
                         setPRTGPanel();
                         _form.InfluxDBPanel.Visible = false;
-                        _helpMethods.LoadAddToPrtgSettings(_PRTGAutomationIniData);
+                        _helpMethods.LoadAddToPrtgSettings(_prtgAutomationIniData);
 
                     }
 
@@ -179,8 +179,8 @@ namespace MellaBex.Form.TabControl
                         _form.InfluxDBPanel.Location = new Point(_form.InfluxDBPanel.Location.X, _form.PRTGPanel.Location.Y + 300);
                         setPRTGPanel();
                         setInfluxDBPanel();
-                        _helpMethods.LoadAddToPrtgSettings(_PRTGAutomationIniData);
-                        _helpMethods.LoadToInfluxDBSetting(_InfluxDBAutomationIniData);
+                        _helpMethods.LoadAddToPrtgSettings(_prtgAutomationIniData);
+                        _helpMethods.LoadToInfluxDBSetting(_influxDbAutomationIniData);
 
                     }
 
@@ -191,7 +191,7 @@ namespace MellaBex.Form.TabControl
                         _form.InfluxDBPanel.Location = new Point(_form.InfluxDBPanel.Location.X, _form.PRTGPanel.Location.Y);
                         setInfluxDBPanel();
                         _form.PRTGPanel.Visible = false;
-                        _helpMethods.LoadToInfluxDBSetting(_InfluxDBAutomationIniData);
+                        _helpMethods.LoadToInfluxDBSetting(_influxDbAutomationIniData);
                     }
 
                 }
@@ -225,7 +225,7 @@ namespace MellaBex.Form.TabControl
             _form.AdditionalSensorsButton.Location = new System.Drawing.Point(newX, _form.AdditionalSensorsButton.Location.Y);
         }
 
-        public void SelectAllCheckBox_CheckedChanged(object? sender, EventArgs e)
+        public void SelectAllCheckBox_CheckedChanged(object sender, EventArgs e)
         {
             bool isChecked = _form.SelectAllcheckBox.Checked;
             _helpMethods.MarkAll(_form.Devices.Records.Select(x => (CsvRecord) x), isChecked);
@@ -235,7 +235,7 @@ namespace MellaBex.Form.TabControl
         /// <summary>
         /// Clearing the box shows the full device list again.
         /// </summary>
-        public void SearchBox_TextChanged(object? sender, EventArgs e)
+        public void SearchBox_TextChanged(object sender, EventArgs e)
         {
             if (string.IsNullOrEmpty(_form.SearchBox.Text))
             {
@@ -276,7 +276,7 @@ namespace MellaBex.Form.TabControl
             _form.SelectAllFilteredCheckbox.Checked = false;
         }
 
-        public void SelectAllFilteredCheckBox_CheckedChanged(object? sender, EventArgs e)
+        public void SelectAllFilteredCheckBox_CheckedChanged(object sender, EventArgs e)
         {
             string searchBoxText = _form.SearchBox.Text.ToLower();
             // Non-empty search text means SearchBox_TextChanged has already built _filtered.

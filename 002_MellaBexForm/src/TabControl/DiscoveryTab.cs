@@ -24,7 +24,7 @@ namespace MellaBex.Form.TabControl
         private bool _isDiscoveryRunning;
 
 
-        private readonly MonitoringAutomationTab r_MonitoringAutomationTab;
+        private readonly MonitoringAutomationTab _monitoringAutomationTab;
         private readonly HelpMethods _helpMethods;
         private readonly bool _noProductsInstalled;
         private ConfigurationCheck _configurationCheck;
@@ -41,7 +41,7 @@ namespace MellaBex.Form.TabControl
             _form = form;
             _helpMethods = helpMethods;
             _tabControlManager = manager;
-            r_MonitoringAutomationTab = monitoringAutomationTab;
+            _monitoringAutomationTab = monitoringAutomationTab;
             _configuration = configuration;
             _existingProducts = existingProducts;
             _noProductsInstalled = noProductsInstalled;
@@ -126,9 +126,9 @@ namespace MellaBex.Form.TabControl
             _existingProducts[_form.ProductComboBox.Text].ProductIsChosen();
             _existingProducts[_form.ProductComboBox.Text].IsServiceStarted();
 
-            if (r_MonitoringAutomationTab != null)
+            if (_monitoringAutomationTab != null)
             {
-                r_MonitoringAutomationTab.SetInitialGroup(_existingProducts[_form.ProductComboBox.Text]);
+                _monitoringAutomationTab.SetInitialGroup(_existingProducts[_form.ProductComboBox.Text]);
             }
         }
 
