@@ -37,7 +37,6 @@ namespace MellaBex.Form.Products
         private readonly AzureConf _configuration;
         private Dictionary<string, string> _azureIniConfiguration;
         private Dictionary<string, string> _azureIniConfigurationService;
-        private bool IsPRTG;
         int numberOfTenants;
         private string indexToRemove;
 
@@ -532,7 +531,6 @@ namespace MellaBex.Form.Products
             TabControlManager manager, bool isPRTG)
             : base(helpMethods, configuration, form, iniHandler, manager, isPRTG)
         {
-            IsPRTG = isPRTG;
             Name = "Azure";
             _onUpdate = false;
             _isApplyRequired = false;

@@ -28,7 +28,6 @@ namespace MellaBex.Form.Products
         private readonly string _logDir;
         private Cluster[] _clusters;
         private readonly CiscoAciConf _configuration;
-        private bool IsPRTG;
         public string LogFile { get; set; }
         public string SensorMode { get; }
 
@@ -38,7 +37,6 @@ namespace MellaBex.Form.Products
             TabControlManager tabManager, bool isPRTG, string sensorMode) : base(helpMethods, configuration, form,
             iniHandler, tabManager, isPRTG, sensorMode)
         {
-            IsPRTG = isPRTG;
             SensorMode = sensorMode;
             Name = "Cisco ACI";
             try

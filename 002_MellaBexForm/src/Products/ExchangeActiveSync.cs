@@ -14,10 +14,8 @@ namespace MellaBex.Form.Products
     {
         private string _credentialsFile;
         private Dictionary<string, string> _credentials;
-        private bool IsPRTG;
         public ExchangeActiveSync(HelpMethods helpMethods, DiscoveryAutomationConfiguration configuration, MellaBexForm form, IniHandler iniHandler, string confPath, TabControlManager manager, bool isPRTG) : base(helpMethods, configuration, form, iniHandler, manager, isPRTG)
         {
-            IsPRTG = isPRTG;
             Name = "Exchange ActiveSync";
             try
             {

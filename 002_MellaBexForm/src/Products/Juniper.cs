@@ -23,13 +23,10 @@ namespace MellaBex.Form.Products
         private string _credentialsFile;
         private Dictionary<string, string> _credentials;
         private readonly JuniperConfiguration _configuration;
-        private bool IsPRTG;
-        private bool doApply = false;
 
         public Juniper(HelpMethods helpMethods, DiscoveryAutomationConfiguration configuration, MellaBexForm form, IniHandler iniHandler, string confPath, TabControlManager manager, bool isPRTG)
             : base(helpMethods, configuration, form, iniHandler, manager, isPRTG)
         {
-            this.IsPRTG = isPRTG;
             Name = "Juniper";
             // If reading the Juniper section or building its configuration throws, _configuration
             // is left null and BasicConfiguration and ServiceExe are not set here.

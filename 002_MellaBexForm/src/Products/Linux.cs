@@ -21,7 +21,6 @@ namespace MellaBex.Form.Products
         private bool _keyFileAuthentication;
         private readonly string _kubernetes;
         private readonly LinuxConf _configuration;
-        private readonly bool IsPRTG;
         private Dictionary<string, string> _credentials;
         private readonly Dictionary<string, string> _exeToRun;
         private readonly Dictionary<string, string[]> _labels;
@@ -36,7 +35,6 @@ namespace MellaBex.Form.Products
         public Linux(HelpMethods helpMethods, DiscoveryAutomationConfiguration configuration, MellaBexForm form, IniHandler iniHandler, string confPath, TabControlManager manager, bool isPRTG, string sensorMode) : base(helpMethods, configuration, form, iniHandler, manager, isPRTG, sensorMode)
         {
 
-            IsPRTG = isPRTG;
             var sshKey = "SSH Key";
             Name = "Linux";
             _kubernetes = "Kubernetes";

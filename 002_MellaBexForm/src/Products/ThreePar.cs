@@ -52,7 +52,6 @@ namespace MellaBex.Form.Products
         private Dictionary<string, string> _discoveryParamsIniData;
 
         //flags that define if the automon should behave with some functionality suited for PRTG or non-PRTG
-        private bool IsPRTG;
 
         #endregion
 
@@ -72,7 +71,6 @@ namespace MellaBex.Form.Products
              MellaBexForm form, IniHandler iniHandler, string confPath,
             TabControlManager manager, bool isPRTG) : base(helpMethods, configuration, form, iniHandler, manager, isPRTG)
         {
-            IsPRTG = isPRTG;
 
             Name = "3Par";
             // GetEntryAssembly can return null, and then this field is null too.
