@@ -21,7 +21,7 @@ namespace MellaBex.Lib.Configuration
         /// Hides the base UpdateByExeXml rather than overriding it, so it runs only when called
         /// through a ThreeParConfiguration reference.
         /// </summary>
-        public void UpdateByExeXml(string exexmlPath)
+        public new void UpdateByExeXml(string exexmlPath)
         {
             base.UpdateByExeXml(exexmlPath);
             // Plink is resolved against exexmlPath only when it was set.
