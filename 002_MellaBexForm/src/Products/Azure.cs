@@ -232,10 +232,10 @@ namespace MellaBex.Form.Products
         /// <summary>
         /// This function is called after the insight discovery selection was taken
         /// </summary>
-        /// <param name="obj">the result of the selection</param>
-        private void InsightDiscovery_AfterFilling(InsightResults obj)
+        /// <param name="result">the result of the selection</param>
+        private void InsightDiscovery_AfterFilling(InsightResults result)
         {
-            if (obj == InsightResults.Ok)
+            if (result == InsightResults.Ok)
             {
                 _runningOnInsights = true;
                 Discover();

@@ -39,7 +39,7 @@ namespace MellaBex.Form.TabControl
             _logParser.NewUpdate += _logParser_NewUpdate;
         }
 
-        private void _logParser_NewUpdate(int obj)
+        private void _logParser_NewUpdate(int progress)
         {
             _form.Invoke(new Action(() =>
             {
@@ -50,12 +50,12 @@ namespace MellaBex.Form.TabControl
                 {
                     // ProgressBar.Value throws ArgumentOutOfRangeException outside
                     // Minimum..Maximum, so progress is capped at the bar's Maximum.
-                    _form.AddToPrtgProgressBar.Value = Math.Min(obj, _form.AddToPrtgProgressBar.Maximum);
+                    _form.AddToPrtgProgressBar.Value = Math.Min(progress, _form.AddToPrtgProgressBar.Maximum);
                     DrawTextToProgressBar(_form.AddToPrtgProgressBar);
                 }
                 else
                 {
-                    _form.DiscoveryProgressBar.Value = Math.Min(obj, _form.DiscoveryProgressBar.Maximum);
+                    _form.DiscoveryProgressBar.Value = Math.Min(progress, _form.DiscoveryProgressBar.Maximum);
                     DrawTextToProgressBar(_form.DiscoveryProgressBar);
                 }
             }));
@@ -87,14 +87,14 @@ namespace MellaBex.Form.TabControl
         /// Uses the same last-tab rule as NewUpdate. The bar that gets the new Maximum is the one
         /// that later NewUpdate values are checked against.
         /// </summary>
-        private void _logParser_NewTarget(int obj)
+        private void _logParser_NewTarget(int target)
         {
             _form.Invoke(new Action(() =>
             {
                 if (_form.TabControl.SelectedIndex == _form.TabControl.TabCount - 1)
-                    _form.AddToPrtgProgressBar.Maximum = obj;
+                    _form.AddToPrtgProgressBar.Maximum = target;
                 else
-                    _form.DiscoveryProgressBar.Maximum = obj;
+                    _form.DiscoveryProgressBar.Maximum = target;
             }));
         }
 
@@ -386,45 +386,45 @@ namespace MellaBex.Form.TabControl
             }
         }
 
-        public void Watcher_LineAdded(string obj)
+        public void Watcher_LineAdded(string line)
         {
             // Lines from which the parser extracts no content are ignored. Extracted content
             // replaces the details text instead of being appended.
-            var s = _logParser.GetContentOfMessage(obj);
-            if (!string.IsNullOrEmpty(s))
+            var content = _logParser.GetContentOfMessage(line);
+            if (!string.IsNullOrEmpty(content))
             {
-                ExecutableActivation_OnLineReceived_ReplaceRow(s);
+                ExecutableActivation_OnLineReceived_ReplaceRow(content);
             }
         }
 
-        public void ExecutableActivation_OnLineReceived(string obj)
+        public void ExecutableActivation_OnLineReceived(string line)
         {
             // Appends without a separator, so callers supply their own line breaks. Invoke blocks
             // the calling thread until the UI thread has run the update.
             _form.Invoke(new Action(() =>
             {
                 {
-                    _form.DiscoveryDetailsTextBox.Text += obj;
+                    _form.DiscoveryDetailsTextBox.Text += line;
                 }
             }));
         }
 
-        public void ExecutableActivation_OnLineReceived_ReplaceRow(string obj)
+        public void ExecutableActivation_OnLineReceived_ReplaceRow(string line)
         {
             _form.Invoke(new Action(() =>
             {
                 {
                     // Shows only the latest message; earlier text is discarded.
-                    _form.DiscoveryDetailsTextBox.Text = obj;
+                    _form.DiscoveryDetailsTextBox.Text = line;
                 }
             }));
         }
-        public void ExecutableActivation_OnLineReceived_AddToPrtg(string obj)
+        public void ExecutableActivation_OnLineReceived_AddToPrtg(string line)
         {
             _form.Invoke(new Action(() =>
             {
                 {
-                    _form.AddToPrtgTextBox.Text += obj;
+                    _form.AddToPrtgTextBox.Text += line;
                 }
             }));
         }
