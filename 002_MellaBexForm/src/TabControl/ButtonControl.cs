@@ -67,29 +67,29 @@ namespace MellaBex.Form.TabControl
         /// <summary>
         /// Recolours the button passed in, not the sender.
         /// </summary>
-        public void EnabledChanged(object sender, System.EventArgs e, Button buttonName)
+        public void EnabledChanged(object sender, System.EventArgs e, Button button)
         {
-            buttonName.ForeColor = Color.White;
-            buttonName.BackColor = Color.White;
+            button.ForeColor = Color.White;
+            button.BackColor = Color.White;
         }
 
         /// <summary>
-        /// Clears buttonName's text and draws name centred on the button, using the
+        /// Clears the button's text and draws name centred on the button, using the
         /// sender's font and ForeColor.
         /// </summary>
-        public void ButtonPaint(object sender, PaintEventArgs e, Button buttonName, string name)
+        public void ButtonPaint(object sender, PaintEventArgs e, Button button, string name)
         {
-            var prtgApplyButton = (Button)sender;
+            var senderButton = (Button)sender;
 
-            var sb = new SolidBrush(prtgApplyButton.ForeColor);
+            var sb = new SolidBrush(senderButton.ForeColor);
             var sf = new StringFormat
             {
                 Alignment = StringAlignment.Center,
                 LineAlignment = StringAlignment.Center
             };
 
-            buttonName.Text = string.Empty;
-            e.Graphics.DrawString(name, prtgApplyButton.Font, sb, prtgApplyButton.ClientRectangle, sf);
+            button.Text = string.Empty;
+            e.Graphics.DrawString(name, senderButton.Font, sb, senderButton.ClientRectangle, sf);
             sb.Dispose();
             sf.Dispose();
         }

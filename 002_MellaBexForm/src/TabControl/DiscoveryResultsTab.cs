@@ -313,23 +313,23 @@ namespace MellaBex.Form.TabControl
             _form.InfluxDBPanel.Enabled = true;
         }
 
-        public void DiscoveryResultApplyEnabledChanged(object sender, EventArgs e, Button buttonName)
+        public void DiscoveryResultApplyEnabledChanged(object sender, EventArgs e, Button button)
         {
-            buttonName.ForeColor = Color.White;
-            buttonName.BackColor = Color.White;
+            button.ForeColor = Color.White;
+            button.BackColor = Color.White;
         }
 
-        public void DiscoveryResultApplyPaint(object sender, PaintEventArgs e, Button buttonName, string name)
+        public void DiscoveryResultApplyPaint(object sender, PaintEventArgs e, Button button, string name)
         {
-            Button button = (Button)sender;
-            var foreColor = button.ForeColor;
+            Button senderButton = (Button)sender;
+            var foreColor = senderButton.ForeColor;
             SolidBrush brush = new SolidBrush(foreColor);
             var format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
             // The button text is cleared so that the label is drawn only here, centred on the
             // button.
-            buttonName.Text = String.Empty;
+            button.Text = String.Empty;
 
-            e.Graphics.DrawString(name, button.Font, brush, button.ClientRectangle, format);
+            e.Graphics.DrawString(name, senderButton.Font, brush, senderButton.ClientRectangle, format);
 
             // The brush and format are created on each paint, so they are disposed here.
             brush.Dispose();

@@ -65,9 +65,9 @@ namespace MellaBex.Form.TabControl
 
         public void GroupsManipulationApplyPaint(System.Object sender, System.Windows.Forms.PaintEventArgs e)
         {
-            var prtgApplyButton = (Button) sender;
+            var senderButton = (Button) sender;
 
-            var sb = new SolidBrush(prtgApplyButton.ForeColor);
+            var sb = new SolidBrush(senderButton.ForeColor);
             var sf = new StringFormat
             {
                 Alignment = StringAlignment.Center,
@@ -75,7 +75,7 @@ namespace MellaBex.Form.TabControl
             };
             // Text is kept empty and "Apply" is drawn centred by hand instead.
             _form.GroupsManipulationApply.Text = string.Empty;
-            e.Graphics.DrawString("Apply", prtgApplyButton.Font, sb, prtgApplyButton.ClientRectangle, sf);
+            e.Graphics.DrawString("Apply", senderButton.Font, sb, senderButton.ClientRectangle, sf);
             sb.Dispose();
             sf.Dispose();
         }

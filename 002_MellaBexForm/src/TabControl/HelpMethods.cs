@@ -139,7 +139,7 @@ namespace MellaBex.Form.TabControl
         /// <summary>
         /// Sets gui components' labels
         /// </summary>
-        /// <param name="info">[first, second, third, fourth, fith, sixth, seventh]</param>
+        /// <param name="info">[first, second, third, fourth, fifth, sixth, seventh]</param>
         public void SetLabels(string[] info)
         {
             // At least three entries are required. Anything shorter throws before any label

@@ -282,13 +282,13 @@ namespace MellaBex.Form.TabControl
             }
         }
 
-        public void AddToPRTGApplyEnabledChanged(object sender, EventArgs e, Button buttonName) //just to change disabled color
+        public void AddToPRTGApplyEnabledChanged(object sender, EventArgs e, Button button) //just to change disabled color
         {
-            buttonName.ForeColor = System.Drawing.Color.White;
-            buttonName.BackColor = System.Drawing.Color.White;
+            button.ForeColor = System.Drawing.Color.White;
+            button.BackColor = System.Drawing.Color.White;
         }
 
-        public void AddToPRTGApplyPaint(object sender, PaintEventArgs e, Button buttonName, string name)
+        public void AddToPRTGApplyPaint(object sender, PaintEventArgs e, Button button, string name)
         {
             Button bt = (Button)sender;
             System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(bt.ForeColor);
@@ -299,7 +299,7 @@ namespace MellaBex.Form.TabControl
                 LineAlignment = System.Drawing.StringAlignment.Center
             };
 
-            buttonName.Text = "";
+            button.Text = "";
 
             e.Graphics.DrawString(name, bt.Font, brush, bt.ClientRectangle, sf);
 
