@@ -571,20 +571,20 @@ namespace MellaBex.Form.Products
         {
             var prefix = GetPrefix();
 
-            var txt = Interaction.InputBox(
+            var newName = Interaction.InputBox(
                 "Please specify the name of the Azure Tenant. The tenant name Would be used as label only for easier identification of the tenant",
                 "Modify the tenant name", Form.AzureTenantcomboBox.Text, -1, -1);
 
-            if (string.IsNullOrEmpty(txt))
+            if (string.IsNullOrEmpty(newName))
             {
                 return;
             }
 
             // The new name is held only in memory until Apply writes it. The unprefixed tenant
             // stores it as plain AZURE_LABEL.
-            _azureIniConfiguration[prefix + "AZURE_LABEL"] = txt;
+            _azureIniConfiguration[prefix + "AZURE_LABEL"] = newName;
             SetLabels();
-            Form.AzureTenantcomboBox.SelectedIndex = Array.IndexOf(_labels, txt);
+            Form.AzureTenantcomboBox.SelectedIndex = Array.IndexOf(_labels, newName);
 
             AlertsAbstraction.ShowInfoMessage("Tenant name has changed, you must press Apply to save your changes", "Apply Is Required");
         }

@@ -480,17 +480,17 @@ namespace MellaBex.Form.Products
                         "No device was selected");
                     return newList;
                 }
-                var c = 0;
+                var count = 0;
                 foreach (var oneDevice in checkedDevices)
                 {
-                    c++;
+                    count++;
                     // One entry is added per selected device, so FilesToUse holds the same path as
                     // many times as devices were chosen.
                     FilesToUse.Add(Path.Combine(_configuration.OutputPath, "Juniper_device_discovery.csv"));
                     File.AppendAllText(newList, oneDevice + "\n");
                 }
 
-                if (c == 0)
+                if (count == 0)
                 {
                     return newList;
                 }
@@ -501,7 +501,7 @@ namespace MellaBex.Form.Products
             {
                 // The output file location depends on whether PRTG is enabled; the comparison is
                 // an exact, case-sensitive "true".
-                var isPRTG = Configuration.PRTG_Enabled == "true" ? true : false;
+                var isPRTG = Configuration.PRTG_Enabled == "true";
                 if (isPRTG)
                 {
                     FilesToUse.Add(_configuration.OutputPath + "\\Juniper_device_discovery.csv");

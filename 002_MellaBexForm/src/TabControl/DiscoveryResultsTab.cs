@@ -322,8 +322,7 @@ namespace MellaBex.Form.TabControl
         public void DiscoveryResultApplyPaint(object sender, PaintEventArgs e, Button button, string name)
         {
             Button senderButton = (Button)sender;
-            var foreColor = senderButton.ForeColor;
-            SolidBrush brush = new SolidBrush(foreColor);
+            SolidBrush brush = new SolidBrush(senderButton.ForeColor);
             var format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
             // The button text is cleared so that the label is drawn only here, centred on the
             // button.

@@ -263,10 +263,10 @@ namespace MellaBex.Form.TabControl
         private string GetPassHash(string user, string password, string ip, string port)
         {
             IgnoreBadCertificates();
-            var kind = _form.HttpsComboBox.SelectedIndex == 1 ? "" : "s";
+            var secureSuffix = _form.HttpsComboBox.SelectedIndex == 1 ? "" : "s";
             var encodedUsername = WebUtility.UrlEncode(user);
             var encodedPassword = WebUtility.UrlEncode(password);
-            var url = $"http{kind}://{ip}:{port}/api/getpasshash.htm?username={encodedUsername}&password={encodedPassword}";
+            var url = $"http{secureSuffix}://{ip}:{port}/api/getpasshash.htm?username={encodedUsername}&password={encodedPassword}";
             
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
