@@ -12,7 +12,7 @@ namespace MellaBex.Form
     /// </summary>
     public class ProcessRecordSensor : System.Windows.Forms.Form
     {
-        public ProcessRecordSensor(List<DiscoveryDevice> ip, string servicesFile, string processesFile,
+        public ProcessRecordSensor(List<DiscoveryDevice> devices, string servicesFile, string processesFile,
             string userFile, MellaBexForm form)
         {
             InitializeComponent();
@@ -33,7 +33,7 @@ namespace MellaBex.Form
             ServicesDataSet.DataSource = _serviceRecords;
             FileListDataSet.DataSource = _fileList;
             // ToDictionary throws if two devices share a name.
-            _currentIp = ip.ToDictionary(x => x.Name, x => x.Ip);
+            _currentIp = devices.ToDictionary(x => x.Name, x => x.Ip);
             // These three maps are keyed by tab page text and must list the same tabs in the same
             // order. Two tabs with the same text would make the initializer throw.
             _grids = new Dictionary<string, DataGridView>
@@ -65,7 +65,7 @@ namespace MellaBex.Form
             formModifiers.SetControls(LogoPicture, this, CancellationButton, Apply);
             MouseDown += formModifiers.MouseDown;
             SearchBox.TextChanged += SearchBox_TextChanged;
-            TabControl.SelectedIndexChanged += TabControl1_TabIndexChanged;
+            TabControl.SelectedIndexChanged += TabControl_TabIndexChanged;
             ErrorIcon.Hide();
         }
 
@@ -74,7 +74,7 @@ namespace MellaBex.Form
         /// that handler skip one call, so switching tabs does not untick records. A box that was
         /// already unchecked raises no event, so its flag stays false.
         /// </summary>
-        private void TabControl1_TabIndexChanged(object sender, System.EventArgs e)
+        private void TabControl_TabIndexChanged(object sender, System.EventArgs e)
         {
             if (SelectAllcheckBox.Checked)
             {
@@ -301,7 +301,7 @@ namespace MellaBex.Form
             var search = SearchBox.Text.ToLower().Trim();
             // The "Not match" checkbox is wired to this handler too, so toggling it re-runs the
             // filter.
-            Func<string, string, bool> filter = NotConatainsCheckBox.Checked ? (Func<string, string, bool>)CheckRegexNotMatch : CheckRegexMatch;
+            Func<string, string, bool> filter = NotContainsCheckBox.Checked ? (Func<string, string, bool>)CheckRegexNotMatch : CheckRegexMatch;
             // An empty search rebinds the full lists. The filtered lists keep their last contents.
             if (string.IsNullOrEmpty(search))
             {
@@ -416,7 +416,7 @@ namespace MellaBex.Form
             this.LogoPicture = new System.Windows.Forms.PictureBox();
             this.Apply = new System.Windows.Forms.Button();
             this.CancellationButton = new System.Windows.Forms.Button();
-            this.NotConatainsCheckBox = new System.Windows.Forms.CheckBox();
+            this.NotContainsCheckBox = new System.Windows.Forms.CheckBox();
             this.SelectAllFilteredCheckbox = new System.Windows.Forms.CheckBox();
             this.SearchLabel = new System.Windows.Forms.Label();
             this.SearchBox = new System.Windows.Forms.TextBox();
@@ -507,16 +507,16 @@ namespace MellaBex.Form
             this.CancellationButton.UseVisualStyleBackColor = true;
             this.CancellationButton.Click += new System.EventHandler(this.ClosePictureBox_Click);
             // 
-            // NotConatainsCheckBox
+            // NotContainsCheckBox
             // 
-            this.NotConatainsCheckBox.AutoSize = true;
-            this.NotConatainsCheckBox.Location = new System.Drawing.Point(425, 469);
-            this.NotConatainsCheckBox.Name = "NotConatainsCheckBox";
-            this.NotConatainsCheckBox.Size = new System.Drawing.Size(94, 21);
-            this.NotConatainsCheckBox.TabIndex = 50;
-            this.NotConatainsCheckBox.Text = "Not match";
-            this.NotConatainsCheckBox.UseVisualStyleBackColor = true;
-            this.NotConatainsCheckBox.CheckedChanged += new System.EventHandler(this.SearchBox_TextChanged);
+            this.NotContainsCheckBox.AutoSize = true;
+            this.NotContainsCheckBox.Location = new System.Drawing.Point(425, 469);
+            this.NotContainsCheckBox.Name = "NotContainsCheckBox";
+            this.NotContainsCheckBox.Size = new System.Drawing.Size(94, 21);
+            this.NotContainsCheckBox.TabIndex = 50;
+            this.NotContainsCheckBox.Text = "Not match";
+            this.NotContainsCheckBox.UseVisualStyleBackColor = true;
+            this.NotContainsCheckBox.CheckedChanged += new System.EventHandler(this.SearchBox_TextChanged);
             // 
             // SelectAllFilteredCheckbox
             // 
@@ -692,7 +692,7 @@ namespace MellaBex.Form
             this.Controls.Add(this.ErrorIcon);
             this.Controls.Add(this.TabControl);
             this.Controls.Add(this.label2);
-            this.Controls.Add(this.NotConatainsCheckBox);
+            this.Controls.Add(this.NotContainsCheckBox);
             this.Controls.Add(this.SelectAllFilteredCheckbox);
             this.Controls.Add(this.SearchLabel);
             this.Controls.Add(this.SearchBox);
@@ -729,7 +729,7 @@ namespace MellaBex.Form
         public System.Windows.Forms.PictureBox LogoPicture;
         public System.Windows.Forms.Button Apply;
         public System.Windows.Forms.Button CancellationButton;
-        public System.Windows.Forms.CheckBox NotConatainsCheckBox;
+        public System.Windows.Forms.CheckBox NotContainsCheckBox;
         public System.Windows.Forms.CheckBox SelectAllFilteredCheckbox;
         public System.Windows.Forms.Label SearchLabel;
         public System.Windows.Forms.TextBox SearchBox;
