@@ -1160,7 +1160,7 @@ namespace MellaBex.Form.Products
             if (File.Exists(_configuration.ProfilesFile))
             {
                 var profile = IniHandler.Read(_configuration.ProfilesFile, "PROFILES");
-                var noPosition = IniHandler.Read(_configuration.ProfilesFile, "");
+                var headerless = IniHandler.Read(_configuration.ProfilesFile, "");
 
                 //copy files
                 foreach (var item in profile)
@@ -1170,7 +1170,7 @@ namespace MellaBex.Form.Products
                     _azureIniConfiguration.Add(item.Key, item.Value);
                 }
 
-                foreach (var item in noPosition)
+                foreach (var item in headerless)
                 {
                     _azureIniConfiguration.Add(item.Key, item.Value);
                 }

@@ -139,17 +139,17 @@ namespace MellaBex.Form.Products
 
                 // The returned text is the program's result and is searched for the connection
                 // error below.
-                string boolResult = ExecutableActivation.Activate(_configuration.Exe, arguments, true);
+                string result = ExecutableActivation.Activate(_configuration.Exe, arguments, true);
                 // A cancel during the run discards the result, so nothing is loaded or shown after
                 // the user stopped.
                 if (Form.TokenSource.Token.IsCancellationRequested) return;
 
                 //error handling start
                 //basically whatever the activate function returns should not return a certain message with a certain status - if it returns it it will cancel the process and display an error
-                if (CheckIfStringContainsErrorMessageOfConnection(boolResult))
+                if (ConnectionSucceeded(result))
                 {
                     // Reached only when the output lacks the connection error text.
-                    LoadTheCsvAtEnd(boolResult);
+                    LoadTheCsvAtEnd(result);
                 }
                 else
                 {
@@ -384,7 +384,7 @@ namespace MellaBex.Form.Products
         /// Returns true when the text is absent, meaning no connection error. The match is ordinal
         /// and case-sensitive.
         /// </summary>
-        private bool CheckIfStringContainsErrorMessageOfConnection(string result)
+        private bool ConnectionSucceeded(string result)
         {
             if (!result.Contains("Cannot connect to 3PAR")) return true;
             AlertsAbstraction.ShowErrorMessage("Something went wrong while trying to connect the 3Par address", "Connection problem");
