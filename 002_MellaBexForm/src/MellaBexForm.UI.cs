@@ -16,14 +16,14 @@ namespace MellaBex.Form
     {
         public void InitiateGui()
         {
-            // Two passes each build a fresh instance of every product, first with discoverParam
+            // Two passes each build a fresh instance of every product, first with isPRTG
             // true and then with false. The survivors of both passes end up in one list.
-            var discoveryParamsLst = new List<bool>();
+            var isPrtgPasses = new List<bool>();
             // This stays null throughout the method and is only passed on to Linux, CiscoACI and
             // DiscoveryResultsTab.
-            string productToSkip = null;
-            discoveryParamsLst.Add(true);
-            discoveryParamsLst.Add(false);
+            string sensorMode = null;
+            isPrtgPasses.Add(true);
+            isPrtgPasses.Add(false);
             Dictionary<string, string> prtgConfResults = null;
             Dictionary<string, string> dbAutomationConf = null;
             // If the configuration file is missing, setup stops here with the Discover and
@@ -101,19 +101,19 @@ namespace MellaBex.Form
             int firstCall = 0;
             // A rebuild lists the products anew.
             this._products.Clear();
-            foreach (var discoverParam in discoveryParamsLst)
+            foreach (var isPRTG in isPrtgPasses)
             {
                 this._existingProducts = new List<Product>
                 {
-                    new Azure(_helpMethods, this.Configuration, this, this._iniHandler, this.ConfPath, _tabControlManager, discoverParam),
-                    new ThreePar(_helpMethods, this.Configuration, this, this._iniHandler, this.ConfPath, _tabControlManager, discoverParam),
-                    new NewRelic(_helpMethods, this.Configuration, this, this._iniHandler, this.ConfPath, _tabControlManager, discoverParam),
-                    new Juniper(_helpMethods, this.Configuration, this, this._iniHandler, this.ConfPath, _tabControlManager, discoverParam),
-                    new Brocade(_helpMethods, this.Configuration, this, this._iniHandler, this.ConfPath, _tabControlManager, discoverParam),
-                    new Linux(_helpMethods, this.Configuration, this, this._iniHandler, this.ConfPath, _tabControlManager, discoverParam,productToSkip),
-                    new ExchangeActiveSync(_helpMethods, this.Configuration, this, this._iniHandler, this.ConfPath, _tabControlManager, discoverParam),
-                    new AzureOffice365Status(_helpMethods, this.Configuration, this, this._iniHandler, this.ConfPath, _tabControlManager, discoverParam),
-                    new CiscoACI(_helpMethods, this.Configuration, this, this._iniHandler, this.ConfPath, _tabControlManager, discoverParam,productToSkip)
+                    new Azure(_helpMethods, this.Configuration, this, this._iniHandler, this.ConfPath, _tabControlManager, isPRTG),
+                    new ThreePar(_helpMethods, this.Configuration, this, this._iniHandler, this.ConfPath, _tabControlManager, isPRTG),
+                    new NewRelic(_helpMethods, this.Configuration, this, this._iniHandler, this.ConfPath, _tabControlManager, isPRTG),
+                    new Juniper(_helpMethods, this.Configuration, this, this._iniHandler, this.ConfPath, _tabControlManager, isPRTG),
+                    new Brocade(_helpMethods, this.Configuration, this, this._iniHandler, this.ConfPath, _tabControlManager, isPRTG),
+                    new Linux(_helpMethods, this.Configuration, this, this._iniHandler, this.ConfPath, _tabControlManager, isPRTG,sensorMode),
+                    new ExchangeActiveSync(_helpMethods, this.Configuration, this, this._iniHandler, this.ConfPath, _tabControlManager, isPRTG),
+                    new AzureOffice365Status(_helpMethods, this.Configuration, this, this._iniHandler, this.ConfPath, _tabControlManager, isPRTG),
+                    new CiscoACI(_helpMethods, this.Configuration, this, this._iniHandler, this.ConfPath, _tabControlManager, isPRTG,sensorMode)
                      
                 };
 
@@ -201,7 +201,7 @@ namespace MellaBex.Form
                     this._helpMethods.UpdateProductComboBox(this.SettingsProductsComboBox, this._products);
                     this._discoveryTab = new DiscoveryTab(_noProductsInstalled, this, this._helpMethods, this._productsDictionary, this.Configuration, _tabControlManager, _monitoringAutomationTab);
                     this._discoveryResultsTab =  new DiscoveryResultsTab(this,this._productsDictionary, this.Configuration, this._helpMethods,
-                        prtgConfResults, dbAutomationConf, _tabControlManager, productToSkip);
+                        prtgConfResults, dbAutomationConf, _tabControlManager, sensorMode);
                     this._groupsManipulationTab = new GroupsManipulationTab(this._tabControlManager, this);
                     this._snmpDiscoveryTab = new SnmpDiscoveryTab(this._tabControlManager, this,_existingProducts);
 
