@@ -24,11 +24,11 @@ namespace MellaBex.Form.TabControl
         private bool _isAddingRunning;
         private bool _killedPrtgAdding;
         private readonly Dictionary<string, string> _prtgAutomationIniData;
-        private readonly Dictionary<string, string> _InfluxDBAutomationIniData;
+        private readonly Dictionary<string, string> _influxDbAutomationIniData;
         private readonly HelpMethods _helpMethods;
         private readonly Dictionary<string, Product> _existingProducts;
 
-        public MonitoringAutomationTab(MellaBexForm form, DiscoveryAutomationConfiguration configuration, Dictionary<string, string> prtgAutomationIniData, Dictionary<string, string> InfluxDBAutomationIniData, Dictionary<string, Product> existingProducts, HelpMethods helpMethods)
+        public MonitoringAutomationTab(MellaBexForm form, DiscoveryAutomationConfiguration configuration, Dictionary<string, string> prtgAutomationIniData, Dictionary<string, string> influxDbAutomationIniData, Dictionary<string, Product> existingProducts, HelpMethods helpMethods)
         {
             _form = form;
             _isAddingRunning = false;
@@ -38,7 +38,7 @@ namespace MellaBex.Form.TabControl
             _configuration = configuration;
             _existingProducts = existingProducts;
             _prtgAutomationIniData = prtgAutomationIniData;
-            _InfluxDBAutomationIniData = InfluxDBAutomationIniData;
+            _influxDbAutomationIniData = influxDbAutomationIniData;
         }
 
         public void AddToMonitoringApplyButton_Click()
@@ -90,11 +90,11 @@ namespace MellaBex.Form.TabControl
                 }
                 if (_configuration.PRTG_Enabled != "true")
                 {
-                    _InfluxDBAutomationIniData["URL"] = _form.URLTextBox.Text;
-                    _InfluxDBAutomationIniData["TOKEN"] = _form.TokenTextBox.Text;
-                    _InfluxDBAutomationIniData["ORGANIZATION"] = _form.OrganizationTextBox.Text;
-                    _InfluxDBAutomationIniData["BUCKET"] = _form.BucketTextBox.Text;
-                    _iniHandler.Write(_configuration.BackendHome, "INFLUX", _InfluxDBAutomationIniData);
+                    _influxDbAutomationIniData["URL"] = _form.URLTextBox.Text;
+                    _influxDbAutomationIniData["TOKEN"] = _form.TokenTextBox.Text;
+                    _influxDbAutomationIniData["ORGANIZATION"] = _form.OrganizationTextBox.Text;
+                    _influxDbAutomationIniData["BUCKET"] = _form.BucketTextBox.Text;
+                    _iniHandler.Write(_configuration.BackendHome, "INFLUX", _influxDbAutomationIniData);
 
                     return;
                 }

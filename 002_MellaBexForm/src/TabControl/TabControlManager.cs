@@ -4,7 +4,7 @@ namespace MellaBex.Form.TabControl
 {
     /// <summary>
     /// Tabs are addressed by fixed index: 0 settings, 1 discover, 2 results, 3 SNMP, 4 groups, 5
-    /// add to monitoring. RemoveTab and addTab shift later pages, so these indices then hit
+    /// add to monitoring. RemoveTab and AddTab shift later pages, so these indices then hit
     /// different tabs.
     /// </summary>
     public class TabControlManager
@@ -33,7 +33,7 @@ namespace MellaBex.Form.TabControl
             _control.TabPages.Remove(_control.TabPages[number]);
         }
 
-        public void addTab(int index, TabPage tab)
+        public void AddTab(int index, TabPage tab)
         {
             _control.TabPages.Insert(index, tab);
         }
