@@ -74,7 +74,7 @@ namespace MellaBex.Form
             }
 
             // Runs once both integration flags are known, so the sensor mode follows them.
-            this.updateBackendIni();
+            this.UpdateBackendIni();
             form.SnmpDiscovery.Visible = false;
 
             form.PrtgIntegrationCheckBox.Checked = PRTG_Enabled;
@@ -255,7 +255,7 @@ namespace MellaBex.Form
         }
 
 
-        private void updateBackendIni()
+        private void UpdateBackendIni()
         {
             // With no entry assembly the directory is null and the CompareTo below throws.
             this.CurrentRunningDirectory = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly()?.Location);
@@ -543,8 +543,8 @@ namespace MellaBex.Form
         private void DiscoveryResultApply_EnabledChanged(object sender, EventArgs e) => this._discoveryResultsTab?.DiscoveryResultApplyEnabledChanged(sender, e, DiscoveryResultApplyButton);
         private void DiscoveryResultApply_Paint(object sender, PaintEventArgs e) => this._discoveryResultsTab?.DiscoveryResultApplyPaint(sender, e, DiscoveryResultApplyButton, "Apply");
 
-        private void vmDiscoveryApply_EnabledChanged(object sender, EventArgs e) => this._snmpDiscoveryTab?.vmDiscoveryApplyEnabledChanged(sender, e);
-        private void vmDiscoveryApply_Paint(object sender, PaintEventArgs e) => this._snmpDiscoveryTab?.vmDiscoveryApplyPaint(sender, e);
+        private void vmDiscoveryApply_EnabledChanged(object sender, EventArgs e) => this._snmpDiscoveryTab?.VmDiscoveryApplyEnabledChanged(sender, e);
+        private void vmDiscoveryApply_Paint(object sender, PaintEventArgs e) => this._snmpDiscoveryTab?.VmDiscoveryApplyPaint(sender, e);
 
         private void GroupManipulationApply_EnabledChanged(object sender, EventArgs e) => this._groupsManipulationTab?.GroupsManipulationApplyEnabledChanged(sender, e);
 

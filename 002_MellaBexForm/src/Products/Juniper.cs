@@ -85,7 +85,7 @@ namespace MellaBex.Form.Products
         /// </summary>
         public override void ProductIsChosen()
         {
-            changeFormLabels();
+            ChangeFormLabels();
             HelpMethods.SetLabelsJuniper("Username:", "Password:", "Username:", "Password:");
             // A null value means no Credentials.ini was read, so all boxes are cleared.
             if (_credentials == null)
@@ -605,7 +605,7 @@ namespace MellaBex.Form.Products
         /// <summary>
         ///  Resets the tab labels to be like expected
         /// </summary>
-        private void changeFormLabels()
+        private void ChangeFormLabels()
         {
             TabControlManager.ChangeSnmpDiscoveryTab(false, "SNMP Discovery - Disabled");
             TabControlManager.ChangeGroupsManipulationTab(false, "PRTG Group Settings - Disabled");

@@ -70,11 +70,11 @@ namespace MellaBex.Form.TabControl
         {
             // The tab state is reset before the product starts discovering; a run in progress or
             // no installed product stops here.
-            if (!discovery()) return;
+            if (!PrepareDiscovery()) return;
             _existingProducts[_form.ProductComboBox.Text].Discover();
         }
 
-        private bool discovery()
+        private bool PrepareDiscovery()
         {
             if (_noProductsInstalled)
             {
@@ -122,7 +122,7 @@ namespace MellaBex.Form.TabControl
 
             // Labels are reset to defaults first; the product then shows what it needs in
             // ProductIsChosen.
-            changeFormLabels();
+            ChangeFormLabels();
             _existingProducts[_form.ProductComboBox.Text].ProductIsChosen();
             _existingProducts[_form.ProductComboBox.Text].IsServiceStarted();
 
@@ -384,7 +384,7 @@ namespace MellaBex.Form.TabControl
         /// Hides and resets every product-specific control so that a previous product's settings do
         /// not carry over.
         /// </summary>
-        private void changeFormLabels()
+        private void ChangeFormLabels()
         {
             _form.NoCredsLabel.Hide();
             _form.CredentialsExistLabel.Hide();

@@ -81,13 +81,13 @@ namespace MellaBex.Form.TabControl
         }
 
 
-        public void vmDiscoveryApplyEnabledChanged(object sender, EventArgs e)
+        public void VmDiscoveryApplyEnabledChanged(object sender, EventArgs e)
         {
             _form.VmDiscoveryTabApply.ForeColor = Color.White;
             _form.VmDiscoveryTabApply.BackColor = Color.White;
         }
 
-        public void vmDiscoveryApplyPaint(object sender, PaintEventArgs e)
+        public void VmDiscoveryApplyPaint(object sender, PaintEventArgs e)
         {
             var senderButton = (Button)sender;
             var addBrush = new SolidBrush(senderButton.ForeColor);
