@@ -536,7 +536,7 @@ namespace MellaBex.Form
             }
         }
 
-        private void requestButton_Click(object sender, EventArgs e) => this._settingsTab.requestButtonClicked();
+        private void requestButton_Click(object sender, EventArgs e) => this._settingsTab.RequestButtonClicked();
 
         private void BackButton_EnabledChanged(object sender, EventArgs e) => this._buttonControl.EnabledChanged(sender, e, BackButton);
         private void BackButton_Paint(object sender, PaintEventArgs e) =>  this._buttonControl.ButtonPaint(sender,e,BackButton, "Back");

@@ -165,7 +165,7 @@ namespace MellaBex.Form.TabControl
                     // spellings count as disabled.
                     if ((currentProduct.IsPRTG && _configuration.PRTG_Enabled == "true"))
                     {
-                        setPRTGPanel();
+                        SetPrtgPanel();
                         _form.InfluxDBPanel.Visible = false;
                         _helpMethods.LoadAddToPrtgSettings(_prtgAutomationIniData);
 
@@ -174,11 +174,11 @@ namespace MellaBex.Form.TabControl
                     else if (!currentProduct.IsPRTG && _configuration.PRTG_Enabled == "true" && _configuration.InfluxDB_Enabled == "true")
                     {
                         // Both backends: the InfluxDB panel sits 300 px below the PRTG panel.
-                        // setPRTGPanel disables the InfluxDB panel, so setInfluxDBPanel must run
+                        // SetPrtgPanel disables the InfluxDB panel, so SetInfluxDbPanel must run
                         // after it to re-enable it.
                         _form.InfluxDBPanel.Location = new Point(_form.InfluxDBPanel.Location.X, _form.PRTGPanel.Location.Y + 300);
-                        setPRTGPanel();
-                        setInfluxDBPanel();
+                        SetPrtgPanel();
+                        SetInfluxDbPanel();
                         _helpMethods.LoadAddToPrtgSettings(_prtgAutomationIniData);
                         _helpMethods.LoadToInfluxDBSetting(_influxDbAutomationIniData);
 
@@ -189,7 +189,7 @@ namespace MellaBex.Form.TabControl
                         // InfluxDB only: its panel takes the PRTG panel's position and the PRTG
                         // panel is hidden.
                         _form.InfluxDBPanel.Location = new Point(_form.InfluxDBPanel.Location.X, _form.PRTGPanel.Location.Y);
-                        setInfluxDBPanel();
+                        SetInfluxDbPanel();
                         _form.PRTGPanel.Visible = false;
                         _helpMethods.LoadToInfluxDBSetting(_influxDbAutomationIniData);
                     }
@@ -300,14 +300,14 @@ namespace MellaBex.Form.TabControl
         /// <summary>
         /// Showing the PRTG panel also disables the InfluxDB panel.
         /// </summary>
-        private void setPRTGPanel()
+        private void SetPrtgPanel()
         {
             _form.PRTGPanel.Visible = true;
             _form.PRTGPanel.Enabled = true;
             _form.InfluxDBPanel.Enabled = false;
         }
 
-        private void setInfluxDBPanel()
+        private void SetInfluxDbPanel()
         {
             _form.InfluxDBPanel.Visible = true;
             _form.InfluxDBPanel.Enabled = true;

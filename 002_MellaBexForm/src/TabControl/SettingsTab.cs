@@ -135,7 +135,7 @@ namespace MellaBex.Form.TabControl
             _form.LogPathTextBox.Enabled = isLog;
             _form.LogPathTextBox.Text = isLog ? log : "";
         }
-        public void requestButtonClicked() {
+        public void RequestButtonClicked() {
             // The activation output is shown together with instructions to send it for an
             // evaluation license.
             string response = ExecutableActivation.Activate(_form.Configuration.LicenseLocate, "", true);
