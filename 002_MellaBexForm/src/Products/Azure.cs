@@ -38,7 +38,7 @@ namespace MellaBex.Form.Products
         private Dictionary<string, string> _azureIniConfiguration;
         private Dictionary<string, string> _azureIniConfigurationService;
         int numberOfTenants;
-        private string indexToRemove;
+        private string _indexToRemove;
 
         #endregion
 
@@ -606,7 +606,7 @@ namespace MellaBex.Form.Products
 
             // The prefix is recorded before the confirmation, so ApplyChanges knows which tenant
             // number to close up.
-            indexToRemove = prefix;
+            _indexToRemove = prefix;
 
             //Do not delete the last
             if (_labels.Length == 1)
@@ -945,15 +945,15 @@ namespace MellaBex.Form.Products
                     });
                 _azureIniConfigurationService["THREAD_NUMBER"] = Form.ThreadsComboBox.Text;
                 // The -1 sentinel tells the renumbering below that no tenant is being removed.
-                indexToRemove = "-1";
+                _indexToRemove = "-1";
             }
 
             var tmpAuth = new Dictionary<string, string>();
             var tmpProfiles = new Dictionary<string, string>();
             int index = 0;
-            if (indexToRemove != "-1")
+            if (_indexToRemove != "-1")
             {
-                index = indexToRemove == "" ? 0 : indexToRemove[0] - '0';
+                index = _indexToRemove == "" ? 0 : _indexToRemove[0] - '0';
             } else
             {
                 // When removing a tenant, index is the digit of the removed prefix ("2_" gives 2, the first tenant's "" gives 0),

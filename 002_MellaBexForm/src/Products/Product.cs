@@ -31,7 +31,7 @@ namespace MellaBex.Form.Products
         public HelpMethods HelpMethods;
         public BaseConf BasicConfiguration;
         public DiscoveryAutomationConfiguration Configuration;
-        private readonly string SensorMode;
+        private readonly string _sensorMode;
         protected string ServiceExe;
 
         public string[] MainProcessName { get; set; }
@@ -61,7 +61,7 @@ namespace MellaBex.Form.Products
             MellaBexForm form, IniHandler iniHandler, TabControlManager tabManager,
             bool isPRTG, string sensorMode) : this(helpMethods, configuration, form, iniHandler, tabManager, isPRTG)
         {
-            SensorMode = sensorMode;
+            _sensorMode = sensorMode;
         }
 
         public virtual bool SecondLicense { get => false; }

@@ -25,13 +25,13 @@ namespace MellaBex.Form.TabControl
         private readonly DiscoveryAutomationConfiguration _configuration;
         private readonly Dictionary<string, string> _prtgAutomationIniData;
         private readonly Dictionary<string, string> _influxDbAutomationIniData;
-        private readonly string SensorMode;
+        private readonly string _sensorMode;
 
         public DiscoveryResultsTab(MellaBexForm form, Dictionary<string, Products.Product> existingProducts, DiscoveryAutomationConfiguration configuration, HelpMethods helpMethods, Dictionary<string, string> prtgAutomationIniData, Dictionary<string, string> influxDbAutomationIniData, TabControlManager controlManager, string sensorMode)
         {
             _form = form;
             _helpMethods = helpMethods;
-            SensorMode = sensorMode;
+            _sensorMode = sensorMode;
             _configuration = configuration;
             _tabControlManager = controlManager;
             _existingProducts = existingProducts;
