@@ -75,13 +75,13 @@ namespace MellaBex.Form
 
             // Runs once both integration flags are known, so the sensor mode follows them.
             this.UpdateBackendIni();
-            form.SnmpDiscovery.Visible = false;
+            this.SnmpDiscovery.Visible = false;
 
-            form.PrtgIntegrationCheckBox.Checked = PRTG_Enabled;
-            form.InfluxDbIntegrationCheckBox.Checked = InfluxDB_Enabled;
+            this.PrtgIntegrationCheckBox.Checked = PRTG_Enabled;
+            this.InfluxDbIntegrationCheckBox.Checked = InfluxDB_Enabled;
             // The PRTG checkbox can be used only when PRTG was validated here, while the InfluxDB
             // checkbox stays enabled either way.
-            form.PrtgIntegrationCheckBox.Enabled = PRTG_Enabled;
+            this.PrtgIntegrationCheckBox.Enabled = PRTG_Enabled;
             // The value is stored as lowercase text, since bool.ToString gives "True" or "False".
             this.Configuration.PRTG_Enabled = PRTG_Enabled.ToString().ToLower();
             if (PRTG_Enabled)
@@ -556,7 +556,7 @@ namespace MellaBex.Form
             // events can fire before that or on a failure path, hence the null check.
             if (_monitoringAutomationTab != null)
             {
-                this._monitoringAutomationTab.AddToPRTGApplyEnabledChanged(sender, e, form.AddToPrtgApplyButton);
+                this._monitoringAutomationTab.AddToPRTGApplyEnabledChanged(sender, e, this.AddToPrtgApplyButton);
             }
             
         }
@@ -565,7 +565,7 @@ namespace MellaBex.Form
         {
             if (_monitoringAutomationTab != null)
             {
-                this._monitoringAutomationTab.AddToPRTGApplyPaint(sender, e, form.AddToPrtgApplyButton, "Apply");
+                this._monitoringAutomationTab.AddToPRTGApplyPaint(sender, e, this.AddToPrtgApplyButton, "Apply");
             }
            
         }
@@ -575,7 +575,7 @@ namespace MellaBex.Form
         {
             if (_monitoringAutomationTab != null)
             {
-                this._monitoringAutomationTab.AddToPRTGApplyEnabledChanged(sender, e, form.AddToPrtgButton);
+                this._monitoringAutomationTab.AddToPRTGApplyEnabledChanged(sender, e, this.AddToPrtgButton);
             }
            
         }
@@ -584,7 +584,7 @@ namespace MellaBex.Form
         {
             if (_monitoringAutomationTab != null)
             {
-                this._monitoringAutomationTab.AddToPRTGApplyPaint(sender, e, form.AddToPrtgButton, "Add To Monitoring");
+                this._monitoringAutomationTab.AddToPRTGApplyPaint(sender, e, this.AddToPrtgButton, "Add To Monitoring");
             }
           
         }

@@ -51,7 +51,6 @@ namespace MellaBex.Form
         private readonly TabControlManager _tabControlManager;
         private bool PRTG_Enabled;
         private bool InfluxDB_Enabled;
-        private MellaBexForm form =null;
         public PictureBox LogoPicture;
         public Label HeaderLabel;
         public Button NextButton;
@@ -307,7 +306,6 @@ namespace MellaBex.Form
                 Thread.Sleep(200);
                 Invoke(new Action(InitiateGui));
             });
-            form = this;
         }
 
 
