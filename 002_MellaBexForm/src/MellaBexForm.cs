@@ -247,9 +247,6 @@ namespace MellaBex.Form
         {
             _helpMethods = new HelpMethods(this, Configuration, _tabControlManager);
             InitializeComponent();
-            float ratio_width = Screen.PrimaryScreen.Bounds.Width / 1920f;
-            float ratio_height = Screen.PrimaryScreen.Bounds.Height / 1080f;
-            SizeF ratio_scale = new SizeF(ratio_width, ratio_height);
             
             // Binding a non-empty list selects its first item, so HTTPS starts as "Enabled".
             HttpsComboBox.DataSource = new List<string> { "Enabled","Disabled" };
