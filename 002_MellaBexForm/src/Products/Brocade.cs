@@ -42,11 +42,11 @@ namespace MellaBex.Form.Products
 		{
 			// A visible device grid means CSV mode, so the single-device fields are passed as
 			// empty strings and left unchecked.
-			var ShowMode = !Form.DiscoverDataGridView.Visible;
-			string Device = ShowMode ? Form.TextBox3.Text : "";
-			string User = ShowMode ? Form.TextBox4.Text : "";
-			string Password = ShowMode ? Form.TextBox5.Text : "";
-			return ConfigCheckerBrocade.Validate(Form.CurrentRunningDirectory, _configuration, Configuration.LicenseLocate, Password, User, Device);
+			var singleDeviceMode = !Form.DiscoverDataGridView.Visible;
+			string device = singleDeviceMode ? Form.TextBox3.Text : "";
+			string user = singleDeviceMode ? Form.TextBox4.Text : "";
+			string password = singleDeviceMode ? Form.TextBox5.Text : "";
+			return ConfigCheckerBrocade.Validate(Form.CurrentRunningDirectory, _configuration, Configuration.LicenseLocate, password, user, device);
 		}
 
 		public override bool Load()
