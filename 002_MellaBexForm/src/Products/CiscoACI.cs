@@ -46,7 +46,7 @@ namespace MellaBex.Form.Products
                 string templateDir = isPRTG ? configuration.HomeDir : configuration.SensorPacksDir;
                 LogFile = templateDir + "\\" + result["Home"] + "\\" + result["LogFile"];
                 BasicConfiguration = _configuration;
-                ServiceExe = ((BaseConf)_configuration).ServiceExe;
+                ServiceExe = _configuration.ServiceExe;
 
                 _logSection = "DEBUG";
                 _logDir = "DEBUG_LOG_DIR";
@@ -250,11 +250,11 @@ namespace MellaBex.Form.Products
             foreach (string speed in uniqueInterfaceSpeeds)
             {
                 string key = $"Interface Bandwidth - {speed}";
-                if (!((BrocadeConfiguration)_configuration).Policy.Keys.Contains(key))
-                    ((BrocadeConfiguration)_configuration).Policy.Add(key, new string[] { speed });
+                if (!_configuration.Policy.Keys.Contains(key))
+                    _configuration.Policy.Add(key, new string[] { speed });
             }
 
-            Form.PolicyCheckedListBox.DataSource = ((BrocadeConfiguration)_configuration).Policy.Keys.ToList();
+            Form.PolicyCheckedListBox.DataSource = _configuration.Policy.Keys.ToList();
         }
 
         public override void Discover()
@@ -470,7 +470,7 @@ namespace MellaBex.Form.Products
                     // All other rules match against Sensor. A null field is matched as empty text.
                     if (selectedRule.ToString().Contains("Interfaces"))
                     {
-                        string[] regexes = ((BrocadeConfiguration)_configuration).Policy[selectedRule.ToString()];
+                        string[] regexes = _configuration.Policy[selectedRule.ToString()];
                         // Each pattern only adds selections, so the patterns of a rule act as
                         // alternatives.
                         foreach (string regex in regexes)
@@ -481,7 +481,7 @@ namespace MellaBex.Form.Products
                         continue;
                     }
                     {
-                        string[] regexes = ((BrocadeConfiguration)_configuration).Policy[selectedRule.ToString()];
+                        string[] regexes = _configuration.Policy[selectedRule.ToString()];
                         foreach (string regex in regexes)
                         {
                             HelpMethods.MarkAll(Form.Devices.Records.Where(i => Regex.Match(i.Sensor ?? "", regex, RegexOptions.Compiled).Success), true);
