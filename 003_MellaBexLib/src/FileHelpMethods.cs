@@ -88,7 +88,7 @@ namespace MellaBex.Lib
             return text.StartsWith("-----BEGIN ") && text.Contains("PRIVATE KEY-----");
         }
 
-        public static void CopyPekAndPemToCredsFolder(string credsFolder, string pem, string ppk, string ip)
+        public static void CopyPpkAndPemToCredsFolder(string credsFolder, string pem, string ppk, string ip)
         {
             CreateDirectory(credsFolder);
             File.Copy(pem, Path.Combine(credsFolder, ip + ".pem"), true);

@@ -132,7 +132,7 @@ namespace MellaBex.Tests
             Assert.False(FileHelpMethods.IsPemFileOk(ppk));
 
             var creds = Path.Combine(dir, "Creds");
-            FileHelpMethods.CopyPekAndPemToCredsFolder(creds, pem, ppk, "10.0.0.5");
+            FileHelpMethods.CopyPpkAndPemToCredsFolder(creds, pem, ppk, "10.0.0.5");
             Assert.True(File.Exists(Path.Combine(creds, "10.0.0.5.pem")));
             Assert.True(File.Exists(Path.Combine(creds, "10.0.0.5.ppk")));
         }

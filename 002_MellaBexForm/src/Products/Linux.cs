@@ -668,7 +668,7 @@ namespace MellaBex.Form.Products
             // With the default radio checked, -ip is dropped and the credential is stored without
             // a target IP. The key files are still handed over under IP-based names.
             ipArg = Form.DefaultRadio.Checked ? string.Empty : ipArg;
-            FileHelpMethods.CopyPekAndPemToCredsFolder(_configuration.CredsFolder, pem, ppk, ip);
+            FileHelpMethods.CopyPpkAndPemToCredsFolder(_configuration.CredsFolder, pem, ppk, ip);
             ExecutableActivation.Activate(_configuration.Exe, $"-setcred -user \"{EscapeArgument(username)}\" -pass \"{EscapeArgument(pass)}\" -ppkkey \"{EscapeArgument(ip + ".ppk")}\" -privkey \"{EscapeArgument(ip + ".pem")}\" {sudo}{ipArg}", true);
         }
 

@@ -26,7 +26,7 @@ namespace MellaBex.Lib.LogParsing
             _factory = new TaskFactory();
         }
 
-        private void ProcessFiles()
+        private void FollowFile()
         {
             // Waits two seconds before opening. A missing file is created empty so the open below
             // does not throw.
@@ -77,7 +77,7 @@ namespace MellaBex.Lib.LogParsing
         {
             // The token only stops the task from starting if it is already cancelled. Once
             // running, the loop sees it by polling.
-            _runningTask = _factory.StartNew(ProcessFiles, _source.Token);
+            _runningTask = _factory.StartNew(FollowFile, _source.Token);
             _isRunning = true;
         }
 
