@@ -403,9 +403,7 @@ namespace MellaBex.Form.TabControl
             // the calling thread until the UI thread has run the update.
             _form.Invoke(new Action(() =>
             {
-                {
-                    _form.DiscoveryDetailsTextBox.Text += line;
-                }
+                _form.DiscoveryDetailsTextBox.Text += line;
             }));
         }
 
@@ -413,19 +411,15 @@ namespace MellaBex.Form.TabControl
         {
             _form.Invoke(new Action(() =>
             {
-                {
-                    // Shows only the latest message; earlier text is discarded.
-                    _form.DiscoveryDetailsTextBox.Text = line;
-                }
+                // Shows only the latest message; earlier text is discarded.
+                _form.DiscoveryDetailsTextBox.Text = line;
             }));
         }
         public void ExecutableActivation_OnLineReceived_AddToPrtg(string line)
         {
             _form.Invoke(new Action(() =>
             {
-                {
-                    _form.AddToPrtgTextBox.Text += line;
-                }
+                _form.AddToPrtgTextBox.Text += line;
             }));
         }
 
