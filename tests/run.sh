@@ -15,5 +15,6 @@ total=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$summary")
 failed=$(sed -E 's/.*Failed: ([0-9]+).*/\1/' <<<"$summary")
 errors=$(sed -E 's/.*Errors: ([0-9]+).*/\1/' <<<"$summary")
 [ -n "$total" ] || { echo "0 passed, 0 failed"; exit 1; }
+grep -a -o "[^ ]* \[FAIL\]" /tmp/mellabex-tests.log
 echo "$((total - failed)) passed, $((failed + errors)) failed"
 [ "$status" -eq 0 ] && [ "$total" -gt 0 ] && [ "$failed" -eq 0 ] && [ "$errors" -eq 0 ]

@@ -91,6 +91,7 @@ namespace MellaBex.Tests
         private void DiscoverInsights(string apiKey)
         {
             lock (Ui.Messages) Ui.Messages.Clear();
+            var before = Ui.Run(() => _form.Devices);
             Ui.Run(() => { _form.TabControl.SelectedIndex = 1; _form.InsightsDiscovery.PerformClick(); });
             var dialog = Ui.Run(() => Ui.OpenForm<InsightDiscovery>());
             Ui.Run(() =>
@@ -100,6 +101,7 @@ namespace MellaBex.Tests
                 ((System.Windows.Forms.Button)dialog.Controls.Find("OkButton", false)[0]).PerformClick();
             });
             Ui.WaitFor(() => Ui.MessageSeen("Discovery completed") || Ui.MessageSeen("Problem occurred"));
+            if (Ui.MessageSeen("Discovery completed")) Ui.WaitFor(() => _form.Devices != before);
         }
 
         [Fact]

@@ -36,7 +36,7 @@ namespace MellaBex.Tests
             Assert.Contains("CPU Load@web01", GridSensors());
             Assert.Equal("10.0.0.41,web01", File.ReadAllText(Path.Combine(LinuxHome, "DeviceList.csv")).Trim());
 
-            Ui.Post(() => _form.AdditionalSensorsButton.PerformClick());
+            var click = Ui.Post(() => _form.AdditionalSensorsButton.PerformClick());
             Ui.WaitFor(() => Ui.OpenForm<ProcessRecordSensor>() != null);
             var dialog = Ui.Run(() => Ui.OpenForm<ProcessRecordSensor>());
             var processes = Ui.Run(() => ((DataGridView)dialog.Controls.Find("ProcessesDataSet", true)[0]).Rows.Count);
@@ -47,7 +47,8 @@ namespace MellaBex.Tests
                 ((CheckBox)dialog.Controls.Find("SelectAllFilteredCheckbox", true)[0]).Checked = true;
                 ((Button)dialog.Controls.Find("Apply", true)[0]).PerformClick();
             });
-            Ui.WaitFor(() => Ui.OpenForm<ProcessRecordSensor>() == null);
+            // The dialog leaves the open forms before the product rebinds the grid behind it.
+            Ui.WaitFor(() => click.IsCompleted);
             var added = Ui.Run(() => _form.Devices.Records.Where(r => r.Exe != null && r.Exe.StartsWith("HTTPADV:")).ToList());
             Assert.NotEmpty(added);
             Assert.Equal(Ui.Run(() => _form.Devices.Records.Count), Ui.Run(() => _form.CsvVisualizationDataSet.Rows.Count));

@@ -54,7 +54,7 @@ namespace MellaBex.Tests
         public static void Run(Action action) => Invoker.Invoke(action);
 
         /// <summary>Runs the action on the UI thread without waiting (for clicks that open modal dialogs).</summary>
-        public static void Post(Action action) => Invoker.BeginInvoke(action);
+        public static IAsyncResult Post(Action action) => Invoker.BeginInvoke(action);
 
         /// <summary>
         /// Waits, with the message loop running, until the condition (checked on the UI thread) holds.
