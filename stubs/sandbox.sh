@@ -20,9 +20,9 @@ prtg="$dir/PRTG/EXEXML"; q="$dir/QuavaNia"; app="$dir/app"
 mkdir -p "$app" "$prtg/quavania" "$prtg/PrtgAutomation" "$q/common/QueueScheduler" "$q/SensorPacks/quavania" "$dir/services" "$dir/bin"
 # The folders the settings' Dirs name, which the config checks look for (PRTG layout, standalone layout).
 mkdir -p "$prtg/quavania/"{Logs,Data,Docs} "$q/"{Logs,Data}
-cp -r "$root/002_MellaBexForm/bin/Debug/net48/." "$app/"
+cp -r "$root/MellaBex.Form/bin/Debug/net48/." "$app/"
 sed -e "s|^HomeDir=.*|HomeDir=$prtg|" -e "s|^QuavaNia_HomeDir=.*|QuavaNia_HomeDir=$q|" \
-  "$root/002_MellaBexForm/SensorAutoDisco_UI.ini" > "$app/SensorAutoDisco_UI.ini"
+  "$root/MellaBex.Form/SensorAutoDisco_UI.ini" > "$app/SensorAutoDisco_UI.ini"
 
 # pack <base folder> <home> <ini content> <exe>...: a product home with the stand-in under each exe name.
 pack() {

@@ -12,7 +12,7 @@ namespace MellaBex.Tests
         /// </summary>
         public static readonly string ProgramFolder = Path.GetDirectoryName(typeof(Sandbox).Assembly.Location);
         public static readonly string Root = Path.GetFullPath(Path.Combine(ProgramFolder, "..", "..", "..", "..", ".."));
-        public static readonly string ShippedSettings = Path.Combine(Root, "002_MellaBexForm", "SensorAutoDisco_UI.ini");
+        public static readonly string ShippedSettings = Path.Combine(Root, "MellaBex.Form", "SensorAutoDisco_UI.ini");
         public static readonly string SettingsNextToProgram = Path.Combine(ProgramFolder, "SensorAutoDisco_UI.ini");
 
         public static string NewFolder()
