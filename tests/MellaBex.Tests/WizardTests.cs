@@ -48,7 +48,7 @@ namespace MellaBex.Tests
             Ui.Run(() => { _form.TabControl.SelectedIndex = 1; _form.DiscoverButton.PerformClick(); });
             Ui.WaitFor(() => Ui.MessageSeen("Discovery completed") || Ui.MessageSeen("Problem occurred") || Ui.MessageSeen("You must fill"));
             // The message shows before the new results are handed to the form.
-            if (Ui.MessageSeen("Discovery completed")) Ui.WaitFor(() => _form.Devices != null && _form.Devices != before);
+            if (Ui.MessageSeen("Discovery completed")) Ui.WaitFor(() => _form.Devices != before);
         }
 
         /// <summary>Clicks a control as the user does, through its Click event (picture boxes too).</summary>
